@@ -1,0 +1,9 @@
+namespace Nimble.Model
+{
+    public enum Style
+    {
+        Normal,
+        DragOver,
+        Dragged
+    }
+}

@@ -1,0 +1,1 @@
+public delegate void PairHandler<TFirst, TSecond>(TFirst first, TSecond second);

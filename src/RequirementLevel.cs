@@ -1,0 +1,6 @@
+public enum RequirementLevel
+{
+    None,
+    Optional,
+    Required
+}

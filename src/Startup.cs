@@ -1,0 +1,554 @@
+using Nimble;
+using Nimble.Model;
+using Nimble.Utils;
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+/// <summary>
+/// Entry point. Without arguments it opens the main window. With arguments the console path runs
+/// inside the MainContext constructor, before the message loop starts.
+/// </summary>
+static class Startup
+{
+    // Единственная точка входа для приложения.
+    [STAThread]
+    static void Main(string[] args)
+    {
+        // The handlers are registered before any settings, forms or extra assemblies load, so
+        // failures during startup are logged too.
+        Application.ThreadException += new System.Threading.ThreadExceptionEventHandler(OnThreadException);
+        AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(OnUnhandledException);
+        // This is hooked before MainContext is built, because its constructor already uses types
+        // that may need this resolver.
+        AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(AssemblyResolver.ResolveAssembly);
+
+        Application.EnableVisualStyles();
+        Application.SetCompatibleTextRenderingDefault(false);
+        // If the console path finishes, Environment.Exit ends the process inside the constructor
+        // and this loop never starts. If the GUI ran, its form is already closed, and
+        // onMainFormClosed ends this loop.
+        Application.Run(new MainContext(args));
+    }
+    static void OnThreadException(object sender,
+        System.Threading.ThreadExceptionEventArgs e)
+    {
+        HandleException(e.Exception);
+    }
+    static void OnUnhandledException(object sender,
+        UnhandledExceptionEventArgs e)
+    {
+        // ExceptionObject is cast unchecked, so a thrown object that is not an Exception would
+        // make this cast itself throw.
+        HandleException((Exception)e.ExceptionObject);
+    }
+    static void HandleException(Exception ex)
+    {
+        Logger.LogException(ex);
+    }
+    /// <summary>
+    /// Chooses between console and GUI mode from the argument count. ConsoleRun returns -1 to mean
+    /// "the GUI already ran, do not exit".
+    /// </summary>
+    public sealed class MainContext : ApplicationContext
+    {
+        /// <summary>
+        /// Set from the parsed options. When false, progress lines from the comparison are not
+        /// printed.
+        /// </summary>
+        private bool IsConsoleOutputOverrided;
+
+        [DllImport("kernel32", EntryPoint = "FreeConsole", SetLastError = true)]
+        static extern bool FreeConsole();
+
+        [DllImport("kernel32", EntryPoint = "AllocConsole", SetLastError = true)]
+        static extern bool AllocConsole();
+        [DllImport("kernel32.dll", EntryPoint = "AttachConsole", SetLastError = true)]
+        static extern bool AttachConsole(uint dwProcessId);
+        public MainContext(string[] args)
+        {
+            Settings applicationSettings = IOUtils.LoadSettings();
+            // The log path is set first, so that parse and option errors below go to the
+            // configured log.
+            Logger.ActiveLogPath = applicationSettings.LogFilename;
+
+            if (args.Length != 0)
+            {
+                int ExitCode = ConsoleRun(args, applicationSettings);
+
+                // Every other code, including -2 for locked settings, ends the process here with
+                // that code.
+                if (ExitCode != -1)
+                {
+                    Environment.Exit(ExitCode);
+                }
+            }
+            else
+            {
+                GuiRun(applicationSettings);
+            }
+        }
+        /// <summary>
+        /// Ends the application when the main window closes, so the outer Application.Run does not
+        /// keep an empty message loop alive.
+        /// </summary>
+        void onMainFormClosed(object sender, EventArgs e)
+        {
+            Application.Exit();
+        }
+        /// <summary>
+        /// Returns 0 on success, 1 for parse errors or stray arguments, a sum of the bit flags
+        /// 0x02, 0x04, 0x08 and 0x10 for bad inputs, 12 or 13 for output failures, -2 when settings
+        /// are locked, and -1 after handing off to the GUI.
+        /// </summary>
+        private int ConsoleRun(string[] args, Settings applicationSettings)
+        {
+            OptionState argSet = new OptionState();
+
+            // A console is attached before parsing, so the error and help text below reach the
+            // calling terminal.
+            ConsoleDup();
+
+            argSet.showHelp = false;
+            argSet.Arguments = new UpdateOptions();
+
+            Mono.Options.OptionSet p = new Mono.Options.OptionSet()
+            {
+                { StringTable.fb(1693677890), StringTable.fb(1693677904), new Action<string>(argSet.AddLeftFilter) },
+                { StringTable.fb(1693677699), StringTable.fb(1693677714), new Action<string>(argSet.AddRightFilter) },
+                { StringTable.fb(1693677774), StringTable.fb(1693677790), new Action<string>(argSet.SetOutputFile) },
+                { StringTable.fb(1693677628), StringTable.fb(1693677582), new Action<string>(argSet.SetIncludeFlag) },
+                { StringTable.fb(1693679525), StringTable.fb(1693679543), new Action<string>(argSet.SetHeaderFlag) },
+                { StringTable.fb(1693679612), StringTable.fb(1693679567), new Action<string>(argSet.SetRecursiveFlag) },
+                { StringTable.fb(1693679462), StringTable.fb(1693679476), new Action<string>(argSet.SetQuietFlag) },
+                { StringTable.fb(1693679272), StringTable.fb(1693679292), new Action<string>(argSet.SetVerboseFlag) },
+                { StringTable.fb(1693679355), StringTable.fb(1693679316), new Action<string>(argSet.SetForceFlag) },
+                { StringTable.fb(1693679115), StringTable.fb(1693679201), new Action<string>(argSet.SetIgnoreCaseFlag) },
+                { StringTable.fb(1693678995), StringTable.fb(1693679072), new Action<string>(argSet.SetIgnoreWhitespaceFlag) },
+                { StringTable.fb(1693678880), StringTable.fb(1693678903), new Action<string>(argSet.SetWordDiffFlag) },
+                { StringTable.fb(1693678973), StringTable.fb(1693678923), new Action<string>(argSet.SetColorFlag) },
+                { StringTable.fb(1693678732), StringTable.fb(1693678736), new Action<string>(argSet.SetStatsFlag) },
+                { StringTable.fb(1693678840), StringTable.fb(1693678792), new Action<string>(argSet.SetSummaryFlag) },
+                { StringTable.fb(1693678639), StringTable.fb(1693678654), new Action<string>(argSet.SetHelpFlag) },
+            };
+
+            try
+            {
+                p.Parse(args);
+            }
+            catch (ReleaseException ex)
+            {
+                Logger.LogException(ex);
+
+                System.Console.ForegroundColor = ConsoleColor.Red;
+                System.Console.WriteLine(StringTable.fb(1693678623));
+                System.Console.WriteLine(ex.Message);
+                System.Console.ResetColor();
+
+                // The payload names the option that failed. Only that option's usage is printed,
+                // with size starting at 0 so the column width is measured fresh.
+                if (ex.GetPayload() != null)
+                {
+                    int size = 0;
+
+                    p.WriteOptionDescriptions(System.Console.Out,
+                        ex.GetPayload(), ref size);
+
+                    p.WriteOptionPrototype(System.Console.Out,
+                        ex.GetPayload(), size);
+
+                    System.Console.WriteLine();
+                }
+                System.Console.WriteLine(String.Format(StringTable.fb(1693678719),
+                    Path.GetFileNameWithoutExtension(Assembly.GetEntryAssembly().Location)));
+                return 1;
+            }
+
+            // Any argument that no option claimed is treated as a usage error and returns 1, even
+            // when help was also asked for.
+            if (p.Extra != null && p.Extra.Count > 0)
+            {
+                PrintHelp(p);
+                return 1;
+            }
+
+            if (argSet.showHelp)
+            {
+                PrintHelp(p);
+                return 0;
+            }
+
+            int ReturnCode = 0;
+
+            if (applicationSettings.IsLocked)
+            {
+                PrintIfConsoleEnabled(StringTable.fb(1693664172));
+                return -2;
+            }
+
+            // This must be set before the Executor is built, because its progress callbacks check
+            // it on every call.
+            SetActive(argSet.Arguments.GetSaveCredentials());
+
+            // Bit 0x02 means both inputs are missing. The checks below keep adding bits rather
+            // than returning early, so every problem is reported in one run.
+            if (string.IsNullOrEmpty(argSet.Arguments.GetServerUrl()) && string.IsNullOrEmpty(argSet.Arguments.GetChannelName()))
+            {
+                ReturnCode += 0x02;
+                System.Console.ForegroundColor = ConsoleColor.Red;
+                System.Console.WriteLine(StringTable.fb(1693664130));
+                System.Console.ResetColor();
+                int size = 0;
+
+                p.WriteOptionDescriptions(System.Console.Out,
+                            p[StringTable.fb(1693664200)], ref size);
+
+                p.WriteOptionPrototype(System.Console.Out,
+                    p[StringTable.fb(1693664200)], size);
+
+                // size is reset before each option, so one option's column width does not carry
+                // over to the next.
+                size = 0;
+                p.WriteOptionDescriptions(System.Console.Out,
+                            p[StringTable.fb(1693664208)], ref size);
+
+                p.WriteOptionPrototype(System.Console.Out,
+                    p[StringTable.fb(1693664208)], size);
+            }
+            // Bit 0x04 is set when none of these six flags is given.
+            if (!argSet.Arguments.GetNotifyOnUpdate() && !argSet.Arguments.GetIncludePrereleases() && !argSet.Arguments.GetAutoCheck()
+                && !argSet.Arguments.GetCheckOnStartup() && !argSet.Arguments.GetSilentInstall() && !argSet.Arguments.GetProxyAuth())
+            {
+                ReturnCode += 0x04;
+                System.Console.ForegroundColor = ConsoleColor.Red;
+                System.Console.WriteLine(StringTable.fb(1693664216));
+                System.Console.ResetColor();
+                System.Console.WriteLine(StringTable.fb(1693664114));
+                int size = 0;
+
+                p.WriteOptionDescriptions(System.Console.Out,
+                            p[StringTable.fb(1693664077)], ref size);
+
+                p.WriteOptionPrototype(System.Console.Out,
+                    p[StringTable.fb(1693664077)], size);
+
+                size = 0;
+                p.WriteOptionDescriptions(System.Console.Out,
+                            p[StringTable.fb(1693664086)], ref size);
+
+                p.WriteOptionPrototype(System.Console.Out,
+                    p[StringTable.fb(1693664086)], size);
+
+                size = 0;
+                p.WriteOptionDescriptions(System.Console.Out,
+                            p[StringTable.fb(1693664095)], ref size);
+
+                p.WriteOptionPrototype(System.Console.Out,
+                    p[StringTable.fb(1693664095)], size);
+
+                size = 0;
+                p.WriteOptionDescriptions(System.Console.Out,
+                            p[StringTable.fb(1693663911)], ref size);
+
+                p.WriteOptionPrototype(System.Console.Out,
+                    p[StringTable.fb(1693663911)], size);
+
+                size = 0;
+                p.WriteOptionDescriptions(System.Console.Out,
+                            p[StringTable.fb(1693663919)], ref size);
+
+                p.WriteOptionPrototype(System.Console.Out,
+                    p[StringTable.fb(1693663919)], size);
+            }
+            // File.Exists returns false for null or empty paths. With no inputs at all the code is
+            // therefore 0x02 + 0x08 + 0x10 = 26, or 30 if 0x04 is also set.
+            if (!File.Exists(argSet.Arguments.GetServerUrl()))
+            {
+                ReturnCode += 0x08;
+                System.Console.ForegroundColor = ConsoleColor.Red;
+                System.Console.WriteLine(StringTable.fb(1693663927) + argSet.Arguments.GetServerUrl() + StringTable.fb(1693662179));
+                System.Console.ResetColor();
+            }
+
+            if (!File.Exists(argSet.Arguments.GetChannelName()))
+            {
+                ReturnCode += 0x10;
+                System.Console.ForegroundColor = ConsoleColor.Red;
+                System.Console.WriteLine(StringTable.fb(1693663889) + argSet.Arguments.GetChannelName() + StringTable.fb(1693662179));
+                System.Console.ResetColor();
+            }
+
+            if (ReturnCode > 0)
+            {
+                return ReturnCode;
+            }
+
+            // The inputs are read only after every check has passed.
+            applicationSettings.Left = new StreamReader(argSet.Arguments.GetServerUrl()).ReadToEnd();
+            applicationSettings.LeftFile = argSet.Arguments.GetServerUrl();
+            applicationSettings.LeftTitle = StringTable.fb(1693656212);
+
+            applicationSettings.Right = new StreamReader(argSet.Arguments.GetChannelName()).ReadToEnd();
+            applicationSettings.RightFile = argSet.Arguments.GetChannelName();
+            applicationSettings.RightTitle = StringTable.fb(1693656256);
+
+
+            // This value is inverted: the flag set by SetColorFlag turns IgnoreCase off.
+            applicationSettings.IgnoreCase = !argSet.Arguments.GetRememberChoice();
+
+            // This option opens the window with the loaded texts instead of printing a report.
+            // Returning -1 keeps the process alive for the form.
+            if (argSet.Arguments.GetProxyAuth())
+            {
+                GuiRun(applicationSettings);
+                return -1;
+            }
+
+            // The first callback reports the current item and the third reports the total. Both
+            // print only when console output is active. The string callback always prints, in red.
+            using (Executor cr = new Executor(applicationSettings, new Action<int>(this.OnProcessStart), new Action<int>(
+                    (num) => PrintIfConsoleEnabled(StringTable.fb(1693656256), num)),
+                    new Action<int>(this.OnProcessMax), new Action<string>(this.PrintIfConsoleEnabled)))
+            {
+                cr.ApplyOperations(argSet.Arguments);
+
+                // With no output path the report goes to stdout. Otherwise it is written to that
+                // file.
+                if (String.IsNullOrEmpty(argSet.Arguments.GetProxyHost()))
+                {
+                    System.Console.WriteLine(cr.GetResult());
+                }
+                else
+                {
+                    try
+                    {
+                        IOUtils.WriteTextFile(argSet.Arguments.GetProxyHost(), cr.GetResult(), null, null);
+                    }
+                    catch (DirectoryNotFoundException)
+                    {
+                        System.Console.ForegroundColor = ConsoleColor.Red;
+                        System.Console.WriteLine(StringTable.fb(1693663996) + argSet.Arguments.GetProxyHost());
+                        System.Console.ResetColor();
+                        return 12;
+                    }
+                    catch (IOException ex)
+                    {
+                        System.Console.ForegroundColor = ConsoleColor.Red;
+                        System.Console.WriteLine(StringTable.fb(1693663776) + argSet.Arguments.GetProxyHost());
+                        System.Console.ResetColor();
+                        System.Console.WriteLine(ex.ToString());
+                        return 13;
+                    }
+                }
+            }
+            return 0;
+        }
+
+        private void OnProcessStart(int num)
+        {
+            PrintIfConsoleEnabled(StringTable.fb(1693656212), num);
+        }
+
+        private void OnProcessMax(int max)
+        {
+            PrintIfConsoleEnabled(StringTable.fb(1693656276), max);
+        }
+
+        private void PrintIfConsoleEnabled(string label, int num)
+        {
+            if (GetActive())
+            {
+                System.Console.WriteLine(StringTable.fb(1693663756), label, num);
+            }
+        }
+
+        /// <summary>
+        /// This prints unconditionally, despite the name, and appends the log name to the message.
+        /// </summary>
+        private void PrintIfConsoleEnabled(string message)
+        {
+            System.Console.ForegroundColor = ConsoleColor.Red;
+            System.Console.WriteLine(message + StringTable.fb(1693663768) + AppInfo.GetBaseLogName());
+            System.Console.ResetColor();
+        }
+
+        /// <summary>
+        /// Reached either with no arguments, or from ConsoleRun when the option read by
+        /// GetProxyAuth is set. Calling the style setup a second time is harmless only while no
+        /// window exists yet.
+        /// </summary>
+        private int GuiRun(Nimble.Model.Settings applicationSettings)
+        {
+            // Визуальные стили
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            // Создаем гланое окно
+            Nimble.frmMain MainForm = new Nimble.frmMain(applicationSettings);
+            MainForm.Closed += onMainFormClosed;
+            // Запускаем окно
+            Application.Run(MainForm);
+            return 0;
+        }
+        private static void PrintHelp(Mono.Options.OptionSet p)
+        {
+            // Stray arguments get an error listing instead of the name and version banner. The
+            // usage lines after this block are printed in both cases.
+            if (p.Extra != null && p.Extra.Count > 0)
+            {
+                System.Console.ForegroundColor = ConsoleColor.Red;
+                System.Console.WriteLine(StringTable.fb(1693663820) + (p.Extra.Count > 1 ? StringTable.fb(1693662803) : string.Empty) + StringTable.fb(1693647522));
+                System.Console.ForegroundColor = ConsoleColor.Yellow;
+                System.Console.ResetColor();
+                foreach (string s in p.Extra)
+                {
+                    System.Console.Write(StringTable.fb(1693663667));
+                    System.Console.ForegroundColor = ConsoleColor.Red;
+                    System.Console.WriteLine(s);
+                    System.Console.ResetColor();
+                }
+                System.Console.ForegroundColor = ConsoleColor.Red;
+                System.Console.WriteLine(StringTable.fb(1693663624));
+                System.Console.ResetColor();
+            }
+            else
+            {
+                System.Console.ForegroundColor = ConsoleColor.White;
+                System.Console.Write(StringTable.fb(1693659232) + AppInfo.DataFolderName);
+                System.Console.ResetColor();
+                System.Console.WriteLine(StringTable.fb(1693663742) + AppInfo.GetVersion().ToString());
+                System.Console.WriteLine(StringTable.fb(1693663694));
+            }
+            System.Console.Write(StringTable.fb(1693663521));
+            System.Console.ForegroundColor = ConsoleColor.White;
+            System.Console.Write(AppInfo.DataFolderName + StringTable.fb(1693663543));
+            System.Console.ResetColor();
+            System.Console.WriteLine(StringTable.fb(1693663547));
+
+            System.Console.Write(StringTable.fb(1693663499));
+            System.Console.ForegroundColor = ConsoleColor.White;
+            System.Console.Write(StringTable.fb(1693663601));
+            System.Console.ResetColor();
+            System.Console.WriteLine(StringTable.fb(1693663556));
+            System.Console.WriteLine();
+            System.Console.WriteLine(StringTable.fb(1693663568));
+            p.WriteOptionDescriptions(System.Console.Out);
+        }
+
+        private static void ConsoleDup()
+        {
+            // uint.MaxValue is ATTACH_PARENT_PROCESS. A new console is allocated only when
+            // attaching fails with error 5. Other attach failures pass silently, and output then
+            // goes nowhere.
+            if (!AttachConsole(uint.MaxValue)
+                 && Marshal.GetLastWin32Error() == 5 // Access denied - already has console
+                 && !AllocConsole())
+            {
+                Logger.LogLine(StringTable.fb(1693663399));
+                MessageBox.Show(StringTable.fb(1693663375));
+                throw new Exception(StringTable.fb(1693663486));
+            }
+        }
+
+        public bool GetActive()
+        {
+            return this.IsConsoleOutputOverrided;
+        }
+        public void SetActive(bool value)
+        {
+            this.IsConsoleOutputOverrided = value;
+        }
+
+        /// <summary>
+        /// Mono.Options passes null to these handlers when a flag is absent or negated, so "value
+        /// != null" means the flag is on.
+        /// </summary>
+        internal sealed class OptionState
+        {
+            public UpdateOptions Arguments;
+            public bool showHelp;
+
+            internal void AddLeftFilter(string path)
+            {
+                Arguments.SetServerUrl(path);
+            }
+
+            internal void AddRightFilter(string path)
+            {
+                Arguments.SetChannelName(path);
+            }
+
+            internal void SetOutputFile(string path)
+            {
+                Arguments.SetProxyHost(path);
+            }
+
+            internal void SetIncludeFlag(string value)
+            {
+                Arguments.SetNotifyOnUpdate(value != null);
+            }
+
+            internal void SetHeaderFlag(string value)
+            {
+                Arguments.SetSilentInstall(value != null);
+            }
+
+            internal void SetRecursiveFlag(string value)
+            {
+                Arguments.SetIncludePrereleases(value != null);
+            }
+
+            internal void SetQuietFlag(string value)
+            {
+                Arguments.SetAutoCheck(value != null);
+            }
+
+            internal void SetVerboseFlag(string value)
+            {
+                Arguments.SetCheckOnStartup(value != null);
+            }
+
+            internal void SetForceFlag(string value)
+            {
+                Arguments.SetAllowRollback(value != null);
+            }
+
+            internal void SetIgnoreCaseFlag(string value)
+            {
+                Arguments.SetLogEnabled(value != null);
+            }
+
+            internal void SetIgnoreWhitespaceFlag(string value)
+            {
+                Arguments.SetVerboseLogging(value != null);
+            }
+
+            internal void SetWordDiffFlag(string value)
+            {
+                Arguments.SetUseProxy(value != null);
+            }
+
+            internal void SetColorFlag(string value)
+            {
+                Arguments.SetRememberChoice(value != null);
+            }
+
+            internal void SetStatsFlag(string value)
+            {
+                Arguments.SetProxyAuth(value != null);
+            }
+
+            internal void SetSummaryFlag(string value)
+            {
+                Arguments.SetSaveCredentials(value != null);
+            }
+
+            internal void SetHelpFlag(string value)
+            {
+                showHelp = value != null;
+            }
+        }
+    }
+}
