@@ -35,6 +35,18 @@ public sealed class ActivationForm : Form
     internal GradientPanel bottomPanel;
     internal LinkLabel manualActivationLink;
 
+    /// <summary>
+    /// Creates the activation dialog for the given settings.
+    /// </summary>
+    /// <param name="key">Activation key to show as a hint, or null.</param>
+    /// <param name="settings">Settings that receive the activation.</param>
+    public ActivationForm(string key, Nimble.Model.Settings settings)
+    {
+        InitializeComponent();
+        SetSettings(settings);
+        SetUserCode(key);
+    }
+
     public Nimble.Model.Settings GetSettings()
     {
         return _Settings;

@@ -102,7 +102,7 @@ partial class QueryDialog
         this.cancelBtn.Text = "Register Later";
         this.cancelBtn.UseVisualStyleBackColor = true;
         this.cancelBtn.Click += new System.EventHandler((sender, ev) => {
-            SetChoice(DialogAction.Skip);
+            SetChoice(DialogAction.askForString);
             Hide();
         });
         // 
@@ -110,7 +110,7 @@ partial class QueryDialog
         // 
         this.licenseType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
         this.licenseType.FormattingEnabled = true;
-        this.licenseType.Items.AddRange(new object[] { "Starter", "Basic", "Pro", "StarterUpgrade", "Upgrade" });
+        this.licenseType.Items.AddRange(new object[] { StringTable.Get(1693656212), StringTable.Get(1693656256), StringTable.Get(1693661274), StringTable.Get(1693661268), StringTable.Get(1693663157) });
         this.licenseType.Location = new System.Drawing.Point(88, 68);
         this.licenseType.Name = "licenseType";
         this.licenseType.Size = new System.Drawing.Size(257, 21);

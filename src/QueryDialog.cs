@@ -59,7 +59,7 @@ public sealed partial class QueryDialog : Form
     public void SetCategory(String value) { category = value; }
 
     /// <summary>
-    /// Buy stores everything except the serial key, so GetAlias keeps whatever value it held
+    /// Find stores everything except the serial key, so GetAlias keeps whatever value it held
     /// before. A licence type must be selected and a Completed handler set, or this throws.
     /// </summary>
     private void okBtn_Click(object sender, EventArgs ev)
@@ -68,12 +68,12 @@ public sealed partial class QueryDialog : Form
         SetQuery(email.Text);
         SetRemember(showmeserial.Checked);
         SetCategory(licenseType.SelectedItem.ToString());
-        SetChoice(DialogAction.Buy);
+        SetChoice(DialogAction.find);
         GetCompleted()(this, new EventArgs());
     }
 
     /// <summary>
-    /// Activate also stores the serial key. It has the same preconditions as Buy: a selected
+    /// Change also stores the serial key. It has the same preconditions as find: a selected
     /// licence type and a Completed handler.
     /// </summary>
     private void activateBtn_Click(object sender, EventArgs ev)
@@ -83,7 +83,7 @@ public sealed partial class QueryDialog : Form
         SetAlias(serial.Text);
         SetRemember(showmeserial.Checked);
         SetCategory(licenseType.SelectedItem.ToString());
-        SetChoice(DialogAction.Activate);
+        SetChoice(DialogAction.change);
         GetCompleted()(this, new EventArgs());
     }
 

@@ -28,8 +28,8 @@ static class Startup
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
         // If the console path finishes, Environment.Exit ends the process inside the constructor
-        // and this loop never starts. If the GUI ran, its form is already closed, and
-        // onMainFormClosed ends this loop.
+        // and this loop never starts. Otherwise this loop shows the main form, and
+        // onMainFormClosed ends it.
         Application.Run(new MainContext(args));
     }
     static void OnThreadException(object sender,
@@ -388,8 +388,8 @@ static class Startup
             // Создаем гланое окно
             Nimble.frmMain MainForm = new Nimble.frmMain(applicationSettings);
             MainForm.Closed += onMainFormClosed;
-            // Запускаем окно
-            Application.Run(MainForm);
+            // Запускаем окно: the outer Application.Run shows it and ends when it closes.
+            this.MainForm = MainForm;
             return 0;
         }
         private static void PrintHelp(Mono.Options.OptionSet p)

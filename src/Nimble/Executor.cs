@@ -165,9 +165,9 @@ namespace Nimble
 				{
 					if (comparer.Equals(leftItem, rightRow))
 					{
-						// Exact keeps only the left row. Natural and any other comparison type
+						// Absolute keeps only the left row. Natural and any other comparison type
 						// append right-side data after ResultColumnDelimiter.
-						if (comparer.ComparisonType == ComparisonType.Exact)
+						if (comparer.ComparisonType == ComparisonType.Absolute)
 						{
 							results.Add(leftItem);
 						}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using System.Drawing;
 
 using Nimble.Utils;
 using Nimble.Model;
@@ -498,7 +499,7 @@ namespace Nimble
 
         private void OnNewWindowClick()
         {
-            MainForm form = new MainForm(GetSettings());
+            frmMain form = new frmMain(GetSettings());
             form.Icon = Icon;
             form.Show();
         }

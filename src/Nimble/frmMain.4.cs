@@ -320,7 +320,7 @@ namespace Nimble
                 return;
             }
 
-            txtTextBox.Text = GetExecutor().RecentComparisonColumnDestinations(txtTextBox.Text, ColIndex, RowDelim, ColDelim);
+            txtTextBox.Text = GetExecutor().SortByColumn(txtTextBox.Text, ColIndex, RowDelim, ColDelim);
         }
 
         void ApplyRightTextFilter(TextBox txtTextBox)
@@ -331,7 +331,7 @@ namespace Nimble
                 return;
             }
 
-            txtTextBox.Text = GetExecutor().ChangeSingleColDetect(txtTextBox.Text);
+            txtTextBox.Text = GetExecutor().SortRows(txtTextBox.Text);
         }
 
         string[] SplitDelimitedText(TextBox tb, string RowDelim, string ColDelim)

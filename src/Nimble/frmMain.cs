@@ -173,7 +173,7 @@ namespace Nimble
 
         private ToolStripButton openSessionButton;
 
-        private ToolStripButton secondToolbarButton;
+        private ToolStripButton useResultAsLeftButton;
 
         private ToolStripButton refreshButton;
 
@@ -301,7 +301,7 @@ namespace Nimble
 
         private ToolStripMenuItem moreMenuItem32;
 
-        private ToolStripButton extraToolbarButton;
+        private ToolStripButton runAllButton;
 
         private ToolStripSplitButton recentFilesButton;
 
@@ -795,6 +795,29 @@ namespace Nimble
         private void OnResetClick(object sender, EventArgs e)
         {
             ShowUnsupportedFeatureC();
+        }
+
+        private void ShowUnsupportedFeatureA()
+        {
+            ShowUnsupportedFeature();
+        }
+
+        private void ShowUnsupportedFeatureB()
+        {
+            ShowUnsupportedFeature();
+        }
+
+        private void ShowUnsupportedFeatureC()
+        {
+            ShowUnsupportedFeature();
+        }
+
+        /// <summary>
+        /// Tells the user that the command is not available.
+        /// </summary>
+        private void ShowUnsupportedFeature()
+        {
+            MessageBox.Show(Resources.FeatureNotAvailable, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         private void OnLockClick(object sender, EventArgs e)

@@ -12,9 +12,12 @@ namespace Nimble.Model
         public int ColIndex;
 
         /// <summary>
-        /// With no parameterless constructor, XmlSerializer cannot create this type, so it cannot
-        /// appear in stored settings.
+        /// XmlSerializer needs the parameterless constructor to read stored settings.
         /// </summary>
+        public SortItem()
+        {
+        }
+
         public SortItem(int index)
         {
             this.index = index;

@@ -7,6 +7,9 @@ namespace Nimble.QuickCheck {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public class QuickCheckSoapClient : System.ServiceModel.ClientBase<QuickCheckSoap>, QuickCheckSoap {
+        public QuickCheckSoapClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
+                base(binding, remoteAddress) {
+        }
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ValidateResponse QuickCheckSoap.Validate(ValidateRequest request) {
             return base.Channel.Validate(request);

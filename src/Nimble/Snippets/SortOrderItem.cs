@@ -25,6 +25,11 @@ namespace Nimble.Snippets
         #endregion
 
         #region Constructors
+        public SortOrderItem()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// This constructor takes the supporting SortItem object, the close icon,
         /// the SortSettings and the column headings offered for sorting.
@@ -73,7 +78,7 @@ namespace Nimble.Snippets
                 if(reorderMode == value) return;
 
                 reorderMode = value;
-                tool_tip.SetToolTip(panel, value ? Properties.Resources.DragToReorder : null);
+                tool_tip.SetToolTip(panel, value ? Resources.DragToReorder : null);
                 closePicture.Visible = value;
                 panel.Cursor = value ? Cursors.SizeNS : Cursors.Default;
                 closePicture.Cursor = Cursors.Default;
@@ -93,8 +98,8 @@ namespace Nimble.Snippets
             set
             {
                 significantLabel.Text = value ?
-                      Properties.Resources.FirstAndUsedBySorter
-                    : Properties.Resources.IgnoredBySorter;
+                      Resources.FirstAndUsedBySorter
+                    : Resources.IgnoredBySorter;
             }
             get { return false;  }
         }
