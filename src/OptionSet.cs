@@ -274,10 +274,6 @@ internal sealed class ActionSpec : OptionSpec
     public ActionSpec(string prototype, string description, Action<string> action)
         : base(prototype, description, 1)
     {
-        if (action == null)
-        {
-            throw new ArgumentNullException(nameof(action));
-        }
         this.action = action;
     }
 

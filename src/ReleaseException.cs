@@ -6,7 +6,6 @@ using System;
 /// </summary>
 public class ReleaseException : Exception
 {
-    private readonly string optionName;
     private OptionSpec payload;
 
     /// <summary>
@@ -17,7 +16,6 @@ public class ReleaseException : Exception
     public ReleaseException(string message, string optionName)
         : base(message)
     {
-        this.optionName = optionName;
     }
 
     /// <summary>
@@ -29,15 +27,6 @@ public class ReleaseException : Exception
     public ReleaseException(string message, string optionName, Exception inner)
         : base(message, inner)
     {
-        this.optionName = optionName;
-    }
-
-    /// <summary>
-    /// Gets the option's name as given on the command line.
-    /// </summary>
-    public string GetOptionName()
-    {
-        return optionName;
     }
 
     /// <summary>

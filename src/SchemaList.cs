@@ -6,8 +6,6 @@ using System.Collections.Generic;
 /// </summary>
 public sealed class SchemaList : List<string>
 {
-    private readonly CommandContext context;
-
     /// <summary>
     /// Initializes a new instance of the <see cref="SchemaList"/> class.
     /// </summary>
@@ -15,14 +13,5 @@ public sealed class SchemaList : List<string>
     /// construction.</param>
     public SchemaList(CommandContext context)
     {
-        this.context = context;
-    }
-
-    /// <summary>
-    /// Gets the context the values belong to.
-    /// </summary>
-    public CommandContext GetContext()
-    {
-        return context;
     }
 }
