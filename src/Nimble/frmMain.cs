@@ -632,9 +632,8 @@ namespace Nimble
                 }
                 else
                 {
-                    // Application.Exit does not stop this method; the rest of the load code still
-                    // runs before the message loop ends.
-                    Application.Exit();
+                    // Application.Exit here would dispose the form while it is still being shown.
+                    Environment.Exit(0);
                 }
             }
 
