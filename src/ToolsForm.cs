@@ -451,8 +451,9 @@ public sealed class ToolsForm : Form
         {
             Tools.Add(item as Tool);
         }
-        // Clearing the flag before Close lets FormClosing pass without the discard prompt.
+        // Clearing the flag before DialogResult is set lets FormClosing pass without the discard prompt.
         SetModified(false);
+        DialogResult = DialogResult.OK;
         Close();
     }
 
@@ -636,7 +637,6 @@ public sealed class ToolsForm : Form
         // toolCancelButton
         // 
         this.toolCancelButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-        this.toolCancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
         this.toolCancelButton.Location = new System.Drawing.Point(381, 327);
         this.toolCancelButton.Name = "toolCancelButton";
         this.toolCancelButton.Size = new System.Drawing.Size(75, 23);
@@ -648,7 +648,6 @@ public sealed class ToolsForm : Form
         // toolOkButton
         // 
         this.toolOkButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-        this.toolOkButton.DialogResult = System.Windows.Forms.DialogResult.OK;
         this.toolOkButton.Location = new System.Drawing.Point(300, 327);
         this.toolOkButton.Name = "toolOkButton";
         this.toolOkButton.Size = new System.Drawing.Size(75, 23);
