@@ -632,9 +632,9 @@ namespace Nimble
                 }
                 else
                 {
-                    // Application.Exit does not stop this method; the rest of the load code still
-                    // runs before the message loop ends.
-                    Application.Exit();
+                    // The process ends here: Application.Exit would dispose the form while it is
+                    // being shown, and Mono's message loop then fails on the disposed form.
+                    Environment.Exit(0);
                 }
             }
 
