@@ -79,6 +79,18 @@ public class ExecutorTests
     }
 
     [Fact]
+    public void SymmetricDifferenceComparesEachSideAsLeftAndRight()
+    {
+        Settings settings = CreateSettings();
+        settings.ComparisonType = ComparisonType.Specific;
+        settings.ComparisonLeftRight = Pair(0, 1);
+        Assert.Equal("2,z\nq;3", CreateExecutor(settings).SymmetricDiffRows("1,x\n2,z", "y;1\nq;3"));
+
+        settings.ComparisonType = ComparisonType.Like;
+        Assert.Equal("zzz", CreateExecutor(settings).SymmetricDiffRows("apple pie\nzzz", "pie"));
+    }
+
+    [Fact]
     public void LikeMatchDropsLeftRowsThatContainARightRow()
     {
         Settings settings = CreateSettings();

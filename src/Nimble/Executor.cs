@@ -275,7 +275,9 @@ namespace Nimble
 			string[] rightData = right.Split(new string[] { settings.RightRowDelimiter }, StringSplitOptions.RemoveEmptyEntries);
 			_rightCountedHandler(rightData.Count());
 			var leftOnes = Extensions.WhereNotIn(leftData, rightData, comparer).ToArray();
-			var rightOnes = Extensions.WhereNotIn(rightData, leftData, comparer).ToArray();
+			// Here the left rows are searched, so Equals gets the left row first.
+			var rightOnes = Extensions.WhereNotIn(rightData, leftData, new RowComparer(settings.ComparisonType, settings.ComparisonLeftRight, settings.IgnoreCase, 
+				settings.LeftColumnDelimiter, settings.RightColumnDelimiter, settings.TrimEachRow, true)).ToArray();
 			// The rows found only on the left come first, followed by the rows found only on the
 			// right.
 			string[] results = leftOnes.Concat(rightOnes).ToArray();
