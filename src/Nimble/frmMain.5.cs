@@ -383,7 +383,7 @@ namespace Nimble
             moreMenuItem15.Name = StringTable.Get(1693650920);
             moreMenuItem15.Size = new Size(39, 20);
             moreMenuItem15.Text = StringTable.Get(1693656212);
-            moreMenuItem15.Paint += (sender, e) => BuildColumnMenu(moreMenuItem16, leftTextBox, GetSettings().LeftRowDelimiter, GetSettings().LeftColumnDelimiter);
+            moreMenuItem15.Paint += (sender, e) => BuildColumnMenu(moreMenuItem17, leftTextBox, GetSettings().LeftRowDelimiter, GetSettings().LeftColumnDelimiter);
 
             moreMenuItem16.Image = (Image)ImageResources.GetBitmap19();
             moreMenuItem16.Name = StringTable.Get(1693650892);
