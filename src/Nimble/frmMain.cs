@@ -718,6 +718,7 @@ namespace Nimble
 
             ignoreCaseCheckBox = new System.Windows.Forms.CheckBox();
             ignoreCaseCheckBox.Text = StringTable.Get(1693661340);
+            UpdateIgnoreCaseCheck();
             ignoreCaseCheckBox.CheckStateChanged += ApplyIgnoreCase;
             ignoreCaseCheckBox.BackColor = Color.Transparent;
             ToolStripControlHost host = new ToolStripControlHost(ignoreCaseCheckBox);
