@@ -725,7 +725,6 @@ namespace Nimble
             // buttons added by RebuildToolbar just above.
             mainToolStrip.Items.Insert(mainToolStrip.Items.Count, host);
             toolTipHelper.SetToolTip(ignoreCaseCheckBox, StringTable.Get(1693661417));
-            UpdateIgnoreCaseCheck();
 
             RebuildComparisonMenu();
             if (GetSettings().CheckForUpdates)
