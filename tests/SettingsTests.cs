@@ -6,6 +6,9 @@ using Nimble.Snippets;
 using Nimble.Utils;
 using Xunit;
 
+// Several tests save and load the one settings file under HOME, so they do not run in parallel.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class SettingsTests
 {
     // The stored settings file under the test run's temporary HOME, removed so a load starts fresh.
