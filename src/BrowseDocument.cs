@@ -27,26 +27,11 @@ public sealed class BrowseDocument : Form
     }
 
     /// <summary>
-    /// Reads the embedded document as text with CRLF line breaks; a missing document gives an
-    /// empty text.
+    /// Reads the embedded document as text with CRLF line breaks.
     /// </summary>
     internal static string ReadDocument(string documentName)
     {
-        Stream stream;
-        try
-        {
-            stream = ResourceLoader.GetResourceStream(documentName);
-        }
-        catch (Exception)
-        {
-            // GetResourceStream throws for a name that is not embedded: show an empty view.
-            stream = null;
-        }
-        if (stream == null)
-        {
-            return string.Empty;
-        }
-        using (StreamReader reader = new StreamReader(stream, Encoding.UTF8, true))
+        using (StreamReader reader = new StreamReader(ResourceLoader.GetResourceStream(documentName), Encoding.UTF8, true))
         {
             return PasteTextBox.NormalizeLineBreaks(reader.ReadToEnd());
         }

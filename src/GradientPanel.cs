@@ -17,11 +17,6 @@ public class GradientPanel : Panel
         SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
     }
 
-    public ButtonBorderStyle GetBorderStyle()
-    {
-        return borderStyle;
-    }
-
     /// <summary>
     /// Sets the style of the border drawn around the panel; None draws no border.
     /// </summary>
@@ -29,11 +24,6 @@ public class GradientPanel : Panel
     {
         borderStyle = value;
         Invalidate();
-    }
-
-    public Color GetGradientEnd()
-    {
-        return gradientEnd;
     }
 
     /// <summary>

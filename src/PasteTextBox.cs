@@ -1,4 +1,3 @@
-using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 
@@ -96,16 +95,6 @@ public class PasteTextBox : TextBox
 
     private void PasteFromClipboard()
     {
-        string text;
-        try
-        {
-            text = Clipboard.GetText();
-        }
-        catch (ExternalException)
-        {
-            // The clipboard is held by another program: nothing is pasted.
-            return;
-        }
-        PasteText(text);
+        PasteText(Clipboard.GetText());
     }
 }
