@@ -310,10 +310,9 @@ namespace Nimble
 				   : StringComparer.Ordinal;
 			if (groupedBy.HasValue && groupedBy.Value)
 			{
-				// GroupBy uses the default comparer, so grouping ignores the IgnoreCase setting
-				// that Distinct honours below. For example, rows "a","A","a" with a column
-				// delimiter of "," give "2,a" and "1,A".
-				transformedData = transformedData.GroupBy(d => d)
+				// Grouping honours the IgnoreCase setting as Distinct does below; each group is
+				// named by its first row.
+				transformedData = transformedData.GroupBy(d => d, comparer)
 				   .Select(d => d.Count() + columnDelimiter + d.Key)
 				   .ToArray();
 			}
