@@ -383,7 +383,7 @@ namespace Nimble
             }
         }
 
-        void ApplySortToText(TextBox txtTextBox, string RowDelim, string ColDelim, SortSettings st)
+        internal void ApplySortToText(TextBox txtTextBox, string RowDelim, string ColDelim, SortSettings st)
         {
             // With no sort items the text is left untouched, and the empty check prevents First()
             // from throwing on an empty sequence.
@@ -408,9 +408,9 @@ namespace Nimble
 
             SortItem s = st.SortItems.First();
 
-            // Only the leading sort key passes false, so a descending first column compares
-            // lower-cased text while every ascending key keeps its case.
-            var order = (s.Descending) ? rows.OrderByDescending(r => GetSortKey(r, split, s, false)) : rows.OrderBy(r => GetSortKey(r, split, s));
+            // Every key, ascending or descending, keeps its case only when the sort is case
+            // sensitive, so reversing the direction reverses the order.
+            var order = (s.Descending) ? rows.OrderByDescending(r => GetSortKey(r, split, s, st.SortCaseSensitive)) : rows.OrderBy(r => GetSortKey(r, split, s, st.SortCaseSensitive));
 
             if (st.SortItems.Count() > 1)
             {
@@ -419,7 +419,7 @@ namespace Nimble
                     // Each extra SortItem refines ties left by the earlier ones, so the order of
                     // SortItems is the order of precedence. Because si is the foreach variable,
                     // each lambda captures its own item under C# 5 and later compilers.
-                    order = (si.Descending) ? order.ThenByDescending(r => GetSortKey(r, split, si, false)) : order.ThenBy(r => GetSortKey(r, split, si));
+                    order = (si.Descending) ? order.ThenByDescending(r => GetSortKey(r, split, si, st.SortCaseSensitive)) : order.ThenBy(r => GetSortKey(r, split, si, st.SortCaseSensitive));
                 }
             }
 
