@@ -142,11 +142,9 @@ namespace Nimble.Snippets
             //
             // sortColumnsDropDownList
             //
+            this.sortColumnsDropDownList.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.sortColumnsDropDownList.FormattingEnabled = true;
-            this.sortColumnsDropDownList.Items.AddRange(new object[] {
-                    "Last Name",
-                    "First Name",
-                    "Middle"});
+            this.sortColumnsDropDownList.Items.AddRange(Enum.GetNames(typeof(SortAs)));
             this.sortColumnsDropDownList.Location = new System.Drawing.Point(210, 10);
             this.sortColumnsDropDownList.Name = "sortColumnsDropDownList";
             this.sortColumnsDropDownList.Size = new System.Drawing.Size(73, 21);
