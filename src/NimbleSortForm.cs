@@ -115,9 +115,8 @@ public sealed class SortOrderDialog : Form
     /// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
     private void buttonOK_Click (object sender, EventArgs e)
     {
-        // Writes the items back in the table's enumeration order. After a drag the table is
-        // rebuilt in order, but that order is not guaranteed to match the on-screen order after
-        // deletions followed by additions.
+        // Writes the items back in the table's order. Adding, deleting and dragging keep its keys
+        // 0..n-1 in the on-screen order.
         this.GetSettings().SortItems.Clear();
         foreach (int key in this.sortsTable.Keys) this.GetSettings().SortItems.Add(
             this.sortsTable[key].SortItem);
@@ -273,22 +272,24 @@ public sealed class SortOrderDialog : Form
         if (!(sender is SortOrderItem)) return;
 
         SortOrderItem s = sender as SortOrderItem;
-        // Removes the entry by the control's tag. After this the remaining keys can have a gap,
-        // and AddSort derives the next index from Count. A later add can therefore reuse a key
-        // that still exists, and Dictionary.Add would then throw.
+        // Removes the entry by the control's tag, then renumbers the rows left in their order, so
+        // the keys and tags stay 0..n-1 with no gap for AddSort and the drag lookups.
         this.sortsTable.Remove((int)s.Tag);
         this.panelSortedColumns.Controls.Remove(s);
-        int yCoord = 0;
+        int yCoord = -this.panelSortedColumns.VerticalScroll.Value;
         bool first = true;
-        // Walks the panel's Controls collection to relay out the rows, which are all SortOrderItem
-        // controls. The first one left becomes the first sort term, and rows are stacked with no
-        // gaps starting at Y = 0.
-        foreach (Control c in this.panelSortedColumns.Controls)
+        SortedList<int, SortOrderItem> rows = new SortedList<int, SortOrderItem>(this.sortsTable);
+        this.sortsTable.Clear();
+        // The first row left becomes the first sort term, and rows are stacked with no gaps
+        // from the top of the scrolled view.
+        foreach (SortOrderItem c in rows.Values)
         {
-            (c as SortOrderItem).IsFirstSortTerm = first;
+            c.IsFirstSortTerm = first;
             first = false;
             c.Location = new Point(0, yCoord);
             yCoord += c.Height;
+            c.Tag = this.sortsTable.Count;
+            this.sortsTable.Add(this.sortsTable.Count, c);
         }
 
         this.panelSortedColumns.Invalidate();
@@ -306,8 +307,8 @@ public sealed class SortOrderDialog : Form
     private void AddSort ()
     {
         // Places the new row below the existing ones, assuming every row has the fixed
-        // sortControlHeight and the panel is not scrolled.
-        int labelY = this.sortControlHeight * this.sortsTable.Count;
+        // sortControlHeight; Location is relative to the scrolled view.
+        int labelY = this.sortControlHeight * this.sortsTable.Count - this.panelSortedColumns.VerticalScroll.Value;
         int index = this.sortsTable.Count;
         this.AddSortControl(labelY, index, new SortItem(index));
     }

@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
 using Nimble;
 using Nimble.Model;
+using Nimble.Snippets;
 using Nimble.Utils;
 using Xunit;
 
@@ -100,5 +102,45 @@ public class DialogTests
         Assert.False(release.IsUpdateAvailable());
         Assert.Equal(StringTable.fb(1693667263), release.GetErrorMessage());
         Assert.True(passedOn);
+    }
+
+    private static T Find<T>(Control parent, string name) where T : Control
+    {
+        return (T)parent.Controls.Find(name, true)[0];
+    }
+
+    [Fact]
+    public void SortRowStoresTheSortTypeChosenFromItsList()
+    {
+        SortItem item = new SortItem(0);
+        Form host = new Form();
+        host.Controls.Add(new SortOrderItem(item, null, new SortSettings(), new[] { "a", "b" }));
+        host.Show();
+        Find<ComboBox>(host, "sortColumnsDropDownList").SelectedIndex = (int)SortAs.Date;
+        Assert.Equal(SortAs.Date, item.SortAs);
+        host.Close();
+    }
+
+    [Fact]
+    public void SortDialogKeepsRowsInOrderAfterDeleteAndAddAndTheTickedHeaderStaysOnTop()
+    {
+        SortItem byFirst = new SortItem(0), bySecond = new SortItem(1) { ColIndex = 1 };
+        SortSettings settings = new SortSettings { SortItems = new List<SortItem> { byFirst, bySecond } };
+        SortOrderDialog dialog = new SortOrderDialog(settings, new[] { "h1", "h2" }, true, "x");
+        dialog.Show();
+        Find<CheckBox>(dialog, "cbReorderSorts").Checked = true;
+        // The row's close picture, clicked as the user does in reorder mode.
+        typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .Invoke(Find<Control>(Find<Control>(dialog, StringTable.fb(1693664565) + 0), "closePicture"), new object[] { EventArgs.Empty });
+        Find<CheckBox>(dialog, "cbReorderSorts").Checked = false;
+        Find<Button>(dialog, "btClearReorderMode").PerformClick();
+        Assert.True(Find<CheckBox>(dialog, "cbOmitHeaderRow").Checked);
+        Find<Button>(dialog, "buttonOK").PerformClick();
+
+        Assert.Equal(2, settings.SortItems.Count);
+        Assert.Same(bySecond, settings.SortItems[0]);
+        TextBox box = new TextBox { Text = "h1,h2\r\nb,2\r\nc,1\r\na,1" };
+        new frmMain(DefaultSettingsFactory.CreateDefaultSettings()).ApplySortToText(box, "\r\n", ",", settings);
+        Assert.Equal("h1,h2\r\na,1\r\nc,1\r\nb,2", box.Text);
     }
 }
