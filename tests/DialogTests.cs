@@ -1,5 +1,11 @@
 using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Nimble;
 using Nimble.Model;
@@ -100,5 +106,41 @@ public class DialogTests
         Assert.False(release.IsUpdateAvailable());
         Assert.Equal(StringTable.fb(1693667263), release.GetErrorMessage());
         Assert.True(passedOn);
+    }
+
+    [Fact]
+    public void AnUpdaterThatCannotStartIsReportedAsAFailedCheck()
+    {
+        // A loopback proxy answers the update check with a newer version; no updater is embedded
+        // here, so starting it throws.
+        TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+        server.Start();
+        Task.Run(() =>
+        {
+            using (TcpClient client = server.AcceptTcpClient())
+            using (NetworkStream stream = client.GetStream())
+            {
+                StreamReader reader = new StreamReader(stream);
+                while (!string.IsNullOrEmpty(reader.ReadLine()))
+                {
+                }
+                byte[] answer = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 7\r\nConnection: close\r\n\r\n7.0,x,y");
+                stream.Write(answer, 0, answer.Length);
+            }
+        });
+        IWebProxy proxy = WebRequest.DefaultWebProxy;
+        WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port);
+        try
+        {
+            MethodInfo check = typeof(IOUtils).GetMethod("GetLatestVersionAndInstallIfAvailable", BindingFlags.Static | BindingFlags.NonPublic);
+            ReleaseInfo release = (ReleaseInfo)check.Invoke(null, null);
+            Assert.True(release.IsUpdateAvailable());
+            Assert.True(release.HasFailed());
+        }
+        finally
+        {
+            WebRequest.DefaultWebProxy = proxy;
+            server.Stop();
+        }
     }
 }

@@ -479,7 +479,17 @@ namespace Nimble.Utils
             var latestUpdateInfo = GetLatestAvailableVersion();
             if (latestUpdateInfo.IsUpdateAvailable())
             {
-                RunUpdater(latestUpdateInfo);
+                try
+                {
+                    RunUpdater(latestUpdateInfo);
+                }
+                catch (Exception exception)
+                {
+                    Logger.LogException(exception);
+                    latestUpdateInfo.SetHasFailed(true);
+                    latestUpdateInfo.SetChangelog(exception.ToString());
+                    latestUpdateInfo.SetErrorMessage(exception.Message);
+                }
             }
             return latestUpdateInfo;
         }
