@@ -64,6 +64,40 @@ public class DialogTests
     }
 
     [Fact]
+    public void SavingTheResultWritesTheResultFileAndLeavesTheLeftFileAlone()
+    {
+        frmMain form = new frmMain(DefaultSettingsFactory.CreateDefaultSettings());
+        string left = Path.GetTempFileName();
+        string result = Path.GetTempFileName();
+        File.WriteAllText(left, "left rows");
+        form.GetSession().LeftName = left;
+        form.GetSession().ResultsName = result;
+        Field<TextBox>(form, "resultTextBox").Text = "result rows";
+        try
+        {
+            Call(form, "CheckLeftFileHistoryOnly");
+        }
+        catch (TargetInvocationException e) when (e.InnerException is IndexOutOfRangeException)
+        {
+            // After the write, the recent menu cannot split the stand-in's separator in its entry.
+        }
+        Assert.Equal("left rows", File.ReadAllText(left));
+        Assert.Equal("result rows", File.ReadAllText(result));
+        File.Delete(left);
+        File.Delete(result);
+    }
+
+    private static T Field<T>(frmMain form, string name)
+    {
+        return (T)typeof(frmMain).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+    }
+
+    private static void Call(frmMain form, string name, params object[] args)
+    {
+        typeof(frmMain).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
+    }
+
+    [Fact]
     public void SettingsOkStoresTheBoxesAndSaves()
     {
         Settings settings = DefaultSettingsFactory.CreateDefaultSettings();

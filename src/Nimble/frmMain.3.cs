@@ -243,7 +243,7 @@ namespace Nimble {
    ResolveNounSource(Noun.Right, GetSettings().FileHistory, GetSession().RightName, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) });
   }
   private void CheckLeftFileHistoryOnly() {
-   ResolveNounSource(Noun.Result, GetSettings().FileHistory, GetSession().LeftName, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) });
+   ResolveNounSource(Noun.Result, GetSettings().FileHistory, GetSession().ResultsName, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) });
   }
 
   private void AddLeftFileHistory() {
