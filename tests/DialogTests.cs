@@ -64,6 +64,24 @@ public class DialogTests
     }
 
     [Fact]
+    public void FindNextAfterTheLastMatchWrapsToAMatchAtTheStart()
+    {
+        frmMain form = new frmMain(DefaultSettingsFactory.CreateDefaultSettings());
+        TextBox left = Field<TextBox>(form, "leftTextBox");
+        left.Text = "ab ab";
+        QueryDialog dialog = new QueryDialog();
+        dialog.SetQuery("ab");
+        dialog.SetCategory(StringTable.Get(1693656212));
+        dialog.SetChoice(DialogAction.find);
+        Call(form, "OnFindDialogSearch", dialog, EventArgs.Empty);
+        Call(form, "OnFindDialogSearch", dialog, EventArgs.Empty);
+        Assert.Equal(3, left.SelectionStart);
+        Call(form, "OnFindDialogSearch", dialog, EventArgs.Empty);
+        Assert.Equal(0, left.SelectionStart);
+        Assert.Equal(2, left.SelectionLength);
+    }
+
+    [Fact]
     public void SavingTheResultWritesTheResultFileAndLeavesTheLeftFileAlone()
     {
         frmMain form = new frmMain(DefaultSettingsFactory.CreateDefaultSettings());
