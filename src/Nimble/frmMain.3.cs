@@ -11,7 +11,7 @@ using System.Windows.Forms;
 namespace Nimble {
  public sealed partial class frmMain : Form {
   private void AddSessionHistory() {
-   PromptNounName(Noun.Session, GetSettings().FileHistory, GetSession().SessionName, new string[] { StringTable.fb(1693661244) });
+   PromptNounName(Noun.Session, GetSettings().SessionHistory, GetSession().SessionName, new string[] { StringTable.fb(1693661244) });
   }
 
   private void LaunchTool(Nimble.Model.Tool tool) {
