@@ -455,8 +455,9 @@ namespace Nimble.Utils
 
             var p = Process.Start(startInfo);
 
+            var errorReader = p.StandardError.ReadToEndAsync();
             var output = p.StandardOutput.ReadToEnd();
-            var error = p.StandardError.ReadToEnd();
+            var error = errorReader.Result;
 
             p.WaitForExit();
 
