@@ -460,8 +460,10 @@ namespace Nimble.Utils
             var error = errorReader.Result;
 
             p.WaitForExit();
+            var exitCode = p.ExitCode;
+            p.Dispose();
 
-            if (p.ExitCode > 0)
+            if (exitCode > 0)
             {
                 Logger.LogLine(string.Format(StringTable.fb(1693667121), output, error));
                 updateInfo.SetHasFailed(true);
