@@ -618,6 +618,7 @@ namespace Nimble
                     RebuildToolsMenu(GetSettings().Tools);
                     RebuildToolbar(GetSettings().Tools);
                 }
+                toolsForm.Dispose();
             };
 
             helpMenuSeparator.Name = StringTable.Get(1693650977);
