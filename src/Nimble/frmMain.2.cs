@@ -425,7 +425,7 @@ namespace Nimble
                         break;
                 }
             }
-            // When no pane gives a hit, every pane whose caret is past the start is reset to 0, with
+            // When no pane gives a hit, every pane whose caret is past the start is reset to 0 with
             // no selection, and the whole search runs again. On the second pass the carets are
             // already at 0, so wrapped stays false and the recursion stops after one extra pass.
             bool wrapped = false;
