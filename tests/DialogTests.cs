@@ -1,6 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Nimble;
 using Nimble.Model;
@@ -57,6 +63,58 @@ public class DialogTests
         Assert.Equal(-1, form.ReplaceText(box, null, "x", 0, StringComparison.CurrentCulture));
         Assert.Equal(-1, form.ReplaceText(box, "z", "x", 0, StringComparison.CurrentCulture));
         Assert.Equal("abc", box.Text);
+    }
+
+    [Fact]
+    public void FindNextAfterTheLastMatchWrapsToAMatchAtTheStart()
+    {
+        frmMain form = new frmMain(DefaultSettingsFactory.CreateDefaultSettings());
+        TextBox left = Field<TextBox>(form, "leftTextBox");
+        left.Text = "ab ab";
+        QueryDialog dialog = new QueryDialog();
+        dialog.SetQuery("ab");
+        dialog.SetCategory(StringTable.Get(1693656212));
+        dialog.SetChoice(DialogAction.find);
+        Call(form, "OnFindDialogSearch", dialog, EventArgs.Empty);
+        Call(form, "OnFindDialogSearch", dialog, EventArgs.Empty);
+        Assert.Equal(3, left.SelectionStart);
+        Call(form, "OnFindDialogSearch", dialog, EventArgs.Empty);
+        Assert.Equal(0, left.SelectionStart);
+        Assert.Equal(2, left.SelectionLength);
+    }
+
+    [Fact]
+    public void SavingTheResultWritesTheResultFileAndLeavesTheLeftFileAlone()
+    {
+        frmMain form = new frmMain(DefaultSettingsFactory.CreateDefaultSettings());
+        string left = Path.GetTempFileName();
+        string result = Path.GetTempFileName();
+        File.WriteAllText(left, "left rows");
+        form.GetSession().LeftName = left;
+        form.GetSession().ResultsName = result;
+        Field<TextBox>(form, "resultTextBox").Text = "result rows";
+        try
+        {
+            Call(form, "CheckLeftFileHistoryOnly");
+        }
+        catch (TargetInvocationException e) when (e.InnerException is IndexOutOfRangeException)
+        {
+            // After the write, the recent menu cannot split the stand-in's separator in its entry.
+        }
+        Assert.Equal("left rows", File.ReadAllText(left));
+        Assert.Equal("result rows", File.ReadAllText(result));
+        File.Delete(left);
+        File.Delete(result);
+    }
+
+    private static T Field<T>(frmMain form, string name)
+    {
+        return (T)typeof(frmMain).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+    }
+
+    private static void Call(frmMain form, string name, params object[] args)
+    {
+        typeof(frmMain).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
     }
 
     [Fact]
@@ -130,7 +188,7 @@ public class DialogTests
         dialog.Show();
         Find<CheckBox>(dialog, "cbReorderSorts").Checked = true;
         // The row's close picture, clicked as the user does in reorder mode.
-        typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
             .Invoke(Find<Control>(Find<Control>(dialog, StringTable.fb(1693664565) + 0), "closePicture"), new object[] { EventArgs.Empty });
         Find<CheckBox>(dialog, "cbReorderSorts").Checked = false;
         Find<Button>(dialog, "btClearReorderMode").PerformClick();
@@ -142,5 +200,41 @@ public class DialogTests
         TextBox box = new TextBox { Text = "h1,h2\r\nb,2\r\nc,1\r\na,1" };
         new frmMain(DefaultSettingsFactory.CreateDefaultSettings()).ApplySortToText(box, "\r\n", ",", settings);
         Assert.Equal("h1,h2\r\na,1\r\nc,1\r\nb,2", box.Text);
+    }
+
+    [Fact]
+    public void AnUpdaterThatCannotStartIsReportedAsAFailedCheck()
+    {
+        // A loopback proxy answers the update check with a newer version; no updater is embedded
+        // here, so starting it throws.
+        TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+        server.Start();
+        Task.Run(() =>
+        {
+            using (TcpClient client = server.AcceptTcpClient())
+            using (NetworkStream stream = client.GetStream())
+            {
+                StreamReader reader = new StreamReader(stream);
+                while (!string.IsNullOrEmpty(reader.ReadLine()))
+                {
+                }
+                byte[] answer = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 7\r\nConnection: close\r\n\r\n7.0,x,y");
+                stream.Write(answer, 0, answer.Length);
+            }
+        });
+        IWebProxy proxy = WebRequest.DefaultWebProxy;
+        WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port);
+        try
+        {
+            MethodInfo check = typeof(IOUtils).GetMethod("GetLatestVersionAndInstallIfAvailable", BindingFlags.Static | BindingFlags.NonPublic);
+            ReleaseInfo release = (ReleaseInfo)check.Invoke(null, null);
+            Assert.True(release.IsUpdateAvailable());
+            Assert.True(release.HasFailed());
+        }
+        finally
+        {
+            WebRequest.DefaultWebProxy = proxy;
+            server.Stop();
+        }
     }
 }

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 namespace Nimble {
  public sealed partial class frmMain : Form {
   private void AddSessionHistory() {
-   PromptNounName(Noun.Session, GetSettings().FileHistory, GetSession().SessionName, new string[] { StringTable.fb(1693661244) });
+   PromptNounName(Noun.Session, GetSettings().SessionHistory, GetSession().SessionName, new string[] { StringTable.fb(1693661244) });
   }
 
   private void LaunchTool(Nimble.Model.Tool tool) {
@@ -243,7 +243,7 @@ namespace Nimble {
    ResolveNounSource(Noun.Right, GetSettings().FileHistory, GetSession().RightName, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) });
   }
   private void CheckLeftFileHistoryOnly() {
-   ResolveNounSource(Noun.Result, GetSettings().FileHistory, GetSession().LeftName, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) });
+   ResolveNounSource(Noun.Result, GetSettings().FileHistory, GetSession().ResultsName, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) });
   }
 
   private void AddLeftFileHistory() {

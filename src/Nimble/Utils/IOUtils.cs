@@ -455,12 +455,15 @@ namespace Nimble.Utils
 
             var p = Process.Start(startInfo);
 
+            var errorReader = p.StandardError.ReadToEndAsync();
             var output = p.StandardOutput.ReadToEnd();
-            var error = p.StandardError.ReadToEnd();
+            var error = errorReader.Result;
 
             p.WaitForExit();
+            var exitCode = p.ExitCode;
+            p.Dispose();
 
-            if (p.ExitCode > 0)
+            if (exitCode > 0)
             {
                 Logger.LogLine(string.Format(StringTable.fb(1693667121), output, error));
                 updateInfo.SetHasFailed(true);
@@ -479,7 +482,17 @@ namespace Nimble.Utils
             var latestUpdateInfo = GetLatestAvailableVersion();
             if (latestUpdateInfo.IsUpdateAvailable())
             {
-                RunUpdater(latestUpdateInfo);
+                try
+                {
+                    RunUpdater(latestUpdateInfo);
+                }
+                catch (Exception exception)
+                {
+                    Logger.LogException(exception);
+                    latestUpdateInfo.SetHasFailed(true);
+                    latestUpdateInfo.SetChangelog(exception.ToString());
+                    latestUpdateInfo.SetErrorMessage(exception.Message);
+                }
             }
             return latestUpdateInfo;
         }
