@@ -82,7 +82,7 @@ internal static class TextWrapper
 	/// </summary>
 	private static int GetEndPos(int pos, int widt, string border)
 	{
-		int  maxPos    = Math.Min(widt + pos, border.Length);
+		int  maxPos    = pos + Math.Min(widt, border.Length - pos);
 		bool isMaxPosOnTheBorder = (maxPos == border.Length);
         int lastEntranceSpacePos   = -1;
 		for (int currPos = pos; currPos < maxPos; currPos++)

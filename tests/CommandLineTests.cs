@@ -80,4 +80,10 @@ public class CommandLineTests
         ReleaseException ex = Assert.Throws<ReleaseException>(() => set.Parse(new[] { "--o" }));
         Assert.Same(set["o"], ex.GetPayload());
     }
+
+    [Fact]
+    public void WrapWithoutWidthsSplitsAtEachNewline()
+    {
+        Assert.Equal(new[] { "ab", "cd" }, TextWrapper.SplitLines("ab\ncd", new int[0]));
+    }
 }
