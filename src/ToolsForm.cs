@@ -409,9 +409,10 @@ public sealed class ToolsForm : Form
         var control = sender as Control;
 
         // The menu's Tag records which button opened it; each button's Tag holds its target
-        // TextBox, which the menu items read to insert the token.
-        toolsContextMenu.Tag = control;
+        // TextBox, which the menu items read to insert the token. Tag is set after Show, since
+        // opening the menu sets Tag to its SourceControl, which Mono sets only for a right click.
         toolsContextMenu.Show(control, new System.Drawing.Point(control.Width, 0));
+        toolsContextMenu.Tag = control;
     }
 
     private void browseToolButton_Click(object sender, EventArgs e)
@@ -475,6 +476,9 @@ public sealed class ToolsForm : Form
 		// cannot insert text.
 		toolArgumentsMenuButton.Tag = toolArgumentsTextBox;
 		toolInitialDirectoryMenuButton.Tag = toolInitialDirectoryTextBox;
+		// A right click opens the menu through the arguments button's ContextMenuStrip, which
+		// records that button as the menu's SourceControl.
+		toolsContextMenu.Opening += (s, ev) => toolsContextMenu.Tag = toolsContextMenu.SourceControl;
 
 		// A null list is treated as empty, so OK always returns a list that is not null.
 		if (Tools == null)

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Nimble;
@@ -100,5 +102,48 @@ public class DialogTests
         Assert.False(release.IsUpdateAvailable());
         Assert.Equal(StringTable.fb(1693667263), release.GetErrorMessage());
         Assert.True(passedOn);
+    }
+
+    // ToolsForm keeps its controls and handlers private, as the designer made them.
+    private static T Member<T>(ToolsForm form, string name)
+    {
+        return (T)typeof(ToolsForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+    }
+
+    private static void Handle(ToolsForm form, string name, object sender)
+    {
+        typeof(ToolsForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new[] { sender, EventArgs.Empty });
+    }
+
+    // The message a right click (or the menu key) sends; the control shows its ContextMenuStrip.
+    private static void RightClick(Control control)
+    {
+        typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control,
+            new object[] { Message.Create(control.Handle, 0x007B, control.Handle, new IntPtr(-1)) });
+    }
+
+    [Fact]
+    public void TokenMenuInsertsIntoTheBoxOfTheButtonThatOpenedItByLeftOrRightClick()
+    {
+        MessageBuilder token = new MessageBuilder();
+        token.SetName("$d");
+        ToolsForm form = new ToolsForm(DefaultSettingsFactory.CreateDefaultSettings(), new List<Tool> { new Tool() }, new List<MessageBuilder> { token });
+        Handle(form, "AdminForm_Load", null);
+        ContextMenuStrip menu = Member<ContextMenuStrip>(form, "toolsContextMenu");
+        Button argumentsButton = Member<Button>(form, "toolArgumentsMenuButton");
+
+        // A right click opens the arguments button's ContextMenuStrip, which is the token menu.
+        RightClick(argumentsButton);
+        menu.Items[0].PerformClick();
+        menu.Close();
+        Handle(form, "toolMacrosButton_Click", Member<Button>(form, "toolInitialDirectoryMenuButton"));
+        menu.Items[0].PerformClick();
+        menu.Close();
+        RightClick(argumentsButton);
+        menu.Items[0].PerformClick();
+        menu.Close();
+
+        Assert.Equal("$d$d", Member<TextBox>(form, "toolArgumentsTextBox").Text);
+        Assert.Equal("$d", Member<TextBox>(form, "toolInitialDirectoryTextBox").Text);
     }
 }
