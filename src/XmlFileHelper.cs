@@ -33,7 +33,7 @@ public static class XmlFileHelper
             throw new FileNotFoundException(@"IO_UTILS:: Can't find specified file of type:" + objecttype, file);
         }
         XmlSerializer serializer = new XmlSerializer(objecttype);
-        FileStream stream = new FileStream(file, FileMode.Open);
+        FileStream stream = new FileStream(file, FileMode.Open, FileAccess.Read);
         XmlTextReader reader = new XmlTextReader(stream);
         reader.DtdProcessing = DtdProcessing.Prohibit;
         reader.XmlResolver = null;

@@ -6,18 +6,19 @@ using Xunit;
 public class CommandLineTests
 {
     // Starts the built program as a user would, under Mono with a fresh HOME, and returns its
-    // exit code and what it printed.
-    private static int Run(string argument, out string output)
+    // exit code and what it printed. Root runs it without its right to write any file, so that
+    // file modes hold as they do for a user.
+    private static int Run(string argument, out string output, string home = null)
     {
         string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
             "..", "..", "..", "..", "src", "bin", "Debug", "net48", "Nimble.exe"));
-        string home = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(home);
-        ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\" " + argument)
-        {
-            UseShellExecute = false,
-            RedirectStandardOutput = true,
-        };
+        home = home ?? NewHome();
+        string command = "\"" + exe + "\" " + argument;
+        ProcessStartInfo info = Environment.UserName == "root"
+            ? new ProcessStartInfo("setpriv", "--bounding-set=-dac_override mono " + command)
+            : new ProcessStartInfo("mono", command);
+        info.UseShellExecute = false;
+        info.RedirectStandardOutput = true;
         info.EnvironmentVariables["HOME"] = home;
         using (Process process = Process.Start(info))
         {
@@ -25,6 +26,13 @@ public class CommandLineTests
             process.WaitForExit();
             return process.ExitCode;
         }
+    }
+
+    private static string NewHome()
+    {
+        string home = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(home);
+        return home;
     }
 
     [Fact]
@@ -39,6 +47,19 @@ public class CommandLineTests
         {
             Assert.Contains("--" + name + "  ", output);
         }
+    }
+
+    [Fact]
+    public void ReadOnlySettingsFileIsReadAtStart()
+    {
+        string home = NewHome();
+        string settingsFile = Path.Combine(home, ".local", "share", "Nimble", "1693665827");
+        Directory.CreateDirectory(Path.GetDirectoryName(settingsFile));
+        File.WriteAllText(settingsFile, "<Settings />");
+        File.SetAttributes(settingsFile, FileAttributes.ReadOnly);
+        string output;
+        Assert.Equal(0, Run("--1693678639", out output, home));
+        Assert.Contains("1693663568", output);
     }
 
     [Fact]
