@@ -286,11 +286,11 @@ static class Startup
             }
 
             // The inputs are read only after every check has passed.
-            applicationSettings.Left = new StreamReader(argSet.Arguments.GetServerUrl()).ReadToEnd();
+            applicationSettings.Left = File.ReadAllText(argSet.Arguments.GetServerUrl());
             applicationSettings.LeftFile = argSet.Arguments.GetServerUrl();
             applicationSettings.LeftTitle = StringTable.fb(1693656212);
 
-            applicationSettings.Right = new StreamReader(argSet.Arguments.GetChannelName()).ReadToEnd();
+            applicationSettings.Right = File.ReadAllText(argSet.Arguments.GetChannelName());
             applicationSettings.RightFile = argSet.Arguments.GetChannelName();
             applicationSettings.RightTitle = StringTable.fb(1693656256);
 
@@ -439,11 +439,10 @@ static class Startup
 
         private static void ConsoleDup()
         {
-            // uint.MaxValue is ATTACH_PARENT_PROCESS. A new console is allocated only when
-            // attaching fails with error 5. Other attach failures pass silently, and output then
-            // goes nowhere.
+            // uint.MaxValue is ATTACH_PARENT_PROCESS. A new console is allocated when attaching
+            // fails for any reason but error 5, which means the process has a console already.
             if (!AttachConsole(uint.MaxValue)
-                 && Marshal.GetLastWin32Error() == 5 // Access denied - already has console
+                 && Marshal.GetLastWin32Error() != 5 // Access denied - already has console
                  && !AllocConsole())
             {
                 Logger.LogLine(StringTable.fb(1693663399));
