@@ -107,14 +107,15 @@ public class DialogTests
         File.Delete(result);
     }
 
-    private static T Field<T>(frmMain form, string name)
+    // The forms keep their controls and handlers private, as the designer made them.
+    private static T Field<T>(object owner, string name)
     {
-        return (T)typeof(frmMain).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
     }
 
-    private static void Call(frmMain form, string name, params object[] args)
+    private static void Call(object owner, string name, params object[] args)
     {
-        typeof(frmMain).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
+        owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
     }
 
     [Fact]
@@ -162,19 +163,15 @@ public class DialogTests
         Assert.True(passedOn);
     }
 
-    private static T Find<T>(Control parent, string name) where T : Control
-    {
-        return (T)parent.Controls.Find(name, true)[0];
-    }
-
     [Fact]
     public void SortRowStoresTheSortTypeChosenFromItsList()
     {
         SortItem item = new SortItem(0);
+        SortOrderItem row = new SortOrderItem(item, null, new SortSettings(), new[] { "a", "b" });
         Form host = new Form();
-        host.Controls.Add(new SortOrderItem(item, null, new SortSettings(), new[] { "a", "b" }));
+        host.Controls.Add(row);
         host.Show();
-        Find<ComboBox>(host, "sortColumnsDropDownList").SelectedIndex = (int)SortAs.Date;
+        Field<ComboBox>(row, "sortColumnsDropDownList").SelectedIndex = (int)SortAs.Date;
         Assert.Equal(SortAs.Date, item.SortAs);
         host.Close();
     }
@@ -186,19 +183,18 @@ public class DialogTests
         SortSettings settings = new SortSettings { SortItems = new List<SortItem> { byFirst, bySecond } };
         SortOrderDialog dialog = new SortOrderDialog(settings, new[] { "h1", "h2" }, true, "x");
         dialog.Show();
-        Find<CheckBox>(dialog, "cbReorderSorts").Checked = true;
+        Field<CheckBox>(dialog, "cbReorderSorts").Checked = true;
         // The row's close picture, clicked as the user does in reorder mode.
-        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
-            .Invoke(Find<Control>(Find<Control>(dialog, StringTable.fb(1693664565) + 0), "closePicture"), new object[] { EventArgs.Empty });
-        Find<CheckBox>(dialog, "cbReorderSorts").Checked = false;
-        Find<Button>(dialog, "btClearReorderMode").PerformClick();
-        Assert.True(Find<CheckBox>(dialog, "cbOmitHeaderRow").Checked);
-        Find<Button>(dialog, "buttonOK").PerformClick();
+        Call(Field<Control>(dialog.Controls.Find(StringTable.fb(1693664565) + 0, true)[0], "closePicture"), "OnClick", EventArgs.Empty);
+        Field<CheckBox>(dialog, "cbReorderSorts").Checked = false;
+        Field<Button>(dialog, "btClearReorderMode").PerformClick();
+        Assert.True(Field<CheckBox>(dialog, "cbOmitHeaderRow").Checked);
+        Field<Button>(dialog, "buttonOK").PerformClick();
 
         Assert.Equal(2, settings.SortItems.Count);
         Assert.Same(bySecond, settings.SortItems[0]);
         TextBox box = new TextBox { Text = "h1,h2\r\nb,2\r\nc,1\r\na,1" };
-        new frmMain(DefaultSettingsFactory.CreateDefaultSettings()).ApplySortToText(box, "\r\n", ",", settings);
+        Call(new frmMain(DefaultSettingsFactory.CreateDefaultSettings()), "ApplySortToText", box, "\r\n", ",", settings);
         Assert.Equal("h1,h2\r\na,1\r\nc,1\r\nb,2", box.Text);
     }
 
@@ -236,5 +232,36 @@ public class DialogTests
             WebRequest.DefaultWebProxy = proxy;
             server.Stop();
         }
+    }
+
+    // The message a right click (or the menu key) sends; the control shows its ContextMenuStrip.
+    private static void RightClick(Control control)
+    {
+        Call(control, "WndProc", Message.Create(control.Handle, 0x007B, control.Handle, new IntPtr(-1)));
+    }
+
+    [Fact]
+    public void TokenMenuInsertsIntoTheBoxOfTheButtonThatOpenedItByLeftOrRightClick()
+    {
+        MessageBuilder token = new MessageBuilder();
+        token.SetName("$d");
+        ToolsForm form = new ToolsForm(DefaultSettingsFactory.CreateDefaultSettings(), new List<Tool> { new Tool() }, new List<MessageBuilder> { token });
+        Call(form, "AdminForm_Load", null, EventArgs.Empty);
+        ContextMenuStrip menu = Field<ContextMenuStrip>(form, "toolsContextMenu");
+        Button argumentsButton = Field<Button>(form, "toolArgumentsMenuButton");
+
+        // A right click opens the arguments button's ContextMenuStrip, which is the token menu.
+        RightClick(argumentsButton);
+        menu.Items[0].PerformClick();
+        menu.Close();
+        Call(form, "toolMacrosButton_Click", Field<Button>(form, "toolInitialDirectoryMenuButton"), EventArgs.Empty);
+        menu.Items[0].PerformClick();
+        menu.Close();
+        RightClick(argumentsButton);
+        menu.Items[0].PerformClick();
+        menu.Close();
+
+        Assert.Equal("$d$d", Field<TextBox>(form, "toolArgumentsTextBox").Text);
+        Assert.Equal("$d", Field<TextBox>(form, "toolInitialDirectoryTextBox").Text);
     }
 }

@@ -11,10 +11,16 @@ using Xunit;
 
 public class SettingsTests
 {
-    // The stored settings file under the test run's temporary HOME, removed so a load starts fresh.
+    // The stored settings file under the test run's temporary HOME.
+    private static string StoredSettings()
+    {
+        return Path.Combine(ResourceLoader.GetLocalDataFolder(), StringTable.fb(1693665827));
+    }
+
+    // Removes the stored settings so a load starts fresh.
     private static void DeleteStoredSettings()
     {
-        File.Delete(Path.Combine(ResourceLoader.GetLocalDataFolder(), StringTable.fb(1693665827)));
+        File.Delete(StoredSettings());
     }
 
     [Fact]
@@ -49,7 +55,13 @@ public class SettingsTests
         };
         IOUtils.SaveSettings(settings);
 
-        Settings loaded = IOUtils.LoadSettings();
+        // Loading asks for reading alone, so a file that another reader holds (or that is
+        // read-only) still loads.
+        Settings loaded;
+        using (new FileStream(StoredSettings(), FileMode.Open, FileAccess.Read, FileShare.Read))
+        {
+            loaded = IOUtils.LoadSettings();
+        }
         Assert.True(loaded.EulaAccepted);
         Assert.Equal("b\r\na", loaded.Left);
         Assert.True(loaded.CustomLeftSortSettings.SortCaseSensitive);

@@ -383,7 +383,7 @@ namespace Nimble
             }
         }
 
-        internal void ApplySortToText(TextBox txtTextBox, string RowDelim, string ColDelim, SortSettings st)
+        void ApplySortToText(TextBox txtTextBox, string RowDelim, string ColDelim, SortSettings st)
         {
             // With no sort items the text is left untouched, and the empty check prevents First()
             // from throwing on an empty sequence.
