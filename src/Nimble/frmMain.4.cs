@@ -236,10 +236,14 @@ namespace Nimble
             buttons.dialog.CancelButton = cancelButton;
 
             // Cancel or closing the window returns the original value, so the caller can always
-            // store the result.
-            if (buttons.dialog.ShowDialog() == DialogResult.OK)
+            // store the result. The form, its controls and the box's font are released on return.
+            using (inputBox.Font)
+            using (buttons.dialog)
             {
-                return inputBox.Text;
+                if (buttons.dialog.ShowDialog() == DialogResult.OK)
+                {
+                    return inputBox.Text;
+                }
             }
 
             return defaultValue;
