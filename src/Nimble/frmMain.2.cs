@@ -586,14 +586,14 @@ namespace Nimble
         }
 
         /// <summary>
-        /// The left count is written to rightBadge and the right count to leftCountLabel.
+        /// The right count is written to rightBadge and the result count to leftCountLabel.
         /// </summary>
-        private void SetLeftCount(int count)
+        private void SetRightCount(int count)
         {
             UpdateCountLabel(rightBadge, count);
         }
 
-        private void SetRightCount(int count)
+        private void SetResultCount(int count)
         {
             UpdateCountLabel(leftCountLabel, count);
         }

@@ -334,7 +334,7 @@ namespace Nimble
             SetSession(DefaultSettingsFactory.CreateSession(this.Icon, settings));
             // The executor reports counts back through these callbacks. The first one updates the
             // left badge.
-            SetExecutor(new Executor(GetSettings(), i => UpdateCountLabel(leftBadge, i), SetLeftCount, SetRightCount, ShowPropertiesDialog));
+            SetExecutor(new Executor(GetSettings(), i => UpdateCountLabel(leftBadge, i), SetRightCount, SetResultCount, ShowPropertiesDialog));
         }
 
         #endregion constructors
