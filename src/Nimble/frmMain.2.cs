@@ -639,7 +639,7 @@ namespace Nimble
             resultTextBox.Text = GetExecutor().MatchRowsReversed(leftTextBox.Text, rightTextBox.Text);
         }
 
-        private void ApplyNormalizeTransform()
+        private void ApplyUnionTransform()
         {
             resultTextBox.Text = GetExecutor().UnionRows(leftTextBox.Text, rightTextBox.Text);
         }
@@ -653,9 +653,9 @@ namespace Nimble
         /// Rows are deduplicated in place in the given box, using the optional flag and the two
         /// strings passed in.
         /// </summary>
-        private void ApplyReplaceToText(TextBox box, bool? option, string first, string second)
+        private void ApplyReplaceToText(TextBox box, bool? includeCount, string columnDelimiter, string rowDelimiter)
         {
-            box.Text = GetExecutor().DeduplicateRows(box.Text, option, first, second);
+            box.Text = GetExecutor().DeduplicateRows(box.Text, includeCount, columnDelimiter, rowDelimiter);
         }
 
         private void ApplyTransformToBox1(TextBox box)
@@ -706,8 +706,7 @@ namespace Nimble
         /// </summary>
         private void OnFormClosedSaveSettings(object sender, FormClosedEventArgs e)
         {
-            Settings settings = GetSettings();
-            settings.Left = leftTextBox.Text;
+            GetSettings().Left = leftTextBox.Text;
             GetSettings().Right = rightTextBox.Text;
             GetSettings().LeftTitle = leftTitleBox.Text;
             GetSettings().RightTitle = rightTitleBox.Text;

@@ -736,7 +736,7 @@ namespace Nimble
         private void OnRunClick(object sender, EventArgs e)
         {
             ApplyComparisonType();
-            ApplyNormalizeTransform();
+            ApplyUnionTransform();
         }
 
         private void ApplyComparisonType()
