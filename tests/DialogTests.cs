@@ -95,7 +95,7 @@ public class DialogTests
         Field<TextBox>(form, "resultTextBox").Text = "result rows";
         try
         {
-            Call(form, "CheckLeftFileHistoryOnly");
+            Call(form, "SaveResultFile");
         }
         catch (TargetInvocationException e) when (e.InnerException is IndexOutOfRangeException)
         {

@@ -26,7 +26,7 @@ namespace Nimble
 
         private void OnOpenFileClick(object sender, EventArgs e)
         {
-            ValidateRightSession();
+            OpenRightFile();
         }
 
         private void OnSaveClick(object sender, EventArgs e)
@@ -36,17 +36,17 @@ namespace Nimble
 
         private void OnSaveAsClick(object sender, EventArgs e)
         {
-            CheckLeftFileHistory();
+            SaveLeftFile();
         }
 
         private void OnPrintClick(object sender, EventArgs e)
         {
-            CheckLeftFileHistoryOnly();
+            SaveResultFile();
         }
 
         private void OnOptionsClick(object sender, EventArgs e)
         {
-            AddRightFileHistory();
+            SaveRightFileAs();
         }
 
         private void RunStartupChecks()
@@ -680,7 +680,7 @@ namespace Nimble
 
         /// <summary>
         /// Returns false to stop the pending action. Cancel stops it. Yes stops it unless
-        /// IsSessionInHistory succeeds. No lets it continue without saving.
+        /// SaveCurrentSession succeeds. No lets it continue without saving.
         /// </summary>
         private bool ConfirmDiscardChanges()
         {
@@ -692,7 +692,7 @@ namespace Nimble
                 {
                     return false;
                 }
-                if (result == DialogResult.Yes && !IsSessionInHistory())
+                if (result == DialogResult.Yes && !SaveCurrentSession())
                 {
                     return false;
                 }

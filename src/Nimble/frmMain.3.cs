@@ -201,7 +201,7 @@ namespace Nimble {
    OpenFromHistory(Noun.Left, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) }, GetSettings().SessionHistory);
   }
 
-  private void ValidateRightSession() {
+  private void OpenRightFile() {
    OpenFromHistory(Noun.Right, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) }, GetSettings().SessionHistory);
   }
 
@@ -227,30 +227,30 @@ namespace Nimble {
    SetStatus(StringTable.fb(1693662665) + fileName);
   }
 
-  private bool IsSessionInHistory() {
-   return ResolveNounSource(Noun.Session, GetSettings().SessionHistory, GetSession().SessionName, new string[] { StringTable.fb(1693661244) });
+  private bool SaveCurrentSession() {
+   return SaveNoun(Noun.Session, GetSettings().SessionHistory, GetSession().SessionName, new string[] { StringTable.fb(1693661244) });
   }
 
   private void RememberSession() {
-   ResolveNounSource(Noun.Session, GetSettings().SessionHistory, GetSession().SessionName, new string[] { StringTable.fb(1693661244) });
+   SaveNoun(Noun.Session, GetSettings().SessionHistory, GetSession().SessionName, new string[] { StringTable.fb(1693661244) });
   }
 
-  private void CheckLeftFileHistory() {
-   ResolveNounSource(Noun.Left, GetSettings().FileHistory, GetSession().LeftName, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) });
+  private void SaveLeftFile() {
+   SaveNoun(Noun.Left, GetSettings().FileHistory, GetSession().LeftName, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) });
   }
 
   private void CheckRightFileHistory() {
-   ResolveNounSource(Noun.Right, GetSettings().FileHistory, GetSession().RightName, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) });
+   SaveNoun(Noun.Right, GetSettings().FileHistory, GetSession().RightName, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) });
   }
-  private void CheckLeftFileHistoryOnly() {
-   ResolveNounSource(Noun.Result, GetSettings().FileHistory, GetSession().ResultsName, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) });
+  private void SaveResultFile() {
+   SaveNoun(Noun.Result, GetSettings().FileHistory, GetSession().ResultsName, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) });
   }
 
   private void AddLeftFileHistory() {
    PromptNounName(Noun.Left, GetSettings().FileHistory, GetSession().LeftName, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) });
   }
 
-  private void AddRightFileHistory() {
+  private void SaveRightFileAs() {
    PromptNounName(Noun.Right, GetSettings().FileHistory, GetSession().RightName, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) });
   }
 

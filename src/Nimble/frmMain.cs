@@ -484,18 +484,18 @@ namespace Nimble
             }
         }
 
-        private bool ResolveNounSource(Noun noun, MRUHistory history, string fileName, string[] filters)
+        private bool SaveNoun(Noun noun, MRUHistory history, string fileName, string[] filters)
         {
             // A null or empty name falls back to the save dialog; a given name is written straight
             // away without prompting.
             if (!string.IsNullOrEmpty(fileName))
             {
-                return RenameNoun(noun, fileName);
+                return WriteNoun(noun, fileName);
             }
             return PromptNounName(noun, history, fileName, filters);
         }
 
-        private bool RenameNoun(Noun noun, string fileName)
+        private bool WriteNoun(Noun noun, string fileName)
         {
             SetStatus(string.Concat(StringTable.Get(1693661787), noun, StringTable.Get(1693661944), fileName, StringTable.Get(1693661942)));
             bool saved = false;
@@ -538,7 +538,7 @@ namespace Nimble
             SetStatus(string.Concat(StringTable.Get(1693661630), noun));
             if (IOUtils.ShowOpenDialogWithRef(noun.ToString(), history, this.Text, ref fileName, filters))
             {
-                return RenameNoun(noun, fileName);
+                return WriteNoun(noun, fileName);
             }
             return false;
         }
