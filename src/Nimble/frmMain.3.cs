@@ -373,7 +373,7 @@ namespace Nimble {
   }
 
   private void AddNaturalComparisonItem(ref string status, ref string toolTip) {
-   ToolStripMenuItem acmm = new ToolStripMenuItem(StringTable.fb(1693647235), null, new EventHandler((sender, args) => {
+   ToolStripMenuItem naturalItem = new ToolStripMenuItem(StringTable.fb(1693647235), null, new EventHandler((sender, args) => {
     // When locked, the type is forced back to Absolute and the properties dialog opens. The
     // Natural item is not checked in that case.
     if(GetSettings().IsLocked) {
@@ -384,37 +384,37 @@ namespace Nimble {
      MatchColumnsByName();
     }
    }));
-   comparisonButton.DropDownItems.Add(acmm);
-   acmm.ToolTipText = StringTable.fb(1693647249);
+   comparisonButton.DropDownItems.Add(naturalItem);
+   naturalItem.ToolTipText = StringTable.fb(1693647249);
    if(GetSettings().ComparisonType == ComparisonType.Natural) {
-    acmm.CheckState = CheckState.Checked;
+    naturalItem.CheckState = CheckState.Checked;
     status = StringTable.fb(1693647162);
     toolTip = StringTable.fb(1693647249);
    }
    if(GetSettings().IsLocked) {
-    acmm.ImageScaling = ToolStripItemImageScaling.None;
-    acmm.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
-    acmm.Image = ImageResources.GetBitmap17();
+    naturalItem.ImageScaling = ToolStripItemImageScaling.None;
+    naturalItem.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
+    naturalItem.Image = ImageResources.GetBitmap17();
    } else {
-    acmm.DisplayStyle = ToolStripItemDisplayStyle.Text;
+    naturalItem.DisplayStyle = ToolStripItemDisplayStyle.Text;
    }
   }
 
   private void AddLikeComparisonItem(ref string status, ref string toolTip) {
-   ToolStripMenuItem clmm = new ToolStripMenuItem(StringTable.fb(1693647132), null, new EventHandler(OnLikeComparisonClick));
-   comparisonButton.DropDownItems.Add(clmm);
-   clmm.ToolTipText = StringTable.fb(1693647222);
+   ToolStripMenuItem likeItem = new ToolStripMenuItem(StringTable.fb(1693647132), null, new EventHandler(OnLikeComparisonClick));
+   comparisonButton.DropDownItems.Add(likeItem);
+   likeItem.ToolTipText = StringTable.fb(1693647222);
    if(GetSettings().ComparisonType == ComparisonType.Like) {
-    clmm.CheckState = CheckState.Checked;
-    status = StringTable.fb(1693646990) + clmm.Text;
-    toolTip = clmm.ToolTipText;
+    likeItem.CheckState = CheckState.Checked;
+    status = StringTable.fb(1693646990) + likeItem.Text;
+    toolTip = likeItem.ToolTipText;
    }
    if(GetSettings().IsLocked) {
-    clmm.ImageScaling = ToolStripItemImageScaling.None;
-    clmm.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
-    clmm.Image = ImageResources.GetBitmap17();
+    likeItem.ImageScaling = ToolStripItemImageScaling.None;
+    likeItem.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
+    likeItem.Image = ImageResources.GetBitmap17();
    } else {
-    clmm.DisplayStyle = ToolStripItemDisplayStyle.Text;
+    likeItem.DisplayStyle = ToolStripItemDisplayStyle.Text;
    }
   }
  }
