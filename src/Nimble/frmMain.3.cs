@@ -19,16 +19,16 @@ namespace Nimble {
     ShowPropertiesDialog(StringTable.fb(1693662496));
     return;
    }
-   var o = TransformExtensions.ApplyAll(pathVariables, tool.Arguments);
-   var io = TransformExtensions.ApplyAll(pathVariables, tool.InitialDirectory);
-   Logger.LogFormat(StringTable.fb(1693662469), new object[] { tool.Executable, o, io });
+   var arguments = TransformExtensions.ApplyAll(pathVariables, tool.Arguments);
+   var workingDirectory = TransformExtensions.ApplyAll(pathVariables, tool.InitialDirectory);
+   Logger.LogFormat(StringTable.fb(1693662469), new object[] { tool.Executable, arguments, workingDirectory });
    // Disposing the Process object only releases this side's handle; the started program keeps
    // running. A Win32Exception from Start is handled below.
    try {
     using(System.Diagnostics.Process p = new System.Diagnostics.Process()) {
      p.StartInfo.FileName = tool.Executable;
-     p.StartInfo.Arguments = o;
-     p.StartInfo.WorkingDirectory = io;
+     p.StartInfo.Arguments = arguments;
+     p.StartInfo.WorkingDirectory = workingDirectory;
      p.Start();
     }
    } catch(Win32Exception ex) {
@@ -39,19 +39,19 @@ namespace Nimble {
      MessageBox.Show(string.Format(StringTable.fb(1693662387), Path.GetDirectoryName(tool.Executable)), StringTable.fb(1693662365), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
     } else if(!File.Exists(tool.Executable)) {
      if(MessageBox.Show(string.Format(StringTable.fb(1693662408), tool.Executable), StringTable.fb(1693662208), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes) {
-      MRUHistory bad = new MRUHistory() {
+      MRUHistory history = new MRUHistory() {
        LastFileName = tool.Executable
       };
-      string ch;
+      string fileName;
       // If the user picks a replacement executable, it is written to the tool and the settings are
       // saved at once. The tool is not relaunched.
-      if(IOUtils.ShowOpenDialog(StringTable.fb(1693662313), bad, Text, out ch, new string[] { StringTable.fb(1693662330), StringTable.fb(1693647779), StringTable.fb(1693647805), StringTable.fb(1693647755) })) {
-       tool.Executable = ch;
+      if(IOUtils.ShowOpenDialog(StringTable.fb(1693662313), history, Text, out fileName, new string[] { StringTable.fb(1693662330), StringTable.fb(1693647779), StringTable.fb(1693647805), StringTable.fb(1693647755) })) {
+       tool.Executable = fileName;
        IOUtils.SaveSettings(GetSettings());
       }
      }
-    } else if(!Directory.Exists(io)) {
-     MessageBox.Show(string.Format(StringTable.fb(1693647847), io), StringTable.fb(1693647817), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+    } else if(!Directory.Exists(workingDirectory)) {
+     MessageBox.Show(string.Format(StringTable.fb(1693647847), workingDirectory), StringTable.fb(1693647817), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
     } else {
      MessageBox.Show(string.Format(StringTable.fb(1693647628), tool.Title, ex.Message), StringTable.fb(1693647737), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
     }
