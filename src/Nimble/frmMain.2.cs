@@ -540,7 +540,7 @@ namespace Nimble
         private void SetLockState(bool interactive)
         {
             SetStatus(StringTable.Get(1693662828));
-            IOUtils.CheckForUpdateAsync(new Action<ReleaseInfo, bool>(UpdateItemFromWorker), interactive);
+            IOUtils.CheckForUpdateAsync(new Action<ReleaseInfo, bool>(ShowUpdateCheckResult), interactive);
         }
 
         /// <summary>
@@ -548,7 +548,7 @@ namespace Nimble
         /// skips marshalling when the form is gone or hidden, because Invoke needs a live window
         /// handle.
         /// </summary>
-        private void UpdateItemFromWorker(ReleaseInfo release, bool showMessages)
+        private void ShowUpdateCheckResult(ReleaseInfo release, bool showMessages)
         {
             ExportHandler handler = new ExportHandler();
             handler.owner = this;

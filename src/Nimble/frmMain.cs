@@ -384,7 +384,7 @@ namespace Nimble
             }
 
             string fileName;
-            // The status is set before the open dialog, and line 387 clears it on cancel, so no
+            // The status is set before the open dialog and cleared below on cancel, so no
             // stale prompt stays visible.
             SetStatus(string.Concat(StringTable.Get(1693661927), noun, StringTable.Get(1693661942)));
             if (!IOUtils.ShowOpenDialog(noun.ToString(), history, this.Text, out fileName, filters))
