@@ -82,15 +82,15 @@ namespace Nimble {
   }
 
   private void SwapEditors() {
-   var t = leftTextBox.Text;
+   var leftText = leftTextBox.Text;
    leftTextBox.Text = rightTextBox.Text;
-   rightTextBox.Text = t;
+   rightTextBox.Text = leftText;
    // Titles are swapped only if at least one of them differs from its default. Two default titles
    // stay where they are.
    if(leftTitleBox.Text != StringTable.fb(1693656212) || rightTitleBox.Text != StringTable.fb(1693656256)) {
-    var tt = leftTitleBox.Text;
+    var leftTitle = leftTitleBox.Text;
     leftTitleBox.Text = rightTitleBox.Text;
-    rightTitleBox.Text = tt;
+    rightTitleBox.Text = leftTitle;
    }
    // Both badges are hidden after a swap.
    leftBadge.Visible = false;
@@ -151,11 +151,11 @@ namespace Nimble {
    }
    foreach(var tool in GetSettings().Tools) {
     if(tool.Enabled) {
-     ToolStripMenuItem t = new ToolStripMenuItem(tool.Title.Replace(StringTable.fb(1693661570), StringTable.fb(1693661578)), null, new EventHandler(OnToolItemClick));
-     t.Tag = tool;
+     ToolStripMenuItem item = new ToolStripMenuItem(tool.Title.Replace(StringTable.fb(1693661570), StringTable.fb(1693661578)), null, new EventHandler(OnToolItemClick));
+     item.Tag = tool;
      // Enabled tools are inserted from position 2 onward in settings order. The drop-down must
      // already hold at least 2 items.
-     rightMenu.DropDownItems.Insert(insertPos, t);
+     rightMenu.DropDownItems.Insert(insertPos, item);
      insertPos++;
     }
    }
@@ -163,7 +163,7 @@ namespace Nimble {
 
   private void RebuildToolbar(List<Nimble.Model.Tool> tools) {
    List<ToolStripItem> dels = new List<ToolStripItem>();
-   int ctr = 10;
+   int insertPos = 10;
    ToolStripItemCollection tis = secondaryToolStrip.Items;
    foreach(var tsi in tis) {
     if(tsi is ToolStripItem && ((ToolStripItem)tsi).Tag is Nimble.Model.Tool) {
@@ -179,8 +179,8 @@ namespace Nimble {
      tb.Tag = tool;
      // Toolbar buttons start at index 10. Insert throws if the strip holds fewer than 10 items
      // after the tool buttons are removed.
-     tis.Insert(ctr, tb);
-     ctr++;
+     tis.Insert(insertPos, tb);
+     insertPos++;
     }
    }
   }
