@@ -16,7 +16,7 @@ namespace Nimble
             CheckOnlyMenuItem(sender as ToolStripMenuItem);
 
             GetSettings().ComparisonType = ComparisonType.Absolute;
-            comparisonButton.ToolTipText = Nimble.Model.Strings.full60415;
+            comparisonButton.ToolTipText = Nimble.Model.Strings.AbsoluteToolTip;
             comparisonButton.Text = Nimble.Model.Strings.Absolute;
         }
 
@@ -51,7 +51,7 @@ namespace Nimble
             }
 
             GetSettings().ComparisonLeftRight = Comparison.ToArray();
-            comparisonButton.ToolTipText = Nimble.Model.Strings.full60508;
+            comparisonButton.ToolTipText = Nimble.Model.Strings.NaturalToolTip;
             comparisonButton.Text = Nimble.Model.Strings.Natural;
         }
 
@@ -69,7 +69,7 @@ namespace Nimble
             CheckOnlyMenuItem(sender as ToolStripMenuItem);
 
             GetSettings().ComparisonType = ComparisonType.Like;
-            comparisonButton.ToolTipText = Nimble.Model.Strings.full60496;
+            comparisonButton.ToolTipText = Nimble.Model.Strings.LikeToolTip;
             comparisonButton.Text = Nimble.Model.Strings.Like;
         }
 
@@ -100,8 +100,8 @@ namespace Nimble
         {
             GetSettings().ComparisonType = ComparisonType.Specific;
             GetSettings().ComparisonLeftRight = new LeftRight[] { lr };
-            comparisonButton.ToolTipText = Nimble.Model.Strings.full60513 + lr.LeftColumnName.Trim() + Nimble.Model.Strings.full60417 + lr.RightColumnName.Trim();
-            comparisonButton.Text = Nimble.Model.Strings.full60432 + lr.LeftColumnName.Trim() + Nimble.Model.Strings.full60417 + lr.RightColumnName.Trim();
+            comparisonButton.ToolTipText = Nimble.Model.Strings.ColumnPairToolTip + lr.LeftColumnName.Trim() + Nimble.Model.Strings.ColumnPairSeparator + lr.RightColumnName.Trim();
+            comparisonButton.Text = Nimble.Model.Strings.ColumnPairText + lr.LeftColumnName.Trim() + Nimble.Model.Strings.ColumnPairSeparator + lr.RightColumnName.Trim();
         }
 
         void SetComparisonType(ComparisonType ct)
@@ -251,8 +251,8 @@ namespace Nimble
 
         void OnLeftRowDelimiterClick(object sender, EventArgs e)
         {
-            GetSettings().LeftRowDelimiter = PromptForDelimiter(GetSettings().LeftRowDelimiter, Nimble.Model.Strings.full60380, Nimble.Model.Strings.rowDelim);
-            leftRowDelimiterItem.Text = Nimble.Model.Strings.current60331 + EscapeText(GetSettings().LeftRowDelimiter);
+            GetSettings().LeftRowDelimiter = PromptForDelimiter(GetSettings().LeftRowDelimiter, Nimble.Model.Strings.Left, Nimble.Model.Strings.rowDelim);
+            leftRowDelimiterItem.Text = Nimble.Model.Strings.RowDelimiterLabel + EscapeText(GetSettings().LeftRowDelimiter);
             hasUnsavedChanges = true;
         }
 
@@ -274,7 +274,7 @@ namespace Nimble
 
             foreach (string FirstRowDestination in FirstRow)
             {
-                var mi = new ToolStripMenuItem(FirstRowDestination.ToString().Replace(Nimble.Model.Strings.full60463, Nimble.Model.Strings.full60467), null, OnColumnMenuItemClick);
+                var mi = new ToolStripMenuItem(FirstRowDestination.ToString().Replace(Nimble.Model.Strings.Ampersand, Nimble.Model.Strings.EscapedAmpersand), null, OnColumnMenuItemClick);
 
                 ControlState state = new ControlState();
                 // The position in the menu equals the column index, and that index is what the
@@ -478,7 +478,7 @@ namespace Nimble
                     // Parsed integers are formatted as strings, and values outside Int32 range,
                     // decimals and blanks fall back to raw text.
                     if (int.TryParse(column, out i32))
-                        return i32.ToString(Nimble.Model.Strings.full60501);
+                        return i32.ToString(Nimble.Model.Strings.NumberSortKeyFormat);
                     else
                         return column;
                     
@@ -489,7 +489,7 @@ namespace Nimble
 
         void OnCustomRightSortClick(object sender, EventArgs e)
         {
-            GetSettings().CustomRightSortSettings = EditSortSettings(GetSettings().CustomRightSortSettings, Nimble.Model.Strings.right60192, rightTextBox, GetSettings().RightRowDelimiter, GetSettings().RightColumnDelimiter);
+            GetSettings().CustomRightSortSettings = EditSortSettings(GetSettings().CustomRightSortSettings, Nimble.Model.Strings.Right, rightTextBox, GetSettings().RightRowDelimiter, GetSettings().RightColumnDelimiter);
         }
 
         void RebuildRightColumnMenu(object sender, PaintEventArgs e)
@@ -507,7 +507,7 @@ namespace Nimble
         void OnResultRowDelimiterClick(object sender, EventArgs e)
         {
             GetSettings().ResultRowDelimiter = PromptForDelimiter(GetSettings().ResultRowDelimiter, StringTable.fb(1693656276), Nimble.Model.Strings.rowDelim);
-            resultRowDelimiterItem.Text = Nimble.Model.Strings.current60331 + EscapeText(GetSettings().ResultRowDelimiter);
+            resultRowDelimiterItem.Text = Nimble.Model.Strings.RowDelimiterLabel + EscapeText(GetSettings().ResultRowDelimiter);
             hasUnsavedChanges = true;
         }
 
