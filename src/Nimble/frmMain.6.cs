@@ -29,7 +29,7 @@ namespace Nimble
 
         private void ApplyIgnoreCase(object sender, EventArgs e)
         {
-            GetSettings().IgnoreCase = (ignoreCaseCheckBox.CheckState == CheckState.Checked) ? false : true;
+            GetSettings().IgnoreCase = ignoreCaseCheckBox.CheckState != CheckState.Checked;
         }
 
         private string GetInputText()
@@ -44,10 +44,10 @@ namespace Nimble
         /// </summary>
         private string WriteTempFile()
         {
-            string OurTempFileName = Path.GetTempFileName();
+            string tempFileName = Path.GetTempFileName();
 
-            File.WriteAllText(OurTempFileName, resultTextBox.Text);
-            return OurTempFileName;
+            File.WriteAllText(tempFileName, resultTextBox.Text);
+            return tempFileName;
         }
 
         /// <summary>
