@@ -258,28 +258,23 @@ namespace Nimble
 
         void BuildColumnMenu(ToolStripMenuItem DestinationMenu, TextBox txt, string RowDelim, string ColDelim)
         {
-            string Comparison;
-            int RowIndex = default(int);
+            int ColumnIndex = 0;
             string[] FirstRow = SplitDelimitedText(txt, RowDelim, ColDelim);
 
             // Aggregate throws on an empty sequence, but Split always returns at least one
             // element, so it is safe here. The joined headers are stored in the Tag.
-            var Concat = FirstRow.Aggregate((a, b) => a.ToString() + b.ToString());
-
-            Comparison = Concat;
-
-            DestinationMenu.Tag = (object)Comparison;
+            DestinationMenu.Tag = FirstRow.Aggregate((a, b) => a + b);
 
             DestinationMenu.DropDownItems.Clear();
 
-            foreach (string FirstRowDestination in FirstRow)
+            foreach (string ColumnName in FirstRow)
             {
-                var mi = new ToolStripMenuItem(FirstRowDestination.ToString().Replace(Nimble.Model.Strings.Ampersand, Nimble.Model.Strings.EscapedAmpersand), null, OnColumnMenuItemClick);
+                var mi = new ToolStripMenuItem(ColumnName.Replace(Nimble.Model.Strings.Ampersand, Nimble.Model.Strings.EscapedAmpersand), null, OnColumnMenuItemClick);
 
                 ControlState state = new ControlState();
                 // The position in the menu equals the column index, and that index is what the
                 // click handler passes to the column operation.
-                state.SetIndex(RowIndex);
+                state.SetIndex(ColumnIndex);
                 state.SetTextBox(txt);
                 state.SetSecondText(RowDelim);
                 state.SetFirstText(ColDelim);
@@ -292,9 +287,9 @@ namespace Nimble
                     mi.Image = ImageResources.GetBitmap17();
                 }
 
-                DestinationMenu.DropDownItems.Insert(RowIndex, mi);
+                DestinationMenu.DropDownItems.Insert(ColumnIndex, mi);
 
-                RowIndex++;
+                ColumnIndex++;
             }
         }
 
