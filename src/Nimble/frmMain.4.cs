@@ -23,18 +23,18 @@ namespace Nimble
         void MatchColumnsByName()
         {
             // Both sides are reduced to their header cells, the first row split into columns.
-            string[] LeftRows = SplitRowsToColumns(leftTextBox, GetSettings().LeftRowDelimiter, GetSettings().LeftColumnDelimiter), RightRows = SplitRowsToColumns(rightTextBox, GetSettings().RightRowDelimiter, GetSettings().RightColumnDelimiter);
+            string[] LeftHeaders = SplitRowsToColumns(leftTextBox, GetSettings().LeftRowDelimiter, GetSettings().LeftColumnDelimiter), RightHeaders = SplitRowsToColumns(rightTextBox, GetSettings().RightRowDelimiter, GetSettings().RightColumnDelimiter);
             GetSettings().ComparisonType = ComparisonType.Natural;
 
             var Comparison = new List<LeftRight>();
 
             int LeftIndex = 0;
 
-            foreach (string s in LeftRows)
+            foreach (string s in LeftHeaders)
             {
                 int RightIndex = 0;
 
-                foreach (string r in RightRows)
+                foreach (string r in RightHeaders)
                 {
                     // Headers are paired when they match after trimming and ignoring case. Every
                     // matching pair is recorded, so a duplicated header produces several pairs,
@@ -134,13 +134,13 @@ namespace Nimble
             hasUnsavedChanges = true;
         }
 
-        private void OnLeaveSaveChanges(object sender, EventArgs e)
+        private void OnRightTextLeave(object sender, EventArgs e)
         {
             if (hasUnsavedChanges)
                 RebuildComparisonMenu();
         }
 
-        private void OnFormClosingSaveChanges(object sender, EventArgs e)
+        private void OnComparisonButtonClick(object sender, EventArgs e)
         {
             if (hasUnsavedChanges)
                 RebuildComparisonMenu();
@@ -166,7 +166,7 @@ namespace Nimble
             }
         }
 
-        private void OnRightTextFilterClick(object sender, EventArgs e)
+        private void OnSortRightClick(object sender, EventArgs e)
         {
             ApplyRightTextFilter(rightTextBox);
         }

@@ -453,7 +453,7 @@ namespace Nimble
             helpMenuItem.Name = StringTable.Get(1693650386);
             helpMenuItem.Size = new Size(175, 22);
             helpMenuItem.Text = StringTable.Get(1693658240);
-            helpMenuItem.Click += OnRightTextFilterClick;
+            helpMenuItem.Click += OnSortRightClick;
 
             moreMenuItem24.Name = StringTable.Get(1693650227);
             moreMenuItem24.Size = new Size(175, 22);
@@ -816,7 +816,7 @@ namespace Nimble
             rightTextBox.TabIndex = 1;
             rightTextBox.TextChanged += MarkChanged;
             rightTextBox.KeyDown += OnRightEditorKeyDown;
-            rightTextBox.Leave += OnLeaveSaveChanges;
+            rightTextBox.Leave += OnRightTextLeave;
 
             // rightTitleBox
             rightTitleBox.Dock = DockStyle.Top;
@@ -990,7 +990,7 @@ namespace Nimble
             comparisonButton.Size = new Size(85, 36);
             comparisonButton.Text = StringTable.Get(1693653006);
             comparisonButton.ToolTipText = StringTable.Get(1693653023);
-            comparisonButton.Click += OnFormClosingSaveChanges;
+            comparisonButton.Click += OnComparisonButtonClick;
             comparisonButton.MouseEnter += (sender, e) =>
             {
                 if (hasUnsavedChanges) RebuildComparisonMenu();
