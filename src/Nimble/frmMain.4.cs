@@ -125,7 +125,7 @@ namespace Nimble
 
             // Only the first row is used here, split on each character of ColDelim. A
             // multi-character delimiter therefore splits on any of its characters, unlike
-            // SplitDelimitedText, which splits on the whole string.
+            // SplitFirstRow, which splits on the whole string.
             return (text ?? string.Empty).Split(new string[] { RowDelim }, StringSplitOptions.None)[0].Split(ColDelim.ToCharArray());
         }
 
@@ -259,7 +259,7 @@ namespace Nimble
         void BuildColumnMenu(ToolStripMenuItem DestinationMenu, TextBox txt, string RowDelim, string ColDelim)
         {
             int ColumnIndex = 0;
-            string[] FirstRow = SplitDelimitedText(txt, RowDelim, ColDelim);
+            string[] FirstRow = SplitFirstRow(txt, RowDelim, ColDelim);
 
             // Aggregate throws on an empty sequence, but Split always returns at least one
             // element, so it is safe here. The joined headers are stored in the Tag.
@@ -333,7 +333,7 @@ namespace Nimble
             txtTextBox.Text = GetExecutor().SortRows(txtTextBox.Text);
         }
 
-        string[] SplitDelimitedText(TextBox tb, string RowDelim, string ColDelim)
+        string[] SplitFirstRow(TextBox tb, string RowDelim, string ColDelim)
         {
             string text = tb.Text;
 
@@ -354,7 +354,7 @@ namespace Nimble
         {
             SortSettings sett = XmlFileHelper.DeepClone(initial);
 
-            string[] firstRow = SplitDelimitedText(txtTextBox, RowDelim, ColDelim);
+            string[] firstRow = SplitFirstRow(txtTextBox, RowDelim, ColDelim);
 
             SortOrderDialog sd = new SortOrderDialog(sett, firstRow, GetSettings().IsLocked, Title);
             sd.Icon = Icon;
