@@ -148,23 +148,23 @@ namespace Nimble
 
             internal string SortLeft(string value)
             {
-                return context.owner.GetSortKey(value, context.columnNames, sortItem, context.sortSettings.SortCaseSensitive);
+                return context.owner.GetSortKey(value, context.columnDelimiters, sortItem, context.sortSettings.SortCaseSensitive);
             }
 
             internal string SortRight(string value)
             {
-                return context.owner.GetSortKey(value, context.columnNames, sortItem, context.sortSettings.SortCaseSensitive);
+                return context.owner.GetSortKey(value, context.columnDelimiters, sortItem, context.sortSettings.SortCaseSensitive);
             }
         }
 
         /// <summary>
-        /// Holds the column names, settings and owner form used to build sort keys. Case
+        /// Holds the column delimiters, settings and owner form used to build sort keys. Case
         /// sensitivity comes from SortSettings.
         /// </summary>
         private sealed class SortContext
         {
             #pragma warning disable 649
-            public string[] columnNames;
+            public string[] columnDelimiters;
             public SortItem sortItem;
             public SortSettings sortSettings;
             public frmMain owner;
@@ -172,12 +172,12 @@ namespace Nimble
 
             internal string FormatLeft(string value)
             {
-                return owner.GetSortKey(value, columnNames, sortItem, sortSettings.SortCaseSensitive);
+                return owner.GetSortKey(value, columnDelimiters, sortItem, sortSettings.SortCaseSensitive);
             }
 
             internal string FormatRight(string value)
             {
-                return owner.GetSortKey(value, columnNames, sortItem, sortSettings.SortCaseSensitive);
+                return owner.GetSortKey(value, columnDelimiters, sortItem, sortSettings.SortCaseSensitive);
             }
         }
 
