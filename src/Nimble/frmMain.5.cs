@@ -334,7 +334,7 @@ namespace Nimble
             lockMenuSeparator.Name = StringTable.Get(1693648902);
             lockMenuSeparator.Size = new Size(155, 6);
 
-            leftMenu.Image = (Image)ImageResources.GetBitmap08();
+            leftMenu.Image = ImageResources.GetBitmap08();
             leftMenu.Name = StringTable.Get(1693648927);
             leftMenu.ShortcutKeys = Keys.F | Keys.Control;
             leftMenu.Size = new Size(158, 22);
@@ -349,7 +349,7 @@ namespace Nimble
                 ShowFindDialog();
             };
 
-            showMenu.Image = (Image)ImageResources.GetBitmap10();
+            showMenu.Image = ImageResources.GetBitmap10();
             showMenu.Name = StringTable.Get(1693648974);
             showMenu.ShortcutKeys = Keys.F3;
             showMenu.Size = new Size(158, 22);
@@ -385,7 +385,7 @@ namespace Nimble
             moreMenuItem15.Text = StringTable.Get(1693656212);
             moreMenuItem15.Paint += (sender, e) => BuildColumnMenu(moreMenuItem17, leftTextBox, GetSettings().LeftRowDelimiter, GetSettings().LeftColumnDelimiter);
 
-            moreMenuItem16.Image = (Image)ImageResources.GetBitmap19();
+            moreMenuItem16.Image = ImageResources.GetBitmap19();
             moreMenuItem16.Name = StringTable.Get(1693650892);
             moreMenuItem16.Size = new Size(175, 22);
             moreMenuItem16.Text = StringTable.Get(1693658240);
@@ -412,13 +412,13 @@ namespace Nimble
             findMenuItem.Text = StringTable.Get(1693650674);
             findMenuItem.Click += (sender, e) => ApplyReplaceToText(leftTextBox, false, GetSettings().LeftColumnDelimiter, GetSettings().LeftRowDelimiter);
 
-            moreMenuItem20.Image = (Image)ImageResources.GetBitmap14();
+            moreMenuItem20.Image = ImageResources.GetBitmap14();
             moreMenuItem20.Name = StringTable.Get(1693650634);
             moreMenuItem20.Size = new Size(175, 22);
             moreMenuItem20.Text = StringTable.Get(1693658438);
             moreMenuItem20.Click += OnLoadLeftClick;
 
-            moreMenuItem21.Image = (Image)ImageResources.GetBitmap13();
+            moreMenuItem21.Image = ImageResources.GetBitmap13();
             moreMenuItem21.Name = StringTable.Get(1693650484);
             moreMenuItem21.Size = new Size(175, 22);
             moreMenuItem21.Text = StringTable.Get(1693650455);
@@ -449,7 +449,7 @@ namespace Nimble
             moreMenuItem22.Text = StringTable.Get(1693656256);
             moreMenuItem22.Paint += RebuildRightColumnMenu;
 
-            helpMenuItem.Image = (Image)ImageResources.GetBitmap19();
+            helpMenuItem.Image = ImageResources.GetBitmap19();
             helpMenuItem.Name = StringTable.Get(1693650386);
             helpMenuItem.Size = new Size(175, 22);
             helpMenuItem.Text = StringTable.Get(1693658240);
@@ -472,13 +472,13 @@ namespace Nimble
             aboutMenuItem.Text = StringTable.Get(1693650674);
             aboutMenuItem.Click += OnProcessRightClick;
 
-            moreMenuItem27.Image = (Image)ImageResources.GetBitmap14();
+            moreMenuItem27.Image = ImageResources.GetBitmap14();
             moreMenuItem27.Name = StringTable.Get(1693650058);
             moreMenuItem27.Size = new Size(175, 22);
             moreMenuItem27.Text = StringTable.Get(1693658438);
             moreMenuItem27.Click += (sender, e) => ApplyTransformToBox1(rightTextBox);
 
-            moreMenuItem28.Image = (Image)ImageResources.GetBitmap13();
+            moreMenuItem28.Image = ImageResources.GetBitmap13();
             moreMenuItem28.Name = StringTable.Get(1693650165);
             moreMenuItem28.Size = new Size(175, 22);
             moreMenuItem28.Text = StringTable.Get(1693650455);
@@ -514,7 +514,7 @@ namespace Nimble
             leftOpenMenu.Text = StringTable.Get(1693656276);
             leftOpenMenu.Paint += (sender, e) => BuildColumnMenu(moreMenuItem30, resultTextBox, GetSettings().ResultRowDelimiter, GetSettings().ResultColumnDelimiter);
 
-            leftSaveMenu.Image = (Image)ImageResources.GetBitmap17();
+            leftSaveMenu.Image = ImageResources.GetBitmap17();
             leftSaveMenu.Name = StringTable.Get(1693651878);
             leftSaveMenu.Size = new Size(174, 22);
             leftSaveMenu.Text = StringTable.Get(1693651840);
@@ -536,34 +536,34 @@ namespace Nimble
             moreMenuSeparator6.Name = StringTable.Get(1693651713);
             moreMenuSeparator6.Size = new Size(171, 6);
 
-            leftClearMenu.Image = (Image)ImageResources.GetBitmap17();
+            leftClearMenu.Image = ImageResources.GetBitmap17();
             leftClearMenu.Name = StringTable.Get(1693651739);
             leftClearMenu.Size = new Size(174, 22);
             leftClearMenu.Text = StringTable.Get(1693651785);
             leftClearMenu.ToolTipText = StringTable.Get(1693651618);
             leftClearMenu.Click += OnProcessResultClick;
 
-            leftRowDelimiterMenu.Image = (Image)ImageResources.GetBitmap14();
+            leftRowDelimiterMenu.Image = ImageResources.GetBitmap14();
             leftRowDelimiterMenu.Name = StringTable.Get(1693651682);
             leftRowDelimiterMenu.Size = new Size(174, 22);
             leftRowDelimiterMenu.Text = StringTable.Get(1693651662);
             leftRowDelimiterMenu.ToolTipText = StringTable.Get(1693651676);
             leftRowDelimiterMenu.Click += OnLoadResultClick;
 
-            leftColumnDelimiterMenu.Image = (Image)ImageResources.GetBitmap13();
+            leftColumnDelimiterMenu.Image = ImageResources.GetBitmap13();
             leftColumnDelimiterMenu.Name = StringTable.Get(1693651469);
             leftColumnDelimiterMenu.Size = new Size(174, 22);
             leftColumnDelimiterMenu.Text = StringTable.Get(1693651562);
             leftColumnDelimiterMenu.ToolTipText = StringTable.Get(1693651577);
             leftColumnDelimiterMenu.Click += (sender, e) => ApplyTransformToBox2(resultTextBox);
 
-            leftTitleMenu.Image = (Image)ImageResources.GetBitmap21();
+            leftTitleMenu.Image = ImageResources.GetBitmap21();
             leftTitleMenu.Name = StringTable.Get(1693651547);
             leftTitleMenu.Size = new Size(174, 22);
             leftTitleMenu.Text = StringTable.Get(1693661293);
             leftTitleMenu.Click += (sender, e) => CopyResultToLeft();
 
-            leftSwapMenu.Image = (Image)ImageResources.GetBitmap22();
+            leftSwapMenu.Image = ImageResources.GetBitmap22();
             leftSwapMenu.Name = StringTable.Get(1693651331);
             leftSwapMenu.Size = new Size(174, 22);
             leftSwapMenu.Text = StringTable.Get(1693661304);
@@ -593,7 +593,7 @@ namespace Nimble
             rightMenu.Size = new Size(47, 20);
             rightMenu.Text = StringTable.Get(1693651322);
 
-            rightOpenMenu.Image = (Image)ImageResources.GetBitmap03();
+            rightOpenMenu.Image = ImageResources.GetBitmap03();
             rightOpenMenu.Name = StringTable.Get(1693651279);
             rightOpenMenu.Size = new Size(189, 22);
             rightOpenMenu.Text = StringTable.Get(1693651120);
@@ -646,13 +646,13 @@ namespace Nimble
             rightMenuSeparator2.Name = StringTable.Get(1693652978);
             rightMenuSeparator2.Size = new Size(170, 6);
 
-            rightColumnDelimiterMenu.Image = (Image)ImageResources.GetBitmap06();
+            rightColumnDelimiterMenu.Image = ImageResources.GetBitmap06();
             rightColumnDelimiterMenu.Name = StringTable.Get(1693652948);
             rightColumnDelimiterMenu.Size = new Size(173, 22);
             rightColumnDelimiterMenu.Text = StringTable.Get(1693652787);
             rightColumnDelimiterMenu.Click += (sender, e) => OpenHelp();
 
-            rightTitleMenu.Image = (Image)ImageResources.GetBitmap07();
+            rightTitleMenu.Image = ImageResources.GetBitmap07();
             rightTitleMenu.Name = StringTable.Get(1693652747);
             rightTitleMenu.Size = new Size(173, 22);
             rightTitleMenu.Text = StringTable.Get(1693652853);
@@ -714,7 +714,7 @@ namespace Nimble
             pasteMenuItem.Text = StringTable.Get(1693652431);
             pasteMenuItem.Click += (sender, e) => OnRecentFileClick();
 
-            deleteMenuItem.Image = (Image)ImageResources.GetBitmap01();
+            deleteMenuItem.Image = ImageResources.GetBitmap01();
             deleteMenuItem.Name = StringTable.Get(1693652262);
             deleteMenuItem.Size = new Size(173, 22);
             deleteMenuItem.Text = StringTable.Get(1693652237);
@@ -964,7 +964,7 @@ namespace Nimble
             toolbarSeparator2.Name = StringTable.Get(1693653299);
             toolbarSeparator2.Size = new Size(6, 39);
 
-            helpButton.Image = (Image)ImageResources.GetBitmap11();
+            helpButton.Image = ImageResources.GetBitmap11();
             helpButton.ImageScaling = ToolStripItemImageScaling.None;
             helpButton.ImageTransparentColor = Color.Magenta;
             helpButton.Name = StringTable.Get(1693653269);
@@ -1094,7 +1094,7 @@ namespace Nimble
             distinctIncludeCountItem.Click += (sender, e) => GetSettings().DistinctIncludeCount = distinctIncludeCountItem.Checked;
 
             openButton.AutoToolTip = false;
-            openButton.Image = (Image)ImageResources.GetBitmap19();
+            openButton.Image = ImageResources.GetBitmap19();
             openButton.ImageScaling = ToolStripItemImageScaling.None;
             openButton.ImageTransparentColor = Color.Magenta;
             openButton.Name = StringTable.Get(1693654251);
@@ -1106,7 +1106,7 @@ namespace Nimble
             openButton.MouseLeave += HideToolbarTooltip;
 
             openSessionButton.AutoToolTip = false;
-            openSessionButton.Image = (Image)ImageResources.GetBitmap14();
+            openSessionButton.Image = ImageResources.GetBitmap14();
             openSessionButton.ImageScaling = ToolStripItemImageScaling.None;
             openSessionButton.ImageTransparentColor = Color.Magenta;
             openSessionButton.Name = StringTable.Get(1693654265);
@@ -1118,7 +1118,7 @@ namespace Nimble
             openSessionButton.MouseLeave += HideToolbarTooltip;
 
             useResultAsLeftButton.AutoToolTip = false;
-            useResultAsLeftButton.Image = (Image)ImageResources.GetBitmap21();
+            useResultAsLeftButton.Image = ImageResources.GetBitmap21();
             useResultAsLeftButton.ImageScaling = ToolStripItemImageScaling.None;
             useResultAsLeftButton.ImageTransparentColor = Color.Magenta;
             useResultAsLeftButton.Name = StringTable.Get(1693654072);
@@ -1130,7 +1130,7 @@ namespace Nimble
             useResultAsLeftButton.MouseLeave += HideToolbarTooltip;
 
             refreshButton.AutoToolTip = false;
-            refreshButton.Image = (Image)ImageResources.GetBitmap22();
+            refreshButton.Image = ImageResources.GetBitmap22();
             refreshButton.ImageScaling = ToolStripItemImageScaling.None;
             refreshButton.ImageTransparentColor = Color.Magenta;
             refreshButton.Name = StringTable.Get(1693654092);
