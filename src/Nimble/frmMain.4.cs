@@ -16,25 +16,25 @@ namespace Nimble
             CheckOnlyMenuItem(sender as ToolStripMenuItem);
 
             GetSettings().ComparisonType = ComparisonType.Absolute;
-            comparisonButton.ToolTipText = Nimble.Model.Strings.full60415;
+            comparisonButton.ToolTipText = Nimble.Model.Strings.AbsoluteToolTip;
             comparisonButton.Text = Nimble.Model.Strings.Absolute;
         }
 
         void MatchColumnsByName()
         {
             // Both sides are reduced to their header cells, the first row split into columns.
-            string[] LeftRows = SplitRowsToColumns(leftTextBox, GetSettings().LeftRowDelimiter, GetSettings().LeftColumnDelimiter), RightRows = SplitRowsToColumns(rightTextBox, GetSettings().RightRowDelimiter, GetSettings().RightColumnDelimiter);
+            string[] LeftHeaders = SplitRowsToColumns(leftTextBox, GetSettings().LeftRowDelimiter, GetSettings().LeftColumnDelimiter), RightHeaders = SplitRowsToColumns(rightTextBox, GetSettings().RightRowDelimiter, GetSettings().RightColumnDelimiter);
             GetSettings().ComparisonType = ComparisonType.Natural;
 
             var Comparison = new List<LeftRight>();
 
             int LeftIndex = 0;
 
-            foreach (string s in LeftRows)
+            foreach (string s in LeftHeaders)
             {
                 int RightIndex = 0;
 
-                foreach (string r in RightRows)
+                foreach (string r in RightHeaders)
                 {
                     // Headers are paired when they match after trimming and ignoring case. Every
                     // matching pair is recorded, so a duplicated header produces several pairs,
@@ -51,7 +51,7 @@ namespace Nimble
             }
 
             GetSettings().ComparisonLeftRight = Comparison.ToArray();
-            comparisonButton.ToolTipText = Nimble.Model.Strings.full60508;
+            comparisonButton.ToolTipText = Nimble.Model.Strings.NaturalToolTip;
             comparisonButton.Text = Nimble.Model.Strings.Natural;
         }
 
@@ -69,7 +69,7 @@ namespace Nimble
             CheckOnlyMenuItem(sender as ToolStripMenuItem);
 
             GetSettings().ComparisonType = ComparisonType.Like;
-            comparisonButton.ToolTipText = Nimble.Model.Strings.full60496;
+            comparisonButton.ToolTipText = Nimble.Model.Strings.LikeToolTip;
             comparisonButton.Text = Nimble.Model.Strings.Like;
         }
 
@@ -100,8 +100,8 @@ namespace Nimble
         {
             GetSettings().ComparisonType = ComparisonType.Specific;
             GetSettings().ComparisonLeftRight = new LeftRight[] { lr };
-            comparisonButton.ToolTipText = Nimble.Model.Strings.full60513 + lr.LeftColumnName.Trim() + Nimble.Model.Strings.full60417 + lr.RightColumnName.Trim();
-            comparisonButton.Text = Nimble.Model.Strings.full60432 + lr.LeftColumnName.Trim() + Nimble.Model.Strings.full60417 + lr.RightColumnName.Trim();
+            comparisonButton.ToolTipText = Nimble.Model.Strings.ColumnPairToolTip + lr.LeftColumnName.Trim() + Nimble.Model.Strings.ColumnPairSeparator + lr.RightColumnName.Trim();
+            comparisonButton.Text = Nimble.Model.Strings.ColumnPairText + lr.LeftColumnName.Trim() + Nimble.Model.Strings.ColumnPairSeparator + lr.RightColumnName.Trim();
         }
 
         void SetComparisonType(ComparisonType ct)
@@ -125,7 +125,7 @@ namespace Nimble
 
             // Only the first row is used here, split on each character of ColDelim. A
             // multi-character delimiter therefore splits on any of its characters, unlike
-            // SplitDelimitedText, which splits on the whole string.
+            // SplitFirstRow, which splits on the whole string.
             return (text ?? string.Empty).Split(new string[] { RowDelim }, StringSplitOptions.None)[0].Split(ColDelim.ToCharArray());
         }
 
@@ -134,13 +134,13 @@ namespace Nimble
             hasUnsavedChanges = true;
         }
 
-        private void OnLeaveSaveChanges(object sender, EventArgs e)
+        private void OnRightTextLeave(object sender, EventArgs e)
         {
             if (hasUnsavedChanges)
                 RebuildComparisonMenu();
         }
 
-        private void OnFormClosingSaveChanges(object sender, EventArgs e)
+        private void OnComparisonButtonClick(object sender, EventArgs e)
         {
             if (hasUnsavedChanges)
                 RebuildComparisonMenu();
@@ -166,7 +166,7 @@ namespace Nimble
             }
         }
 
-        private void OnRightTextFilterClick(object sender, EventArgs e)
+        private void OnSortRightClick(object sender, EventArgs e)
         {
             ApplyRightTextFilter(rightTextBox);
         }
@@ -251,35 +251,30 @@ namespace Nimble
 
         void OnLeftRowDelimiterClick(object sender, EventArgs e)
         {
-            GetSettings().LeftRowDelimiter = PromptForDelimiter(GetSettings().LeftRowDelimiter, Nimble.Model.Strings.full60380, Nimble.Model.Strings.rowDelim);
-            leftRowDelimiterItem.Text = Nimble.Model.Strings.current60331 + EscapeText(GetSettings().LeftRowDelimiter);
+            GetSettings().LeftRowDelimiter = PromptForDelimiter(GetSettings().LeftRowDelimiter, Nimble.Model.Strings.Left, Nimble.Model.Strings.rowDelim);
+            leftRowDelimiterItem.Text = Nimble.Model.Strings.RowDelimiterLabel + EscapeText(GetSettings().LeftRowDelimiter);
             hasUnsavedChanges = true;
         }
 
         void BuildColumnMenu(ToolStripMenuItem DestinationMenu, TextBox txt, string RowDelim, string ColDelim)
         {
-            string Comparison;
-            int RowIndex = default(int);
-            string[] FirstRow = SplitDelimitedText(txt, RowDelim, ColDelim);
+            int ColumnIndex = 0;
+            string[] FirstRow = SplitFirstRow(txt, RowDelim, ColDelim);
 
             // Aggregate throws on an empty sequence, but Split always returns at least one
             // element, so it is safe here. The joined headers are stored in the Tag.
-            var Concat = FirstRow.Aggregate((a, b) => a.ToString() + b.ToString());
-
-            Comparison = Concat;
-
-            DestinationMenu.Tag = (object)Comparison;
+            DestinationMenu.Tag = FirstRow.Aggregate((a, b) => a + b);
 
             DestinationMenu.DropDownItems.Clear();
 
-            foreach (string FirstRowDestination in FirstRow)
+            foreach (string ColumnName in FirstRow)
             {
-                var mi = new ToolStripMenuItem(FirstRowDestination.ToString().Replace(Nimble.Model.Strings.full60463, Nimble.Model.Strings.full60467), null, OnColumnMenuItemClick);
+                var mi = new ToolStripMenuItem(ColumnName.Replace(Nimble.Model.Strings.Ampersand, Nimble.Model.Strings.EscapedAmpersand), null, OnColumnMenuItemClick);
 
                 ControlState state = new ControlState();
                 // The position in the menu equals the column index, and that index is what the
                 // click handler passes to the column operation.
-                state.SetIndex(RowIndex);
+                state.SetIndex(ColumnIndex);
                 state.SetTextBox(txt);
                 state.SetSecondText(RowDelim);
                 state.SetFirstText(ColDelim);
@@ -292,9 +287,9 @@ namespace Nimble
                     mi.Image = ImageResources.GetBitmap17();
                 }
 
-                DestinationMenu.DropDownItems.Insert(RowIndex, mi);
+                DestinationMenu.DropDownItems.Insert(ColumnIndex, mi);
 
-                RowIndex++;
+                ColumnIndex++;
             }
         }
 
@@ -338,7 +333,7 @@ namespace Nimble
             txtTextBox.Text = GetExecutor().SortRows(txtTextBox.Text);
         }
 
-        string[] SplitDelimitedText(TextBox tb, string RowDelim, string ColDelim)
+        string[] SplitFirstRow(TextBox tb, string RowDelim, string ColDelim)
         {
             string text = tb.Text;
 
@@ -359,7 +354,7 @@ namespace Nimble
         {
             SortSettings sett = XmlFileHelper.DeepClone(initial);
 
-            string[] firstRow = SplitDelimitedText(txtTextBox, RowDelim, ColDelim);
+            string[] firstRow = SplitFirstRow(txtTextBox, RowDelim, ColDelim);
 
             SortOrderDialog sd = new SortOrderDialog(sett, firstRow, GetSettings().IsLocked, Title);
             sd.Icon = Icon;
@@ -478,7 +473,7 @@ namespace Nimble
                     // Parsed integers are formatted as strings, and values outside Int32 range,
                     // decimals and blanks fall back to raw text.
                     if (int.TryParse(column, out i32))
-                        return i32.ToString(Nimble.Model.Strings.full60501);
+                        return i32.ToString(Nimble.Model.Strings.NumberSortKeyFormat);
                     else
                         return column;
                     
@@ -489,7 +484,7 @@ namespace Nimble
 
         void OnCustomRightSortClick(object sender, EventArgs e)
         {
-            GetSettings().CustomRightSortSettings = EditSortSettings(GetSettings().CustomRightSortSettings, Nimble.Model.Strings.right60192, rightTextBox, GetSettings().RightRowDelimiter, GetSettings().RightColumnDelimiter);
+            GetSettings().CustomRightSortSettings = EditSortSettings(GetSettings().CustomRightSortSettings, Nimble.Model.Strings.Right, rightTextBox, GetSettings().RightRowDelimiter, GetSettings().RightColumnDelimiter);
         }
 
         void RebuildRightColumnMenu(object sender, PaintEventArgs e)
@@ -507,7 +502,7 @@ namespace Nimble
         void OnResultRowDelimiterClick(object sender, EventArgs e)
         {
             GetSettings().ResultRowDelimiter = PromptForDelimiter(GetSettings().ResultRowDelimiter, StringTable.fb(1693656276), Nimble.Model.Strings.rowDelim);
-            resultRowDelimiterItem.Text = Nimble.Model.Strings.current60331 + EscapeText(GetSettings().ResultRowDelimiter);
+            resultRowDelimiterItem.Text = Nimble.Model.Strings.RowDelimiterLabel + EscapeText(GetSettings().ResultRowDelimiter);
             hasUnsavedChanges = true;
         }
 
