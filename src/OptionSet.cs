@@ -194,8 +194,8 @@ namespace Mono.Options
             foreach (OptionSpec option in this)
             {
                 int column = size;
-                WriteOptionDescriptions(o, option, ref column);
-                WriteOptionPrototype(o, option, column);
+                WriteOptionNames(o, option, ref column);
+                WriteOptionDescription(o, option, column);
             }
         }
 
@@ -206,7 +206,7 @@ namespace Mono.Options
         /// <param name="o">Where the names go.</param>
         /// <param name="option">The option.</param>
         /// <param name="size">The column to pad to (0 for none); on return, the width written.</param>
-        public void WriteOptionDescriptions(TextWriter o, OptionSpec option, ref int size)
+        public void WriteOptionNames(TextWriter o, OptionSpec option, ref int size)
         {
             if (option == null)
             {
@@ -223,8 +223,8 @@ namespace Mono.Options
         /// </summary>
         /// <param name="o">Where the description goes.</param>
         /// <param name="option">The option.</param>
-        /// <param name="size">The width of the names, as <see cref="WriteOptionDescriptions(TextWriter, OptionSpec, ref int)"/> gave it.</param>
-        public void WriteOptionPrototype(TextWriter o, OptionSpec option, int size)
+        /// <param name="size">The width of the names, as <see cref="WriteOptionNames"/> gave it.</param>
+        public void WriteOptionDescription(TextWriter o, OptionSpec option, int size)
         {
             if (option == null)
             {

@@ -153,10 +153,10 @@ static class Startup
                 {
                     int size = 0;
 
-                    p.WriteOptionDescriptions(System.Console.Out,
+                    p.WriteOptionNames(System.Console.Out,
                         ex.GetPayload(), ref size);
 
-                    p.WriteOptionPrototype(System.Console.Out,
+                    p.WriteOptionDescription(System.Console.Out,
                         ex.GetPayload(), size);
 
                     System.Console.WriteLine();
@@ -202,19 +202,19 @@ static class Startup
                 System.Console.ResetColor();
                 int size = 0;
 
-                p.WriteOptionDescriptions(System.Console.Out,
+                p.WriteOptionNames(System.Console.Out,
                             p[StringTable.fb(1693664200)], ref size);
 
-                p.WriteOptionPrototype(System.Console.Out,
+                p.WriteOptionDescription(System.Console.Out,
                     p[StringTable.fb(1693664200)], size);
 
                 // size is reset before each option, so one option's column width does not carry
                 // over to the next.
                 size = 0;
-                p.WriteOptionDescriptions(System.Console.Out,
+                p.WriteOptionNames(System.Console.Out,
                             p[StringTable.fb(1693664208)], ref size);
 
-                p.WriteOptionPrototype(System.Console.Out,
+                p.WriteOptionDescription(System.Console.Out,
                     p[StringTable.fb(1693664208)], size);
             }
             // Bit 0x04 is set when none of these six flags is given.
@@ -228,38 +228,38 @@ static class Startup
                 System.Console.WriteLine(StringTable.fb(1693664114));
                 int size = 0;
 
-                p.WriteOptionDescriptions(System.Console.Out,
+                p.WriteOptionNames(System.Console.Out,
                             p[StringTable.fb(1693664077)], ref size);
 
-                p.WriteOptionPrototype(System.Console.Out,
+                p.WriteOptionDescription(System.Console.Out,
                     p[StringTable.fb(1693664077)], size);
 
                 size = 0;
-                p.WriteOptionDescriptions(System.Console.Out,
+                p.WriteOptionNames(System.Console.Out,
                             p[StringTable.fb(1693664086)], ref size);
 
-                p.WriteOptionPrototype(System.Console.Out,
+                p.WriteOptionDescription(System.Console.Out,
                     p[StringTable.fb(1693664086)], size);
 
                 size = 0;
-                p.WriteOptionDescriptions(System.Console.Out,
+                p.WriteOptionNames(System.Console.Out,
                             p[StringTable.fb(1693664095)], ref size);
 
-                p.WriteOptionPrototype(System.Console.Out,
+                p.WriteOptionDescription(System.Console.Out,
                     p[StringTable.fb(1693664095)], size);
 
                 size = 0;
-                p.WriteOptionDescriptions(System.Console.Out,
+                p.WriteOptionNames(System.Console.Out,
                             p[StringTable.fb(1693663911)], ref size);
 
-                p.WriteOptionPrototype(System.Console.Out,
+                p.WriteOptionDescription(System.Console.Out,
                     p[StringTable.fb(1693663911)], size);
 
                 size = 0;
-                p.WriteOptionDescriptions(System.Console.Out,
+                p.WriteOptionNames(System.Console.Out,
                             p[StringTable.fb(1693663919)], ref size);
 
-                p.WriteOptionPrototype(System.Console.Out,
+                p.WriteOptionDescription(System.Console.Out,
                     p[StringTable.fb(1693663919)], size);
             }
             // File.Exists returns false for null or empty paths. With no inputs at all the code is
