@@ -22,11 +22,11 @@ internal static class TextWrapper
 	{
 		if (widths != null)
 		{
-			return CreaftIterator(s, widths);
+			return CreateIterator(s, widths);
 		}
 		throw new ArgumentNullException(StringTable.fb(1693656901));
 	}
-	private static IEnumerable<string> CreaftIterator(string s, IEnumerable<int> widths)
+	private static IEnumerable<string> CreateIterator(string s, IEnumerable<int> widths)
 	{
 		// Empty or null text yields exactly one empty line, never zero lines.
 		if (string.IsNullOrEmpty(s))
@@ -36,13 +36,13 @@ internal static class TextWrapper
 		}
 		using(IEnumerator<int> enumerator = widths.GetEnumerator())
 		{
-			bool? from = null;
+			bool? hasMoreWidths = null;
 			int pos, width;
 
 			pos           = 0;
 			// The flag tracks whether the enumerator still has widths. With an empty width list
 			// the whole text is measured against int.MaxValue.
-			width         = GetNext(enumerator, int.MaxValue, ref from);
+			width         = GetNext(enumerator, int.MaxValue, ref hasMoreWidths);
 
 			while ( pos < s.Length )
 			{
@@ -70,7 +70,7 @@ internal static class TextWrapper
 				{
 					pos++;
 				}
-				width = GetNext(enumerator, width, ref from);
+				width = GetNext(enumerator, width, ref hasMoreWidths);
 			}
 		}
 
@@ -80,23 +80,23 @@ internal static class TextWrapper
 	/// Otherwise the piece ends after the last non-alphanumeric character within reach, or at
 	/// maxPos if there is none or the text ends there. For "hello world" at width 8 this returns 6.
 	/// </summary>
-	private static int GetEndPos(int pos, int widt, string border)
+	private static int GetEndPos(int pos, int width, string text)
 	{
-		int  maxPos    = pos + Math.Min(widt, border.Length - pos);
-		bool isMaxPosOnTheBorder = (maxPos == border.Length);
+		int  maxPos    = pos + Math.Min(width, text.Length - pos);
+		bool isMaxPosAtTheEnd = (maxPos == text.Length);
         int lastEntranceSpacePos   = -1;
 		for (int currPos = pos; currPos < maxPos; currPos++)
 		{
-			if (border[currPos] == '\n')
+			if (text[currPos] == '\n')
 			{
 				return currPos + 1;
 			}
-			if (IsSpaceOrLineGap(border[currPos]))
+			if (IsSpaceOrLineGap(text[currPos]))
 			{
 				lastEntranceSpacePos = currPos+1;
 			}                
         }
-        if ( lastEntranceSpacePos == -1 || isMaxPosOnTheBorder)
+        if ( lastEntranceSpacePos == -1 || isMaxPosAtTheEnd)
         {
             return maxPos;
         }
@@ -109,14 +109,12 @@ internal static class TextWrapper
         // point.
         return !(char.IsLetterOrDigit(val));
 	}
-    private static int GetNext(IEnumerator<int> enumerator, int width, ref bool? flag)
+    private static int GetNext(IEnumerator<int> enumerator, int width, ref bool? hasMoreWidths)
 	{
-		bool? widthnew = default(bool?);
-		if (!flag.HasValue || (flag.HasValue && flag.Value))
+		if (!hasMoreWidths.HasValue || (hasMoreWidths.HasValue && hasMoreWidths.Value))
 		{
-            widthnew = new bool?(enumerator.MoveNext());
-            flag = widthnew;
-            if ( (flag.HasValue && flag.Value) )
+            hasMoreWidths = enumerator.MoveNext();
+            if ( (hasMoreWidths.HasValue && hasMoreWidths.Value) )
             {
                 width = enumerator.Current;   
             }
