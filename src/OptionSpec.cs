@@ -11,10 +11,10 @@ public abstract class OptionSpec
     /// Holds the full pattern as passed in, including any delimiter and metavars. The alias entries
     /// are stripped of those.
     /// </summary>
-    private string name;                        // Pattern of the argument
+    private string pattern;                     // Pattern of the argument
     private string description;                 // Description of the argument
     private string[] alias;                     // Aliases for the argument
-    private string[] aliasesForEnums;           // Aliases for the enumerated values of a bool
+    private string[] valueNames;                // Aliases for the enumerated values of a bool
     private RequirementLevel valueType;         // Required or optional value
     private int numValues;                      // Number of values required or optional
     /// <summary>
@@ -28,7 +28,7 @@ public abstract class OptionSpec
     /// </summary>
     public string GetPattern()
     {
-        return name;
+        return pattern;
     }
 
     /// <summary>
@@ -70,11 +70,11 @@ public abstract class OptionSpec
     /// </summary>
     public String[] GetValueNames()
     {
-        if (aliasesForEnums == null)
+        if (valueNames == null)
         {
             return new String[0];
         }
-        return (String[])aliasesForEnums.Clone();
+        return (String[])valueNames.Clone();
     }
 
     /// <summary>
@@ -101,13 +101,13 @@ public abstract class OptionSpec
         if (numValues < 0)
             throw new ArgumentOutOfRangeException("numValues");
 
-        // alias must be set before ParseDescription runs, because that method rewrites each entry
+        // alias must be set before ParsePattern runs, because that method rewrites each entry
         // in place, cutting it at the delimiter.
-        this.name = name;
+        pattern = name;
         alias = name.Split('|');
         description = desc;
         this.numValues = numValues;
-        valueType = ParseDescription();
+        valueType = ParsePattern();
 
         //Check for valid values
         if (this.numValues == 0)
@@ -176,14 +176,14 @@ public abstract class OptionSpec
 
     internal string[] RawValueNames()
     {
-        return aliasesForEnums;
+        return valueNames;
     }
 
     /// <summary>
-    /// Parses the description of the value-based argument.
+    /// Parses the pattern of the value-based argument.
     /// </summary>
     /// <returns>Mode determined by parsing.</returns>
-    private RequirementLevel ParseDescription()
+    private RequirementLevel ParsePattern()
     {
         char delimeter = '\0';
         List<String> metaList = new List<string>();
@@ -232,15 +232,15 @@ public abstract class OptionSpec
             // empty "{}" leaves the names null, and GetValueNames then returns an empty array.
             if (metaList.Count == 0)
             {
-                aliasesForEnums = new string[] { Resources.True, Resources.False };
+                valueNames = new string[] { Resources.True, Resources.False };
             }
             else if (metaList.Count == 1 && metaList[0].Length == 0)
             {
-                aliasesForEnums = null;
+                valueNames = null;
             }
             else
             {
-                aliasesForEnums = metaList.ToArray();
+                valueNames = metaList.ToArray();
             }
         }
 
