@@ -116,21 +116,21 @@ static class Startup
 
             Mono.Options.OptionSet p = new Mono.Options.OptionSet()
             {
-                { StringTable.fb(1693677890), StringTable.fb(1693677904), new Action<string>(argSet.AddLeftFilter) },
-                { StringTable.fb(1693677699), StringTable.fb(1693677714), new Action<string>(argSet.AddRightFilter) },
+                { StringTable.fb(1693677890), StringTable.fb(1693677904), new Action<string>(argSet.SetLeftFile) },
+                { StringTable.fb(1693677699), StringTable.fb(1693677714), new Action<string>(argSet.SetRightFile) },
                 { StringTable.fb(1693677774), StringTable.fb(1693677790), new Action<string>(argSet.SetOutputFile) },
-                { StringTable.fb(1693677628), StringTable.fb(1693677582), new Action<string>(argSet.SetIncludeFlag) },
-                { StringTable.fb(1693679525), StringTable.fb(1693679543), new Action<string>(argSet.SetHeaderFlag) },
-                { StringTable.fb(1693679612), StringTable.fb(1693679567), new Action<string>(argSet.SetRecursiveFlag) },
-                { StringTable.fb(1693679462), StringTable.fb(1693679476), new Action<string>(argSet.SetQuietFlag) },
-                { StringTable.fb(1693679272), StringTable.fb(1693679292), new Action<string>(argSet.SetVerboseFlag) },
-                { StringTable.fb(1693679355), StringTable.fb(1693679316), new Action<string>(argSet.SetForceFlag) },
-                { StringTable.fb(1693679115), StringTable.fb(1693679201), new Action<string>(argSet.SetIgnoreCaseFlag) },
-                { StringTable.fb(1693678995), StringTable.fb(1693679072), new Action<string>(argSet.SetIgnoreWhitespaceFlag) },
-                { StringTable.fb(1693678880), StringTable.fb(1693678903), new Action<string>(argSet.SetWordDiffFlag) },
-                { StringTable.fb(1693678973), StringTable.fb(1693678923), new Action<string>(argSet.SetColorFlag) },
-                { StringTable.fb(1693678732), StringTable.fb(1693678736), new Action<string>(argSet.SetStatsFlag) },
-                { StringTable.fb(1693678840), StringTable.fb(1693678792), new Action<string>(argSet.SetSummaryFlag) },
+                { StringTable.fb(1693677628), StringTable.fb(1693677582), new Action<string>(argSet.SetMatchFlag) },
+                { StringTable.fb(1693679525), StringTable.fb(1693679543), new Action<string>(argSet.SetJoinFlag) },
+                { StringTable.fb(1693679612), StringTable.fb(1693679567), new Action<string>(argSet.SetMatchReversedFlag) },
+                { StringTable.fb(1693679462), StringTable.fb(1693679476), new Action<string>(argSet.SetUnionFlag) },
+                { StringTable.fb(1693679272), StringTable.fb(1693679292), new Action<string>(argSet.SetSymmetricDiffFlag) },
+                { StringTable.fb(1693679355), StringTable.fb(1693679316), new Action<string>(argSet.SetDistinctFlag) },
+                { StringTable.fb(1693679115), StringTable.fb(1693679201), new Action<string>(argSet.SetGroupFlag) },
+                { StringTable.fb(1693678995), StringTable.fb(1693679072), new Action<string>(argSet.SetSortFlag) },
+                { StringTable.fb(1693678880), StringTable.fb(1693678903), new Action<string>(argSet.SetReverseFlag) },
+                { StringTable.fb(1693678973), StringTable.fb(1693678923), new Action<string>(argSet.SetCaseSensitiveFlag) },
+                { StringTable.fb(1693678732), StringTable.fb(1693678736), new Action<string>(argSet.SetOpenWindowFlag) },
+                { StringTable.fb(1693678840), StringTable.fb(1693678792), new Action<string>(argSet.SetProgressFlag) },
                 { StringTable.fb(1693678639), StringTable.fb(1693678654), new Action<string>(argSet.SetHelpFlag) },
             };
 
@@ -295,7 +295,7 @@ static class Startup
             applicationSettings.RightTitle = StringTable.fb(1693656256);
 
 
-            // This value is inverted: the flag set by SetColorFlag turns IgnoreCase off.
+            // This value is inverted: the flag set by SetCaseSensitiveFlag turns IgnoreCase off.
             applicationSettings.IgnoreCase = !argSet.Arguments.GetRememberChoice();
 
             // This option opens the window with the loaded texts instead of printing a report.
@@ -469,12 +469,12 @@ static class Startup
             public UpdateOptions Arguments;
             public bool showHelp;
 
-            internal void AddLeftFilter(string path)
+            internal void SetLeftFile(string path)
             {
                 Arguments.SetServerUrl(path);
             }
 
-            internal void AddRightFilter(string path)
+            internal void SetRightFile(string path)
             {
                 Arguments.SetChannelName(path);
             }
@@ -484,62 +484,62 @@ static class Startup
                 Arguments.SetProxyHost(path);
             }
 
-            internal void SetIncludeFlag(string value)
+            internal void SetMatchFlag(string value)
             {
                 Arguments.SetNotifyOnUpdate(value != null);
             }
 
-            internal void SetHeaderFlag(string value)
+            internal void SetJoinFlag(string value)
             {
                 Arguments.SetSilentInstall(value != null);
             }
 
-            internal void SetRecursiveFlag(string value)
+            internal void SetMatchReversedFlag(string value)
             {
                 Arguments.SetIncludePrereleases(value != null);
             }
 
-            internal void SetQuietFlag(string value)
+            internal void SetUnionFlag(string value)
             {
                 Arguments.SetAutoCheck(value != null);
             }
 
-            internal void SetVerboseFlag(string value)
+            internal void SetSymmetricDiffFlag(string value)
             {
                 Arguments.SetCheckOnStartup(value != null);
             }
 
-            internal void SetForceFlag(string value)
+            internal void SetDistinctFlag(string value)
             {
                 Arguments.SetAllowRollback(value != null);
             }
 
-            internal void SetIgnoreCaseFlag(string value)
+            internal void SetGroupFlag(string value)
             {
                 Arguments.SetLogEnabled(value != null);
             }
 
-            internal void SetIgnoreWhitespaceFlag(string value)
+            internal void SetSortFlag(string value)
             {
                 Arguments.SetVerboseLogging(value != null);
             }
 
-            internal void SetWordDiffFlag(string value)
+            internal void SetReverseFlag(string value)
             {
                 Arguments.SetUseProxy(value != null);
             }
 
-            internal void SetColorFlag(string value)
+            internal void SetCaseSensitiveFlag(string value)
             {
                 Arguments.SetRememberChoice(value != null);
             }
 
-            internal void SetStatsFlag(string value)
+            internal void SetOpenWindowFlag(string value)
             {
                 Arguments.SetProxyAuth(value != null);
             }
 
-            internal void SetSummaryFlag(string value)
+            internal void SetProgressFlag(string value)
             {
                 Arguments.SetSaveCredentials(value != null);
             }
