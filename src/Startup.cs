@@ -109,7 +109,7 @@ static class Startup
 
             // A console is attached before parsing, so the error and help text below reach the
             // calling terminal.
-            ConsoleDup();
+            AttachOrAllocConsole();
 
             argSet.showHelp = false;
             argSet.Arguments = new UpdateOptions();
@@ -437,7 +437,7 @@ static class Startup
             p.WriteOptionDescriptions(System.Console.Out);
         }
 
-        private static void ConsoleDup()
+        private static void AttachOrAllocConsole()
         {
             // uint.MaxValue is ATTACH_PARENT_PROCESS. A new console is allocated when attaching
             // fails for any reason but error 5, which means the process has a console already.
