@@ -330,16 +330,16 @@ public sealed class SortOrderDialog : Form
             // Converts the drop point into a row slot: panel-relative Y plus the scroll offset,
             // divided by one row's height. For example, with 41-pixel rows, Y = 30 and a scroll
             // offset of 90 give (30 + 90) / 41 = 2, the third slot.
-            int fixedYCoordinate = (p.Y + verticalOffset)/s.Height;
+            int newIndex = (p.Y + verticalOffset)/s.Height;
             // Clamps drops below the last row onto the last slot, so that slot can always be
             // looked up in sortsTable. A negative Y is not clamped here; it fails the lookup and
             // ends in the empty catch, which leaves the order unchanged.
-            if (fixedYCoordinate >= this.sortsTable.Count - 1)
-                fixedYCoordinate = this.sortsTable.Count - 1;
-            if (this.sortsTable[fixedYCoordinate] != null &&
-                this.sortsTable[fixedYCoordinate].Style == Style.DragOver)
+            if (newIndex >= this.sortsTable.Count - 1)
+                newIndex = this.sortsTable.Count - 1;
+            if (this.sortsTable[newIndex] != null &&
+                this.sortsTable[newIndex].Style == Style.DragOver)
             {
-                this.sortsTable[fixedYCoordinate].Style = Style.Normal;
+                this.sortsTable[newIndex].Style = Style.Normal;
             }
 
             int oldIndex = (int) s.Tag;
@@ -347,8 +347,8 @@ public sealed class SortOrderDialog : Form
             // moving up and just after it when moving down. For example, moving from index 3 to
             // slot 1 gives a key of 0.5, which puts it between items 0 and 1. The value is boxed
             // as a double and read back below through Convert.ToDecimal.
-            if (fixedYCoordinate < oldIndex) s.Tag = fixedYCoordinate - 0.5;
-            else s.Tag = fixedYCoordinate + 0.5;
+            if (newIndex < oldIndex) s.Tag = newIndex - 0.5;
+            else s.Tag = newIndex + 0.5;
 
             // Rebuilds the order by sorting every item on its key. Each key is unique because the
             // other keys are whole numbers and only the dragged item has a half-step key, so
