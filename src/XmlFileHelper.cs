@@ -71,7 +71,7 @@ public static class XmlFileHelper
         Stream mem = new MemoryStream();
         TextWriter textWriter = new StreamWriter(mem);
         
-        T obj;
+        T clone;
         try
         {
             serializer.Serialize(textWriter, s);
@@ -79,7 +79,7 @@ public static class XmlFileHelper
             var xmlTextReader = new XmlTextReader(mem);
             try
             {
-                obj = (T)serializer.Deserialize(xmlTextReader);
+                clone = (T)serializer.Deserialize(xmlTextReader);
             }
             catch (Exception)
             {
@@ -94,7 +94,7 @@ public static class XmlFileHelper
         {
             textWriter.Close();
         }
-        return obj;
+        return clone;
         
     }
 }
