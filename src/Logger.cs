@@ -25,59 +25,54 @@ static class Logger
     /// True means writing is allowed. The first failed write or close sets it false, and every
     /// later entry is then silently dropped for the rest of the process.
     /// </summary>
-    private static bool isInErrorState = true;
+    private static bool canWrite = true;
 
     public static void LogErrorWithContext(Exception e, string message)
     {
-        string msg = message;
         // The context message goes out as its own timestamped entry, ahead of the exception text.
-        WriteLogEntry(msg + Resources.GeneralNextLine);
-        Exception ex = e;
-        LogException(ex);
+        WriteLogEntry(message + Resources.GeneralNextLine);
+        LogException(e);
     }
 
     public static void LogException(Exception e)
     {
-        Exception exception = e;
-        LogLine(exception.ToString());
+        LogLine(e.ToString());
         // Recurses down the InnerException chain. Each level is logged after a separator entry,
         // outermost first.
         if (e.InnerException != null)
         {
             WriteLogEntry(Resources.GeneralInnerException);
-            LogException(exception.InnerException);
+            LogException(e.InnerException);
         }
     }
 
     public static void LogLine(string text)
     {
-        string l = text;
-        WriteLogEntry(l + Environment.NewLine);
+        WriteLogEntry(text + Environment.NewLine);
     }
 
     public static void WriteLogEntry(string text)
     {
-        StreamWriter nSr = null;
+        StreamWriter writer = null;
 
         // Once a write has failed, no retry is made. This keeps a broken log location from
         // throwing into callers on every message.
-        if (!isInErrorState)
+        if (!canWrite)
             return;
         try
         {
             if (ActiveLogPath == null)
             {
-                string temp = LogFilePath;
-                ActiveLogPath = temp;
+                ActiveLogPath = LogFilePath;
             }
             // Creates the folder on demand, so the first write works on a fresh profile.
             IOUtils.EnsureDirectory(Path.GetDirectoryName(ActiveLogPath));
-            nSr = File.AppendText(ActiveLogPath);
-            nSr.Write(string.Format(Resources.LogFormat, DateTime.Now, text));
+            writer = File.AppendText(ActiveLogPath);
+            writer.Write(string.Format(Resources.LogFormat, DateTime.Now, text));
         }
         catch ( Exception )
         {
-            isInErrorState = false;
+            canWrite = false;
         }
         finally
         {
@@ -85,21 +80,19 @@ static class Logger
             // between writes.
             try
             {
-                if (nSr != null)
-                    nSr.Close();
+                if (writer != null)
+                    writer.Close();
             }
             catch (System.IO.IOException )
             {
-                isInErrorState = false;
+                canWrite = false;
             }
         }
     }
 
     public static void LogFormat(string format, params object[] arg)
     {
-        string fmt = format;
-        object[] lg = arg;
-        LogLine(string.Format(fmt, lg));
+        LogLine(string.Format(format, arg));
     }
 
     public static void OpenLogFile()
