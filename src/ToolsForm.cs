@@ -279,17 +279,17 @@ public sealed class ToolsForm : Form
     /// <summary>
     /// Move the selected tool by the given number of positions.
     /// </summary>
-    /// <param name="nChg"></param>
-    public void MoveSelected(int nChg)
+    /// <param name="offset"></param>
+    public void MoveSelected(int offset)
     {
-        // nChg is a signed offset, -1 for up and 1 for down. A move that would go past either end
+        // offset is signed, -1 for up and 1 for down. A move that would go past either end
         // is ignored, for example index 0 with -1.
         if (toolsListBox.SelectedItem == null || toolsListBox.SelectedIndex < 0)
         {
             return;
         }
 
-        int i = toolsListBox.SelectedIndex + nChg;
+        int i = toolsListBox.SelectedIndex + offset;
         if (i < 0 || i >= toolsListBox.Items.Count)
         {
             return;
@@ -311,16 +311,16 @@ public sealed class ToolsForm : Form
 
     private void toolAddButton_Click(object sender, EventArgs e)
     {
-        var team = DefaultSettingsFactory.CreateDefaultTool();
+        var tool = DefaultSettingsFactory.CreateDefaultTool();
 
         toolsListBox.BeginUpdate();
-        toolsListBox.Items.Add(team);
+        toolsListBox.Items.Add(tool);
         toolsListBox.SetSelected(toolsListBox.Items.Count - 1, true);
         toolsListBox.EndUpdate();
         toolSetChanged = true;
     }
 
-    private void AdminForm_FormClosing(object sender, FormClosingEventArgs e)
+    private void ToolsForm_FormClosing(object sender, FormClosingEventArgs e)
     {
         // Only user or unspecified closes are checked for pending changes; closes started by the
         // system or the application go through without asking.
@@ -439,8 +439,7 @@ public sealed class ToolsForm : Form
 
     private void topBrowseToolButton_Click(object sender, EventArgs e)
     {
-        var logName = AppInfo.GetBaseLogName();
-        IOUtils.OpenWithShell(logName);
+        IOUtils.OpenWithShell(AppInfo.GetBaseLogName());
     }
 
     private void toolOkButton_Click(object sender, EventArgs e)
@@ -463,7 +462,7 @@ public sealed class ToolsForm : Form
         Close();
     }
 
-    private void AdminForm_Load(object sender, EventArgs e)
+    private void ToolsForm_Load(object sender, EventArgs e)
     {
         // The header panel and its folder button are shown only when the settings are locked.
         if (!GetSettings().IsLocked)
@@ -848,8 +847,8 @@ public sealed class ToolsForm : Form
         this.Controls.Add(this.panel1);
         this.Name = "AdministratorForm";
         this.Text = "Tool Settings";
-        this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.AdminForm_FormClosing);
-        this.Load += new System.EventHandler(this.AdminForm_Load);
+        this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ToolsForm_FormClosing);
+        this.Load += new System.EventHandler(this.ToolsForm_Load);
         this.toolTabPage.ResumeLayout(false);
         this.toolTabPage.PerformLayout();
         this.panel1.ResumeLayout(false);

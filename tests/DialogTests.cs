@@ -246,7 +246,7 @@ public class DialogTests
         MessageBuilder token = new MessageBuilder();
         token.SetName("$d");
         ToolsForm form = new ToolsForm(DefaultSettingsFactory.CreateDefaultSettings(), new List<Tool> { new Tool() }, new List<MessageBuilder> { token });
-        Call(form, "AdminForm_Load", null, EventArgs.Empty);
+        Call(form, "ToolsForm_Load", null, EventArgs.Empty);
         ContextMenuStrip menu = Field<ContextMenuStrip>(form, "toolsContextMenu");
         Button argumentsButton = Field<Button>(form, "toolArgumentsMenuButton");
 
