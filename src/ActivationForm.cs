@@ -202,11 +202,10 @@ public sealed class ActivationForm : Form
     {
     }
 
-    private void LinkLabelTrialVersionLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+    private void ManualActivationLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
     {
         ActivationForm2 form = new ActivationForm2(GetSettings(), codeTextBox.Text);
-        var manual = form;
-        manual.Icon = Icon;
+        form.Icon = Icon;
 
         form.StartPosition = FormStartPosition.CenterParent;
         if (form.ShowDialog() == DialogResult.OK)
@@ -279,7 +278,7 @@ public sealed class ActivationForm : Form
         manualActivationLink.TabStop = true;
         manualActivationLink.Text = "Click here to activate manually";
         manualActivationLink.Visible = false;
-        manualActivationLink.LinkClicked += new LinkLabelLinkClickedEventHandler(LinkLabelTrialVersionLinkClicked);
+        manualActivationLink.LinkClicked += new LinkLabelLinkClickedEventHandler(ManualActivationLinkClicked);
         // 
         // errorLabel
         // 
@@ -419,8 +418,7 @@ public sealed class ActivationForm : Form
         supportButton.UseVisualStyleBackColor = true;
         supportButton.Click += (sender, e) =>
         {
-            string link = AppInfo.GetBaseLogName();
-            IOUtils.OpenWithShell(link);
+            IOUtils.OpenWithShell(AppInfo.GetBaseLogName());
         };
         // 
         // ActivationForm
