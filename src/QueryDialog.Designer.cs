@@ -171,9 +171,9 @@ partial class QueryDialog
         this.Name = "NimbleSET";
         this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
         this.Text = "NimbleSET - Product Registration";
-        this.Activated += new System.EventHandler(this.MainForm_Activated);
-        this.Deactivate += new System.EventHandler(this.MainForm_Deactivate);
-        this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
+        this.Activated += new System.EventHandler(this.QueryDialog_Activated);
+        this.Deactivate += new System.EventHandler(this.QueryDialog_Deactivate);
+        this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.QueryDialog_FormClosing);
         this.Load += new System.EventHandler(this.OnFormLoaded);
         this.ResumeLayout(false);
         this.PerformLayout();

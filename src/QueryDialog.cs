@@ -99,7 +99,7 @@ public sealed partial class QueryDialog : Form
     /// This runs on every activation, so stored values are pushed back into the controls each time
     /// the dialog regains focus.
     /// </summary>
-    private void MainForm_Activated(object sender, EventArgs e)
+    private void QueryDialog_Activated(object sender, EventArgs e)
     {
         Opacity = 0.9;
         // A null or empty query leaves whatever the operator has already typed in the box.
@@ -115,13 +115,13 @@ public sealed partial class QueryDialog : Form
         if (!serial.Focused) { email.Focus(); }
     }
 
-    private void MainForm_Deactivate(object sender, EventArgs e)
+    private void QueryDialog_Deactivate(object sender, EventArgs e)
     {
         // The dialog is dimmed while another window has focus and restored to 0.9 on activation.
         Opacity = 0.5;
     }
     
-    private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
+    private void QueryDialog_FormClosing(object sender, FormClosingEventArgs e)
     {
         // A user close only hides the form, so it and its stored values survive to be shown again.
         // Other close reasons, such as application exit, still close it.
