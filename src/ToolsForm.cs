@@ -666,7 +666,7 @@ public sealed class ToolsForm : Form
         this.toolInitialDirectoryTextBox.Name = "toolInitialDirectoryTextBox";
         this.toolInitialDirectoryTextBox.Size = new System.Drawing.Size(323, 20);
         this.toolInitialDirectoryTextBox.TabIndex = 38;
-        this.toolInitialDirectoryTextBox.TextChanged += new System.EventHandler(this.toolArgumentsTextBox_TextChanged);
+        this.toolInitialDirectoryTextBox.TextChanged += new System.EventHandler(this.toolInitialDirectoryTextBox_TextChanged);
         // 
         // label28
         // 
