@@ -218,7 +218,7 @@ public sealed class ActivationForm : Form
     {
         if (disposing)
         {
-            if (!(components == null))
+            if (components != null)
             {
                 components.Dispose();
             }

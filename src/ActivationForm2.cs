@@ -102,7 +102,7 @@ public sealed class ActivationForm2 : Form
     {
         if (disposing)
         {
-            if (!(components == null))
+            if (components != null)
             {
                 components.Dispose();
             }
