@@ -245,7 +245,7 @@ namespace Nimble
             internal bool IsNotMenuItem(ItemPair<object, ToolStripMenuItem> pair)
             {
                 // Pairs are compared to the captured item with Equals on aff().
-                return !pair.aff().Equals((object)menuItem);
+                return !pair.GetFirst().Equals((object)menuItem);
             }
         }
 
@@ -263,7 +263,7 @@ namespace Nimble
 
             internal ToolStripMenuItem SelectMenuItem(ItemPair<object, ToolStripMenuItem> pair)
             {
-                return pair.afg();
+                return pair.GetSecond();
             }
 
             /// <summary>

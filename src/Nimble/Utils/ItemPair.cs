@@ -17,11 +17,11 @@ namespace Nimble.Utils
         /// <summary>
         /// Returns the first value.
         /// </summary>
-        public T1 aff() { return first; }
+        public T1 GetFirst() { return first; }
 
         /// <summary>
         /// Returns the second value.
         /// </summary>
-        public T2 afg() { return second; }
+        public T2 GetSecond() { return second; }
     }
 }
