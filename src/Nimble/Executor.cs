@@ -96,9 +96,7 @@ namespace Nimble
 			// The last argument is false here and in SymmetricDiffRows, but true for join and
 			// reversed match.
 			RowComparer comparer = new RowComparer(settings.ComparisonType, settings.ComparisonLeftRight, settings.IgnoreCase, 
-				settings.LeftColumnDelimiter, settings.RightColumnDelimiter, settings.TrimEachRow, false)
-			{
-			};
+				settings.LeftColumnDelimiter, settings.RightColumnDelimiter, settings.TrimEachRow, false);
 			// Empty entries are dropped, so consecutive delimiters and a trailing delimiter add no
 			// rows to the reported counts.
 			string[] leftData = left.Split(new string[] { settings.LeftRowDelimiter }, StringSplitOptions.RemoveEmptyEntries);
@@ -132,9 +130,7 @@ namespace Nimble
 		public string JoinRows(string left, string right)
 		{
 			RowComparer comparer = new RowComparer(settings.ComparisonType, settings.ComparisonLeftRight, settings.IgnoreCase, 
-				settings.LeftColumnDelimiter, settings.RightColumnDelimiter, settings.TrimEachRow, true)
-			{
-			};
+				settings.LeftColumnDelimiter, settings.RightColumnDelimiter, settings.TrimEachRow, true);
 			string[] leftData = left.Split(new string[] { settings.LeftRowDelimiter }, StringSplitOptions.RemoveEmptyEntries);
 			_leftCountedHandler(leftData.Count());
 			string[] rightData = right.Split(new string[] { settings.RightRowDelimiter }, StringSplitOptions.RemoveEmptyEntries);
@@ -153,23 +149,21 @@ namespace Nimble
 		/// <returns>Joined rows with respect to defined columns in settings</returns>
 		public IEnumerable<string> JoinMatches(IEnumerable<string> left, IEnumerable<string> right, RowComparer comparer)
 		{
-			string leftItem = default(string);
 			List<string> results = new List<string>();
 
 			foreach (string leftRow in left)
 			{
-				leftItem = leftRow;
 				// Every matching pair produces a row, so a left row that matches two right rows
 				// appears twice. The output size is at most left count times right count.
 				foreach (string rightRow in right)
 				{
-					if (comparer.Equals(leftItem, rightRow))
+					if (comparer.Equals(leftRow, rightRow))
 					{
 						// Absolute keeps only the left row. Natural and any other comparison type
 						// append right-side data after ResultColumnDelimiter.
 						if (comparer.ComparisonType == ComparisonType.Absolute)
 						{
-							results.Add(leftItem);
+							results.Add(leftRow);
 						}
 						else if (comparer.ComparisonType == ComparisonType.Natural)
 						{
@@ -177,7 +171,7 @@ namespace Nimble
 							// whole string, so a delimiter of several characters splits on any one
 							// of them.
 							string[] rightColumns = rightRow.Split(comparer.RightColumnDelimiter.ToCharArray());
-							string natural = leftItem;
+							string natural = leftRow;
 							// Natural join appends only the right columns that are not used as
 							// comparison keys. For example, left "1,a", right "1,x,y", with right
 							// key index 0 and a "," result delimiter, gives "1,a,x,y".
@@ -201,7 +195,7 @@ namespace Nimble
 						}
 						else
 						{
-							results.Add(leftItem + settings.ResultColumnDelimiter + rightRow);
+							results.Add(leftRow + settings.ResultColumnDelimiter + rightRow);
 						}
 					}
 				}
@@ -219,9 +213,7 @@ namespace Nimble
 		public string MatchRowsReversed(string left, string right)
 		{
 			RowComparer comparer = new RowComparer(settings.ComparisonType, settings.ComparisonLeftRight, settings.IgnoreCase, 
-				settings.LeftColumnDelimiter, settings.RightColumnDelimiter, settings.TrimEachRow, true)
-			{
-			};
+				settings.LeftColumnDelimiter, settings.RightColumnDelimiter, settings.TrimEachRow, true);
 			string[] leftData = left.Split(new string[] { settings.LeftRowDelimiter }, StringSplitOptions.RemoveEmptyEntries);
 			_leftCountedHandler(leftData.Count());
 			string[] rightData = right.Split(new string[] { settings.RightRowDelimiter }, StringSplitOptions.RemoveEmptyEntries);
@@ -267,9 +259,7 @@ namespace Nimble
 		public string SymmetricDiffRows(string left, string right)
 		{
 			RowComparer comparer = new RowComparer(settings.ComparisonType, settings.ComparisonLeftRight, settings.IgnoreCase, 
-				settings.LeftColumnDelimiter, settings.RightColumnDelimiter, settings.TrimEachRow, false)
-			{
-			};
+				settings.LeftColumnDelimiter, settings.RightColumnDelimiter, settings.TrimEachRow, false);
 			string[] leftData = left.Split(new string[] { settings.LeftRowDelimiter }, StringSplitOptions.RemoveEmptyEntries);
 			_leftCountedHandler(leftData.Count());
 			string[] rightData = right.Split(new string[] { settings.RightRowDelimiter }, StringSplitOptions.RemoveEmptyEntries);
