@@ -29,7 +29,7 @@ namespace Nimble.Utils
             // Keeps the order and any duplicates of items. Only the items that intersect contains
             // under the given comparer are kept.
             return items.Where(o => intersect.Contains(o, stringComparer))
-                .Select(o => o).ToArray();
+                .ToArray();
         }
 
         public static IEnumerable<T> WhereNotIn<T>(this IEnumerable<T> list, IEnumerable<T> except, IEqualityComparer<T> eq)
@@ -45,12 +45,9 @@ namespace Nimble.Utils
                (this IEnumerable<T> left, IEnumerable<T> right,
                 IEqualityComparer<T> comparer)
         {
-            T sourceItem = default(T);
             List<T> resultList = new List<T>();
-            foreach (T sourcePair in left)
+            foreach (T sourceItem in left)
             {
-                sourceItem = sourcePair;
-
                 bool found = false;
                 foreach (T rightItem in right)
                 {
