@@ -28,7 +28,7 @@ namespace Nimble.Utils
         {
             if (!Directory.Exists(folderPath))
             {
-                var di = Directory.CreateDirectory(folderPath);
+                Directory.CreateDirectory(folderPath);
             }
         }
 
@@ -39,7 +39,7 @@ namespace Nimble.Utils
         {
             if (!Directory.Exists(Path.GetDirectoryName(dirPath)))
             {
-                var di = Directory.CreateDirectory(Path.GetDirectoryName(dirPath));
+                Directory.CreateDirectory(Path.GetDirectoryName(dirPath));
             }
         }
 
@@ -143,14 +143,14 @@ namespace Nimble.Utils
 
         internal static void SaveSettings(Settings settings)
         {
-            var settings2 = XmlFileHelper.DeepClone<Settings>(settings);
-            XmlFileHelper.SaveXml(Path.Combine(ResourceLoader.GetLocalDataFolder(), StringTable.fb(1693665827)), settings2);
+            var copy = XmlFileHelper.DeepClone<Settings>(settings);
+            XmlFileHelper.SaveXml(Path.Combine(ResourceLoader.GetLocalDataFolder(), StringTable.fb(1693665827)), copy);
         }
 
-        internal static void SaveStringSet(HashSet<string> licenses)
+        internal static void SaveStringSet(HashSet<string> recentFiles)
         {
             EnsureDirectory(ResourceLoader.GetLocalDataFolder());
-            XmlFileHelper.SaveXml(Path.Combine(ResourceLoader.GetLocalDataFolder(), StringTable.fb(1693665908)), licenses);
+            XmlFileHelper.SaveXml(Path.Combine(ResourceLoader.GetLocalDataFolder(), StringTable.fb(1693665908)), recentFiles);
         }
 
         internal static HashSet<string> LoadStringSet()
@@ -159,9 +159,9 @@ namespace Nimble.Utils
             var set = new HashSet<string>();
             if (File.Exists(path))
             {
-                foreach (var str2 in (string[]) XmlFileHelper.LoadXml(path, typeof(string[])))
+                foreach (var entry in (string[]) XmlFileHelper.LoadXml(path, typeof(string[])))
                 {
-                    set.Add(str2);
+                    set.Add(entry);
                 }
                 return set;
             }
@@ -364,7 +364,7 @@ namespace Nimble.Utils
                     UseShellExecute = true,
                 };
                 startInfo.FileName = filePath;
-                var process = Process.Start(startInfo);
+                Process.Start(startInfo);
                 return;
             }
             catch (Win32Exception)
@@ -406,8 +406,8 @@ namespace Nimble.Utils
                     client.Proxy.Credentials = CredentialCache.DefaultCredentials;
                     result = client.DownloadString(downloadString).Trim();
                 }
-                var strArray5 = result.Trim().Split(StringTable.fb(1693659241).ToCharArray());
-                info = new ReleaseInfo(strArray5[strArray5.Length - 1].Split(','));
+                var lines = result.Trim().Split(StringTable.fb(1693659241).ToCharArray());
+                info = new ReleaseInfo(lines[lines.Length - 1].Split(','));
                 info.SetUpdateAvailable(info.GetPackage().CompareTo(AppInfo.GetVersion()) > 0);
                 return info;
             }
@@ -431,12 +431,12 @@ namespace Nimble.Utils
         /// <param name = "updateInfo">ReleaseInfo describing the update to be installed</param>
         internal static bool RunUpdater(ReleaseInfo updateInfo)
         {
-            var uRLToDownload = updateInfo.GetDownloadUrl();
+            var downloadUrl = updateInfo.GetDownloadUrl();
             var executableName = StringTable.fb(1693667310);
             var folderPath = Path.GetTempPath();
             AssemblyResolver.ExtractResource(executableName, folderPath);
 
-            var downloadLocalFilePath = Path.Combine(folderPath, executableName);
+            var updaterPath = Path.Combine(folderPath, executableName);
             var startInfo = new ProcessStartInfo
             {
                 RedirectStandardOutput = true,
@@ -445,13 +445,13 @@ namespace Nimble.Utils
                 Verb = StringTable.fb(1693667269)
             };
 
-            var executable = uRLToDownload == null ? null : uRLToDownload.Replace("\"", string.Empty);
+            var url = downloadUrl == null ? null : downloadUrl.Replace("\"", string.Empty);
 
             var appFolder = System.IO.Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
 
             startInfo.CreateNoWindow = true;
-            startInfo.Arguments = string.Format(StringTable.fb(1693667273), executable, appFolder);
-            startInfo.FileName = downloadLocalFilePath;
+            startInfo.Arguments = string.Format(StringTable.fb(1693667273), url, appFolder);
+            startInfo.FileName = updaterPath;
 
             var p = Process.Start(startInfo);
 
@@ -505,7 +505,7 @@ namespace Nimble.Utils
         internal static void CheckForUpdateAsync(Action<ReleaseInfo, bool> postBackAction, bool silent)
         {
             ThreadPool.QueueUserWorkItem(
-                delegate (Object callback)
+                delegate (Object state)
                 {
                     var latestUpdateInfo = GetLatestVersionAndInstallIfAvailable();
                     postBackAction(latestUpdateInfo, silent);
