@@ -17,7 +17,7 @@ namespace Nimble.Model
         /// <summary>
         /// May be null after loading or construction; callers must check before iterating.
         /// </summary>
-        private List<SortItem> sortSettingsField;
-        public List<SortItem> SortItems { get { return sortSettingsField; } set { sortSettingsField = value; } }
+        private List<SortItem> sortItemsField;
+        public List<SortItem> SortItems { get { return sortItemsField; } set { sortItemsField = value; } }
     }
 }
