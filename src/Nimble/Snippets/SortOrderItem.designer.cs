@@ -10,7 +10,7 @@ namespace Nimble.Snippets
     public partial class SortOrderItem : UserControl
     {     
 
-        void onOptionsRowDragOrLeave(object sender, DragEventArgs e)
+        void onOptionsRowDragDrop(object sender, DragEventArgs e)
         {
             OnDragDrop(e);
         }
@@ -120,7 +120,7 @@ namespace Nimble.Snippets
             this.panel.SetGradientEnd(System.Drawing.SystemColors.Control);
             this.panel.Size = new System.Drawing.Size(395, 41);
             this.panel.TabIndex = 4;
-            this.panel.DragDrop += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragOrLeave);
+            this.panel.DragDrop += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragDrop);
             this.panel.DragEnter += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragEnter);
             this.panel.DragOver += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragOver);
             this.panel.DragLeave += new System.EventHandler(this.onOptionsRowDragLeave);
@@ -150,7 +150,7 @@ namespace Nimble.Snippets
             this.sortColumnsDropDownList.Size = new System.Drawing.Size(73, 21);
             this.sortColumnsDropDownList.TabIndex = 7;
             this.sortColumnsDropDownList.SelectedIndexChanged += new System.EventHandler(this.onValueChanged);
-            this.sortColumnsDropDownList.DragDrop += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragOrLeave);
+            this.sortColumnsDropDownList.DragDrop += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragDrop);
             this.sortColumnsDropDownList.DragEnter += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragEnter);
             this.sortColumnsDropDownList.DragOver += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragOver);
             this.sortColumnsDropDownList.DragLeave += new System.EventHandler(this.onOptionsRowDragLeave);
@@ -165,7 +165,7 @@ namespace Nimble.Snippets
             this.inLabel.Size = new System.Drawing.Size(18, 13);
             this.inLabel.TabIndex = 6;
             this.inLabel.Text = "in";
-            this.inLabel.DragDrop += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragOrLeave);
+            this.inLabel.DragDrop += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragDrop);
             this.inLabel.DragEnter += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragEnter);
             this.inLabel.DragOver += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragOver);
             this.inLabel.DragLeave += new System.EventHandler(this.onOptionsRowDragLeave);
@@ -180,7 +180,7 @@ namespace Nimble.Snippets
             this.significantLabel.Size = new System.Drawing.Size(40, 13);
             this.significantLabel.TabIndex = 5;
             this.significantLabel.Text = "Ignored";
-            this.significantLabel.DragDrop += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragOrLeave);
+            this.significantLabel.DragDrop += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragDrop);
             this.significantLabel.DragEnter += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragEnter);
             this.significantLabel.DragOver += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragOver);
             this.significantLabel.DragLeave += new System.EventHandler(this.onOptionsRowDragLeave);
@@ -197,7 +197,7 @@ namespace Nimble.Snippets
             this.descendingCheckBox.Text = "Descending";
             this.descendingCheckBox.UseVisualStyleBackColor = false;
             this.descendingCheckBox.CheckedChanged += new System.EventHandler(this.onCheckedChanged);
-            this.descendingCheckBox.DragDrop += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragOrLeave);
+            this.descendingCheckBox.DragDrop += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragDrop);
             this.descendingCheckBox.DragEnter += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragEnter);
             this.descendingCheckBox.DragOver += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragOver);
             this.descendingCheckBox.DragLeave += new System.EventHandler(this.onOptionsRowDragLeave);
@@ -211,7 +211,7 @@ namespace Nimble.Snippets
             this.sortSettingDropDownList.Size = new System.Drawing.Size(121, 21);
             this.sortSettingDropDownList.TabIndex = 3;
             this.sortSettingDropDownList.SelectedIndexChanged += (s,e) => this.updateDataModel();
-            this.sortSettingDropDownList.DragDrop += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragOrLeave);
+            this.sortSettingDropDownList.DragDrop += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragDrop);
             this.sortSettingDropDownList.DragEnter += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragEnter);
             this.sortSettingDropDownList.DragOver += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragOver);
             this.sortSettingDropDownList.DragLeave += new System.EventHandler(this.onOptionsRowDragLeave);
