@@ -171,7 +171,7 @@ public class DialogTests
         Form host = new Form();
         host.Controls.Add(row);
         host.Show();
-        Field<ComboBox>(row, "sortColumnsDropDownList").SelectedIndex = (int)SortAs.Date;
+        Field<ComboBox>(row, "sortAsDropDownList").SelectedIndex = (int)SortAs.Date;
         Assert.Equal(SortAs.Date, item.SortAs);
         host.Close();
     }

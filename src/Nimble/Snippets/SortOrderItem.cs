@@ -82,8 +82,8 @@ namespace Nimble.Snippets
                 closePicture.Visible = value;
                 panel.Cursor = value ? Cursors.SizeNS : Cursors.Default;
                 closePicture.Cursor = Cursors.Default;
-                sortColumnsDropDownList.Enabled = !value;
-                sortSettingDropDownList.Enabled = !value;
+                sortAsDropDownList.Enabled = !value;
+                columnDropDownList.Enabled = !value;
                 descendingCheckBox.Enabled = !value;
             }
         }
@@ -209,8 +209,8 @@ namespace Nimble.Snippets
             // written back over the item, and Changed is not raised during setup. The flag must be
             // set before the first assignment and cleared only after the last one.
             smartSetSortItem = true;
-            sortSettingDropDownList.SelectedIndex = sortItem.ColIndex;
-            sortColumnsDropDownList.SelectedIndex = sortItem.SortAs.GetHashCode();
+            columnDropDownList.SelectedIndex = sortItem.ColIndex;
+            sortAsDropDownList.SelectedIndex = (int)sortItem.SortAs;
             descendingCheckBox.Checked = sortItem.Descending;
             smartSetSortItem = false;
         }

@@ -40,8 +40,8 @@ namespace Nimble.Snippets
             if(smartSetSortItem)
                 return;
 
-            SortItem.ColIndex = sortSettingDropDownList.SelectedIndex;
-            SortItem.SortAs = (SortAs)Enum.Parse(typeof(SortAs), (sortColumnsDropDownList.Text ?? "1").ToString());
+            SortItem.ColIndex = columnDropDownList.SelectedIndex;
+            SortItem.SortAs = (SortAs)Enum.Parse(typeof(SortAs), sortAsDropDownList.Text ?? "1");
             SortItem.Descending = descendingCheckBox.Checked;
             onChanged();
         }
@@ -81,11 +81,11 @@ namespace Nimble.Snippets
             this.sortColumnsLabel = new System.Windows.Forms.Label();
             this.panel = new GradientPanel();
             this.closePicture = new System.Windows.Forms.PictureBox();
-            this.sortColumnsDropDownList = new System.Windows.Forms.ComboBox();
+            this.sortAsDropDownList = new System.Windows.Forms.ComboBox();
             this.inLabel = new System.Windows.Forms.Label();
             this.significantLabel = new System.Windows.Forms.Label();
             this.descendingCheckBox = new System.Windows.Forms.CheckBox();
-            this.sortSettingDropDownList = new System.Windows.Forms.ComboBox();
+            this.columnDropDownList = new System.Windows.Forms.ComboBox();
             this.tool_tip = new System.Windows.Forms.ToolTip(this.components);
             this.panel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.closePicture)).BeginInit();
@@ -108,11 +108,11 @@ namespace Nimble.Snippets
             this.panel.BackColor = System.Drawing.SystemColors.ControlLight;
             this.panel.SetBorderStyle(System.Windows.Forms.ButtonBorderStyle.None);
             this.panel.Controls.Add(this.closePicture);
-            this.panel.Controls.Add(this.sortColumnsDropDownList);
+            this.panel.Controls.Add(this.sortAsDropDownList);
             this.panel.Controls.Add(this.inLabel);
             this.panel.Controls.Add(this.significantLabel);
             this.panel.Controls.Add(this.descendingCheckBox);
-            this.panel.Controls.Add(this.sortSettingDropDownList);
+            this.panel.Controls.Add(this.columnDropDownList);
             this.panel.Cursor = System.Windows.Forms.Cursors.Hand;
             this.panel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panel.Location = new System.Drawing.Point(0, 0);
@@ -140,21 +140,21 @@ namespace Nimble.Snippets
             this.closePicture.Visible = false;
             this.closePicture.Click += new System.EventHandler(this.onCloseClicked);
             //
-            // sortColumnsDropDownList
+            // sortAsDropDownList
             //
-            this.sortColumnsDropDownList.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.sortColumnsDropDownList.FormattingEnabled = true;
-            this.sortColumnsDropDownList.Items.AddRange(Enum.GetNames(typeof(SortAs)));
-            this.sortColumnsDropDownList.Location = new System.Drawing.Point(210, 10);
-            this.sortColumnsDropDownList.Name = "sortColumnsDropDownList";
-            this.sortColumnsDropDownList.Size = new System.Drawing.Size(73, 21);
-            this.sortColumnsDropDownList.TabIndex = 7;
-            this.sortColumnsDropDownList.SelectedIndexChanged += new System.EventHandler(this.onValueChanged);
-            this.sortColumnsDropDownList.DragDrop += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragDrop);
-            this.sortColumnsDropDownList.DragEnter += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragEnter);
-            this.sortColumnsDropDownList.DragOver += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragOver);
-            this.sortColumnsDropDownList.DragLeave += new System.EventHandler(this.onOptionsRowDragLeave);
-            this.sortColumnsDropDownList.MouseDown += new MouseEventHandler(this.onOptionsRowMouseDown);
+            this.sortAsDropDownList.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.sortAsDropDownList.FormattingEnabled = true;
+            this.sortAsDropDownList.Items.AddRange(Enum.GetNames(typeof(SortAs)));
+            this.sortAsDropDownList.Location = new System.Drawing.Point(210, 10);
+            this.sortAsDropDownList.Name = "sortAsDropDownList";
+            this.sortAsDropDownList.Size = new System.Drawing.Size(73, 21);
+            this.sortAsDropDownList.TabIndex = 7;
+            this.sortAsDropDownList.SelectedIndexChanged += new System.EventHandler(this.onValueChanged);
+            this.sortAsDropDownList.DragDrop += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragDrop);
+            this.sortAsDropDownList.DragEnter += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragEnter);
+            this.sortAsDropDownList.DragOver += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragOver);
+            this.sortAsDropDownList.DragLeave += new System.EventHandler(this.onOptionsRowDragLeave);
+            this.sortAsDropDownList.MouseDown += new MouseEventHandler(this.onOptionsRowMouseDown);
             //
             // inLabel
             //
@@ -203,19 +203,19 @@ namespace Nimble.Snippets
             this.descendingCheckBox.DragLeave += new System.EventHandler(this.onOptionsRowDragLeave);
             this.descendingCheckBox.MouseDown += new MouseEventHandler(this.onOptionsRowMouseDown);
             //
-            // sortSettingDropDownList
+            // columnDropDownList
             //
-            this.sortSettingDropDownList.FormattingEnabled = true;
-            this.sortSettingDropDownList.Location = new System.Drawing.Point(65, 10);
-            this.sortSettingDropDownList.Name = "sortSettingDropDownList";
-            this.sortSettingDropDownList.Size = new System.Drawing.Size(121, 21);
-            this.sortSettingDropDownList.TabIndex = 3;
-            this.sortSettingDropDownList.SelectedIndexChanged += (s,e) => this.updateDataModel();
-            this.sortSettingDropDownList.DragDrop += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragDrop);
-            this.sortSettingDropDownList.DragEnter += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragEnter);
-            this.sortSettingDropDownList.DragOver += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragOver);
-            this.sortSettingDropDownList.DragLeave += new System.EventHandler(this.onOptionsRowDragLeave);
-            this.sortSettingDropDownList.MouseDown += new MouseEventHandler(this.onOptionsRowMouseDown);
+            this.columnDropDownList.FormattingEnabled = true;
+            this.columnDropDownList.Location = new System.Drawing.Point(65, 10);
+            this.columnDropDownList.Name = "columnDropDownList";
+            this.columnDropDownList.Size = new System.Drawing.Size(121, 21);
+            this.columnDropDownList.TabIndex = 3;
+            this.columnDropDownList.SelectedIndexChanged += (s,e) => this.updateDataModel();
+            this.columnDropDownList.DragDrop += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragDrop);
+            this.columnDropDownList.DragEnter += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragEnter);
+            this.columnDropDownList.DragOver += new System.Windows.Forms.DragEventHandler(this.onOptionsRowDragOver);
+            this.columnDropDownList.DragLeave += new System.EventHandler(this.onOptionsRowDragLeave);
+            this.columnDropDownList.MouseDown += new MouseEventHandler(this.onOptionsRowMouseDown);
             //
             // SortOrderItem
             //
@@ -226,7 +226,7 @@ namespace Nimble.Snippets
             this.Size = new System.Drawing.Size(395, 41);
             this.Load += (s, e) => {
                 foreach(var label in _ColumnHeadings)
-                    sortSettingDropDownList.Items.Add(label);
+                    columnDropDownList.Items.Add(label);
                 updateUIFromSortItem(); };
             this.panel.ResumeLayout(false);
             this.panel.PerformLayout();
@@ -239,10 +239,10 @@ namespace Nimble.Snippets
         GradientPanel panel;
         Label sortColumnsLabel;
         PictureBox closePicture;
-        ComboBox sortColumnsDropDownList;
+        ComboBox sortAsDropDownList;
         Label inLabel, significantLabel;
         CheckBox descendingCheckBox;
-        ComboBox sortSettingDropDownList;
+        ComboBox columnDropDownList;
         ToolTip tool_tip;
     }
 }
