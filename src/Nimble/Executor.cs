@@ -389,21 +389,21 @@ namespace Nimble
 		/// </summary>
 		/// <param name="tokens"></param>
 		/// <param name="index"></param>
-		/// <param name="rowDeilmiter"></param>
+		/// <param name="rowDelimiter"></param>
 		/// <param name="columnDelimiter"></param>
 		/// <returns></returns>
-		internal string SortByColumn(string tokens, int index, string rowDeilmiter, string columnDelimiter)
+		internal string SortByColumn(string tokens, int index, string rowDelimiter, string columnDelimiter)
 		{
-			string[] tabDelimiter = new string[] { columnDelimiter };
-			string[] rowDelimiters = new string[] { rowDeilmiter };
+			string[] columnDelimiters = new string[] { columnDelimiter };
+			string[] rowDelimiters = new string[] { rowDelimiter };
 			// Empty rows are kept here, unlike the other operations, and they are sorted along
 			// with the rest.
 			var res = tokens.Split(rowDelimiters, StringSplitOptions.None);
 			// A row with fewer than index+1 columns throws IndexOutOfRangeException. Because the
 			// split uses StringSplitOptions.None, an empty row still has column 0, so index 0
 			// never throws.
-			res = res.OrderBy(e => e.Split(tabDelimiter, StringSplitOptions.None)[index]).ToArray();
-			return string.Join(rowDeilmiter, res);
+			res = res.OrderBy(e => e.Split(columnDelimiters, StringSplitOptions.None)[index]).ToArray();
+			return string.Join(rowDelimiter, res);
 		}
 
 		#endregion
