@@ -190,11 +190,11 @@ static class Startup
 
             // This must be set before the Executor is built, because its progress callbacks check
             // it on every call.
-            SetActive(argSet.Arguments.GetSaveCredentials());
+            SetActive(argSet.Arguments.GetShowProgress());
 
             // Bit 0x02 means both inputs are missing. The checks below keep adding bits rather
             // than returning early, so every problem is reported in one run.
-            if (string.IsNullOrEmpty(argSet.Arguments.GetServerUrl()) && string.IsNullOrEmpty(argSet.Arguments.GetChannelName()))
+            if (string.IsNullOrEmpty(argSet.Arguments.GetLeftFile()) && string.IsNullOrEmpty(argSet.Arguments.GetRightFile()))
             {
                 ReturnCode += 0x02;
                 System.Console.ForegroundColor = ConsoleColor.Red;
@@ -218,8 +218,8 @@ static class Startup
                     p[StringTable.fb(1693664208)], size);
             }
             // Bit 0x04 is set when none of these six flags is given.
-            if (!argSet.Arguments.GetNotifyOnUpdate() && !argSet.Arguments.GetIncludePrereleases() && !argSet.Arguments.GetAutoCheck()
-                && !argSet.Arguments.GetCheckOnStartup() && !argSet.Arguments.GetSilentInstall() && !argSet.Arguments.GetProxyAuth())
+            if (!argSet.Arguments.GetMatch() && !argSet.Arguments.GetMatchReversed() && !argSet.Arguments.GetUnion()
+                && !argSet.Arguments.GetSymmetricDiff() && !argSet.Arguments.GetJoin() && !argSet.Arguments.GetOpenWindow())
             {
                 ReturnCode += 0x04;
                 System.Console.ForegroundColor = ConsoleColor.Red;
@@ -264,19 +264,19 @@ static class Startup
             }
             // File.Exists returns false for null or empty paths. With no inputs at all the code is
             // therefore 0x02 + 0x08 + 0x10 = 26, or 30 if 0x04 is also set.
-            if (!File.Exists(argSet.Arguments.GetServerUrl()))
+            if (!File.Exists(argSet.Arguments.GetLeftFile()))
             {
                 ReturnCode += 0x08;
                 System.Console.ForegroundColor = ConsoleColor.Red;
-                System.Console.WriteLine(StringTable.fb(1693663927) + argSet.Arguments.GetServerUrl() + StringTable.fb(1693662179));
+                System.Console.WriteLine(StringTable.fb(1693663927) + argSet.Arguments.GetLeftFile() + StringTable.fb(1693662179));
                 System.Console.ResetColor();
             }
 
-            if (!File.Exists(argSet.Arguments.GetChannelName()))
+            if (!File.Exists(argSet.Arguments.GetRightFile()))
             {
                 ReturnCode += 0x10;
                 System.Console.ForegroundColor = ConsoleColor.Red;
-                System.Console.WriteLine(StringTable.fb(1693663889) + argSet.Arguments.GetChannelName() + StringTable.fb(1693662179));
+                System.Console.WriteLine(StringTable.fb(1693663889) + argSet.Arguments.GetRightFile() + StringTable.fb(1693662179));
                 System.Console.ResetColor();
             }
 
@@ -286,21 +286,21 @@ static class Startup
             }
 
             // The inputs are read only after every check has passed.
-            applicationSettings.Left = File.ReadAllText(argSet.Arguments.GetServerUrl());
-            applicationSettings.LeftFile = argSet.Arguments.GetServerUrl();
+            applicationSettings.Left = File.ReadAllText(argSet.Arguments.GetLeftFile());
+            applicationSettings.LeftFile = argSet.Arguments.GetLeftFile();
             applicationSettings.LeftTitle = StringTable.fb(1693656212);
 
-            applicationSettings.Right = File.ReadAllText(argSet.Arguments.GetChannelName());
-            applicationSettings.RightFile = argSet.Arguments.GetChannelName();
+            applicationSettings.Right = File.ReadAllText(argSet.Arguments.GetRightFile());
+            applicationSettings.RightFile = argSet.Arguments.GetRightFile();
             applicationSettings.RightTitle = StringTable.fb(1693656256);
 
 
             // This value is inverted: the flag set by SetCaseSensitiveFlag turns IgnoreCase off.
-            applicationSettings.IgnoreCase = !argSet.Arguments.GetRememberChoice();
+            applicationSettings.IgnoreCase = !argSet.Arguments.GetCaseSensitive();
 
             // This option opens the window with the loaded texts instead of printing a report.
             // Returning -1 keeps the process alive for the form.
-            if (argSet.Arguments.GetProxyAuth())
+            if (argSet.Arguments.GetOpenWindow())
             {
                 GuiRun(applicationSettings);
                 return -1;
@@ -316,7 +316,7 @@ static class Startup
 
                 // With no output path the report goes to stdout. Otherwise it is written to that
                 // file.
-                if (String.IsNullOrEmpty(argSet.Arguments.GetProxyHost()))
+                if (String.IsNullOrEmpty(argSet.Arguments.GetOutputFile()))
                 {
                     System.Console.WriteLine(cr.GetResult());
                 }
@@ -324,19 +324,19 @@ static class Startup
                 {
                     try
                     {
-                        IOUtils.WriteTextFile(argSet.Arguments.GetProxyHost(), cr.GetResult(), null, null);
+                        IOUtils.WriteTextFile(argSet.Arguments.GetOutputFile(), cr.GetResult(), null, null);
                     }
                     catch (DirectoryNotFoundException)
                     {
                         System.Console.ForegroundColor = ConsoleColor.Red;
-                        System.Console.WriteLine(StringTable.fb(1693663996) + argSet.Arguments.GetProxyHost());
+                        System.Console.WriteLine(StringTable.fb(1693663996) + argSet.Arguments.GetOutputFile());
                         System.Console.ResetColor();
                         return 12;
                     }
                     catch (IOException ex)
                     {
                         System.Console.ForegroundColor = ConsoleColor.Red;
-                        System.Console.WriteLine(StringTable.fb(1693663776) + argSet.Arguments.GetProxyHost());
+                        System.Console.WriteLine(StringTable.fb(1693663776) + argSet.Arguments.GetOutputFile());
                         System.Console.ResetColor();
                         System.Console.WriteLine(ex.ToString());
                         return 13;
@@ -376,7 +376,7 @@ static class Startup
 
         /// <summary>
         /// Reached either with no arguments, or from ConsoleRun when the option read by
-        /// GetProxyAuth is set. Calling the style setup a second time is harmless only while no
+        /// GetOpenWindow is set. Calling the style setup a second time is harmless only while no
         /// window exists yet.
         /// </summary>
         private int GuiRun(Nimble.Model.Settings applicationSettings)
@@ -471,77 +471,77 @@ static class Startup
 
             internal void SetLeftFile(string path)
             {
-                Arguments.SetServerUrl(path);
+                Arguments.SetLeftFile(path);
             }
 
             internal void SetRightFile(string path)
             {
-                Arguments.SetChannelName(path);
+                Arguments.SetRightFile(path);
             }
 
             internal void SetOutputFile(string path)
             {
-                Arguments.SetProxyHost(path);
+                Arguments.SetOutputFile(path);
             }
 
             internal void SetMatchFlag(string value)
             {
-                Arguments.SetNotifyOnUpdate(value != null);
+                Arguments.SetMatch(value != null);
             }
 
             internal void SetJoinFlag(string value)
             {
-                Arguments.SetSilentInstall(value != null);
+                Arguments.SetJoin(value != null);
             }
 
             internal void SetMatchReversedFlag(string value)
             {
-                Arguments.SetIncludePrereleases(value != null);
+                Arguments.SetMatchReversed(value != null);
             }
 
             internal void SetUnionFlag(string value)
             {
-                Arguments.SetAutoCheck(value != null);
+                Arguments.SetUnion(value != null);
             }
 
             internal void SetSymmetricDiffFlag(string value)
             {
-                Arguments.SetCheckOnStartup(value != null);
+                Arguments.SetSymmetricDiff(value != null);
             }
 
             internal void SetDistinctFlag(string value)
             {
-                Arguments.SetAllowRollback(value != null);
+                Arguments.SetDistinct(value != null);
             }
 
             internal void SetGroupFlag(string value)
             {
-                Arguments.SetLogEnabled(value != null);
+                Arguments.SetGroup(value != null);
             }
 
             internal void SetSortFlag(string value)
             {
-                Arguments.SetVerboseLogging(value != null);
+                Arguments.SetSort(value != null);
             }
 
             internal void SetReverseFlag(string value)
             {
-                Arguments.SetUseProxy(value != null);
+                Arguments.SetReverse(value != null);
             }
 
             internal void SetCaseSensitiveFlag(string value)
             {
-                Arguments.SetRememberChoice(value != null);
+                Arguments.SetCaseSensitive(value != null);
             }
 
             internal void SetOpenWindowFlag(string value)
             {
-                Arguments.SetProxyAuth(value != null);
+                Arguments.SetOpenWindow(value != null);
             }
 
             internal void SetProgressFlag(string value)
             {
-                Arguments.SetSaveCredentials(value != null);
+                Arguments.SetShowProgress(value != null);
             }
 
             internal void SetHelpFlag(string value)

@@ -131,9 +131,9 @@ public class ExecutorTests
         settings.Left = "a\nb";
         settings.Right = "b\nd";
         UpdateOptions options = new UpdateOptions();
-        options.SetNotifyOnUpdate(true);
-        options.SetAutoCheck(true);
-        options.SetUseProxy(true);
+        options.SetMatch(true);
+        options.SetUnion(true);
+        options.SetReverse(true);
         Executor executor = CreateExecutor(settings);
         executor.ApplyOperations(options);
         // Union runs after match and keeps its result; the reverse behind it is locked.

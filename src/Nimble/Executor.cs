@@ -440,41 +440,41 @@ namespace Nimble
 			// Each set flag overwrites the stored result, so when several of the first five flags
 			// are set only the last one's output survives. The later flags read that result back,
 			// so they run on the output of whichever comparison ran last, in this order.
-			if (flags.GetNotifyOnUpdate())
+			if (flags.GetMatch())
 			{
 				SetResult(this.MatchRows(settings.Left, settings.Right));
 			}
-			if (flags.GetSilentInstall())
+			if (flags.GetJoin())
 			{
 				SetResult(this.JoinRows(settings.Left, settings.Right));
 			}
-			if (flags.GetIncludePrereleases())
+			if (flags.GetMatchReversed())
 			{
 				SetResult(this.MatchRowsReversed(settings.Left, settings.Right));
 			}
-			if (flags.GetAutoCheck())
+			if (flags.GetUnion())
 			{
 				SetResult(this.UnionRows(settings.Left, settings.Right));
 			}
-			if (flags.GetCheckOnStartup())
+			if (flags.GetSymmetricDiff())
 			{
 				SetResult(this.SymmetricDiffRows(settings.Left, settings.Right));
 			}
-			if (flags.GetAllowRollback())
+			if (flags.GetDistinct())
 			{
 				// With both dedupe flags set, grouping runs on rows that are already distinct, so
 				// every count comes out as 1.
 				SetResult(this.DeduplicateRows(this.GetResult(), false, settings.ResultColumnDelimiter, settings.ResultRowDelimiter));
 			}
-			if (flags.GetLogEnabled())
+			if (flags.GetGroup())
 			{
 				SetResult(this.DeduplicateRows(this.GetResult(), true, settings.ResultColumnDelimiter, settings.ResultRowDelimiter));
 			}
-			if (flags.GetVerboseLogging())
+			if (flags.GetSort())
 			{
 				SetResult(this.SortRows(this.GetResult()));
 			}
-			if (flags.GetUseProxy())
+			if (flags.GetReverse())
 			{
 				SetResult(this.ReverseRows(this.GetResult()));
 			}

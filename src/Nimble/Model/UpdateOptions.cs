@@ -6,89 +6,89 @@ namespace Nimble.Model
     /// </summary>
     public class UpdateOptions
     {
-        private string serverUrl;
-        private string channelName;
-        private string proxyHost;
-        private bool notifyOnUpdate;
-        private bool silentInstall;
-        private bool includePrereleases;
-        private bool autoCheck;
-        private bool checkOnStartup;
-        private bool allowRollback;
-        private bool logEnabled;
-        private bool verboseLogging;
-        private bool useProxy;
-        private bool rememberChoice;
-        private bool proxyAuth;
-        private bool saveCredentials;
+        private string leftFile;
+        private string rightFile;
+        private string outputFile;
+        private bool match;
+        private bool join;
+        private bool matchReversed;
+        private bool union;
+        private bool symmetricDiff;
+        private bool distinct;
+        private bool group;
+        private bool sort;
+        private bool reverse;
+        private bool caseSensitive;
+        private bool openWindow;
+        private bool showProgress;
 
         /// <summary>
         /// Path of the left input file.
         /// </summary>
-        public string GetServerUrl() { return serverUrl; }
+        public string GetLeftFile() { return leftFile; }
 
-        public void SetServerUrl(string value) { serverUrl = value; }
+        public void SetLeftFile(string value) { leftFile = value; }
 
         /// <summary>
         /// Path of the right input file.
         /// </summary>
-        public string GetChannelName() { return channelName; }
+        public string GetRightFile() { return rightFile; }
 
-        public void SetChannelName(string value) { channelName = value; }
+        public void SetRightFile(string value) { rightFile = value; }
 
         /// <summary>
         /// Path of the output file; empty writes the result to the console.
         /// </summary>
-        public string GetProxyHost() { return proxyHost; }
+        public string GetOutputFile() { return outputFile; }
 
-        public void SetProxyHost(string value) { proxyHost = value; }
+        public void SetOutputFile(string value) { outputFile = value; }
 
-        public bool GetNotifyOnUpdate() { return notifyOnUpdate; }
+        public bool GetMatch() { return match; }
 
-        public void SetNotifyOnUpdate(bool value) { notifyOnUpdate = value; }
+        public void SetMatch(bool value) { match = value; }
 
-        public bool GetSilentInstall() { return silentInstall; }
+        public bool GetJoin() { return join; }
 
-        public void SetSilentInstall(bool value) { silentInstall = value; }
+        public void SetJoin(bool value) { join = value; }
 
-        public bool GetIncludePrereleases() { return includePrereleases; }
+        public bool GetMatchReversed() { return matchReversed; }
 
-        public void SetIncludePrereleases(bool value) { includePrereleases = value; }
+        public void SetMatchReversed(bool value) { matchReversed = value; }
 
-        public bool GetAutoCheck() { return autoCheck; }
+        public bool GetUnion() { return union; }
 
-        public void SetAutoCheck(bool value) { autoCheck = value; }
+        public void SetUnion(bool value) { union = value; }
 
-        public bool GetCheckOnStartup() { return checkOnStartup; }
+        public bool GetSymmetricDiff() { return symmetricDiff; }
 
-        public void SetCheckOnStartup(bool value) { checkOnStartup = value; }
+        public void SetSymmetricDiff(bool value) { symmetricDiff = value; }
 
-        public bool GetAllowRollback() { return allowRollback; }
+        public bool GetDistinct() { return distinct; }
 
-        public void SetAllowRollback(bool value) { allowRollback = value; }
+        public void SetDistinct(bool value) { distinct = value; }
 
-        public bool GetLogEnabled() { return logEnabled; }
+        public bool GetGroup() { return group; }
 
-        public void SetLogEnabled(bool value) { logEnabled = value; }
+        public void SetGroup(bool value) { group = value; }
 
-        public bool GetVerboseLogging() { return verboseLogging; }
+        public bool GetSort() { return sort; }
 
-        public void SetVerboseLogging(bool value) { verboseLogging = value; }
+        public void SetSort(bool value) { sort = value; }
 
-        public bool GetUseProxy() { return useProxy; }
+        public bool GetReverse() { return reverse; }
 
-        public void SetUseProxy(bool value) { useProxy = value; }
+        public void SetReverse(bool value) { reverse = value; }
 
-        public bool GetRememberChoice() { return rememberChoice; }
+        public bool GetCaseSensitive() { return caseSensitive; }
 
-        public void SetRememberChoice(bool value) { rememberChoice = value; }
+        public void SetCaseSensitive(bool value) { caseSensitive = value; }
 
-        public bool GetProxyAuth() { return proxyAuth; }
+        public bool GetOpenWindow() { return openWindow; }
 
-        public void SetProxyAuth(bool value) { proxyAuth = value; }
+        public void SetOpenWindow(bool value) { openWindow = value; }
 
-        public bool GetSaveCredentials() { return saveCredentials; }
+        public bool GetShowProgress() { return showProgress; }
 
-        public void SetSaveCredentials(bool value) { saveCredentials = value; }
+        public void SetShowProgress(bool value) { showProgress = value; }
     }
 }
