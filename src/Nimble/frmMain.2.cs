@@ -49,7 +49,7 @@ namespace Nimble
             SaveRightFileAs();
         }
 
-        private void RunStartupChecks()
+        private void RestartApplication()
         {
             AssemblyResolver.RestartApplication();
         }
@@ -62,7 +62,7 @@ namespace Nimble
         /// <summary>
         /// The menu refresh runs only if the settings are not locked after the dialog closes.
         /// </summary>
-        private void ShowPropertiesDialog(string key)
+        private void ShowActivationDialog(string key)
         {
             ActivationForm form = new ActivationForm(key, GetSettings());
             form.Icon = Icon;
@@ -537,7 +537,7 @@ namespace Nimble
             IOUtils.OpenWithShell(string.Concat(StringTable.Get(1693663015), AppInfo.GetVersion(), StringTable.Get(1693663075)));
         }
 
-        private void SetLockState(bool interactive)
+        private void CheckForUpdates(bool interactive)
         {
             SetStatus(StringTable.Get(1693662828));
             IOUtils.CheckForUpdateAsync(new Action<ReleaseInfo, bool>(ShowUpdateCheckResult), interactive);
@@ -575,9 +575,9 @@ namespace Nimble
             form.ShowDialog(this);
         }
 
-        private void OnRecentFileClick()
+        private void OnActivateClick()
         {
-            ShowPropertiesDialog(null);
+            ShowActivationDialog(null);
         }
 
         private void OpenWebsite()
@@ -624,17 +624,17 @@ namespace Nimble
             hintLabel.Visible = true;
         }
 
-        private void ApplyLeftTransform()
+        private void ApplyMatchTransform()
         {
             resultTextBox.Text = GetExecutor().MatchRows(leftTextBox.Text, rightTextBox.Text);
         }
 
-        private void ApplyRightTransform()
+        private void ApplyJoinTransform()
         {
             resultTextBox.Text = GetExecutor().JoinRows(leftTextBox.Text, rightTextBox.Text);
         }
 
-        private void ApplyJoinTransform()
+        private void ApplyMatchReversedTransform()
         {
             resultTextBox.Text = GetExecutor().MatchRowsReversed(leftTextBox.Text, rightTextBox.Text);
         }
@@ -644,7 +644,7 @@ namespace Nimble
             resultTextBox.Text = GetExecutor().UnionRows(leftTextBox.Text, rightTextBox.Text);
         }
 
-        private void ApplyTrimTransform()
+        private void ApplySymmetricDiffTransform()
         {
             resultTextBox.Text = GetExecutor().SymmetricDiffRows(leftTextBox.Text, rightTextBox.Text);
         }
@@ -653,17 +653,17 @@ namespace Nimble
         /// Rows are deduplicated in place in the given box, using the optional flag and the two
         /// strings passed in.
         /// </summary>
-        private void ApplyReplaceToText(TextBox box, bool? includeCount, string columnDelimiter, string rowDelimiter)
+        private void ApplyDeduplicate(TextBox box, bool? includeCount, string columnDelimiter, string rowDelimiter)
         {
             box.Text = GetExecutor().DeduplicateRows(box.Text, includeCount, columnDelimiter, rowDelimiter);
         }
 
-        private void ApplyTransformToBox1(TextBox box)
+        private void ApplyReverse(TextBox box)
         {
             box.Text = GetExecutor().ReverseRows(box.Text);
         }
 
-        private void ApplyTransformToBox2(TextBox box)
+        private void ApplyShuffle(TextBox box)
         {
             box.Text = GetExecutor().ShuffleRows(box.Text);
         }

@@ -10,13 +10,13 @@ using System.Windows.Forms;
 
 namespace Nimble {
  public sealed partial class frmMain : Form {
-  private void AddSessionHistory() {
+  private void SaveSessionAs() {
    PromptNounName(Noun.Session, GetSettings().SessionHistory, GetSession().SessionName, new string[] { StringTable.fb(1693661244) });
   }
 
   private void LaunchTool(Nimble.Model.Tool tool) {
    if(GetSettings().IsLocked) {
-    ShowPropertiesDialog(StringTable.fb(1693662496));
+    ShowActivationDialog(StringTable.fb(1693662496));
     return;
    }
    var arguments = TransformExtensions.ApplyAll(pathVariables, tool.Arguments);
@@ -197,7 +197,7 @@ namespace Nimble {
    }
   }
 
-  private void ValidateLeftSession() {
+  private void OpenLeftFile() {
    OpenFromHistory(Noun.Left, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) }, GetSettings().SessionHistory);
   }
 
@@ -239,14 +239,14 @@ namespace Nimble {
    SaveNoun(Noun.Left, GetSettings().FileHistory, GetSession().LeftName, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) });
   }
 
-  private void CheckRightFileHistory() {
+  private void SaveRightFile() {
    SaveNoun(Noun.Right, GetSettings().FileHistory, GetSession().RightName, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) });
   }
   private void SaveResultFile() {
    SaveNoun(Noun.Result, GetSettings().FileHistory, GetSession().ResultsName, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) });
   }
 
-  private void AddLeftFileHistory() {
+  private void SaveLeftFileAs() {
    PromptNounName(Noun.Left, GetSettings().FileHistory, GetSession().LeftName, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) });
   }
 
@@ -254,7 +254,7 @@ namespace Nimble {
    PromptNounName(Noun.Right, GetSettings().FileHistory, GetSession().RightName, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) });
   }
 
-  private void AddResultsFileHistory() {
+  private void SaveResultFileAs() {
    PromptNounName(Noun.Result, GetSettings().FileHistory, GetSession().ResultsName, new string[] { StringTable.fb(1693656223), StringTable.fb(1693656302) });
   }
 
@@ -378,7 +378,7 @@ namespace Nimble {
     // Natural item is not checked in that case.
     if(GetSettings().IsLocked) {
      GetSettings().ComparisonType = ComparisonType.Absolute;
-     ShowPropertiesDialog(StringTable.fb(1693647102));
+     ShowActivationDialog(StringTable.fb(1693647102));
     } else {
      CheckOnlyMenuItem(sender as ToolStripMenuItem);
      MatchColumnsByName();

@@ -62,7 +62,7 @@ namespace Nimble
             if (GetSettings().IsLocked)
             {
                 GetSettings().ComparisonType = ComparisonType.Absolute;
-                ShowPropertiesDialog(Nimble.Model.Strings.full60411);
+                ShowActivationDialog(Nimble.Model.Strings.full60411);
                 return;
             }
 
@@ -80,7 +80,7 @@ namespace Nimble
             if (GetSettings().IsLocked)
             {
                 GetSettings().ComparisonType = ComparisonType.Absolute;
-                ShowPropertiesDialog(Nimble.Model.Strings.full60492);
+                ShowActivationDialog(Nimble.Model.Strings.full60492);
                 return;
             }
 
@@ -168,27 +168,27 @@ namespace Nimble
 
         private void OnSortRightClick(object sender, EventArgs e)
         {
-            ApplyRightTextFilter(rightTextBox);
+            ApplySort(rightTextBox);
         }
 
         private void OnProcessRightClick(object sender, EventArgs e)
         {
-            ApplyReplaceToText(rightTextBox, false, GetSettings().RightColumnDelimiter, GetSettings().RightRowDelimiter);
+            ApplyDeduplicate(rightTextBox, false, GetSettings().RightColumnDelimiter, GetSettings().RightRowDelimiter);
         }
 
         private void OnProcessResultClick(object sender, EventArgs e)
         {
-            ApplyReplaceToText(resultTextBox, GetSettings().DistinctIncludeCount, GetSettings().ResultColumnDelimiter, GetSettings().ResultRowDelimiter);
+            ApplyDeduplicate(resultTextBox, GetSettings().DistinctIncludeCount, GetSettings().ResultColumnDelimiter, GetSettings().ResultRowDelimiter);
         }
 
         private void OnLoadResultClick(object sender, EventArgs e)
         {
-            ApplyTransformToBox1(resultTextBox);
+            ApplyReverse(resultTextBox);
         }
 
         private void OnLoadLeftClick(object sender, EventArgs e)
         {
-            ApplyTransformToBox1(leftTextBox);
+            ApplyReverse(leftTextBox);
         }
 
         string PromptForDelimiter(string currentValue, string target, string delimiterName)
@@ -297,7 +297,7 @@ namespace Nimble
         {
             if (GetSettings().IsLocked)
             {
-                ShowPropertiesDialog(Nimble.Model.Strings.full60520);
+                ShowActivationDialog(Nimble.Model.Strings.full60520);
                 return;
             }
 
@@ -315,18 +315,18 @@ namespace Nimble
         {
             if (GetSettings().IsLocked)
             {
-                ShowPropertiesDialog(Nimble.Model.Strings.full60491);
+                ShowActivationDialog(Nimble.Model.Strings.full60491);
                 return;
             }
 
             txtTextBox.Text = GetExecutor().SortByColumn(txtTextBox.Text, ColIndex, RowDelim, ColDelim);
         }
 
-        void ApplyRightTextFilter(TextBox txtTextBox)
+        void ApplySort(TextBox txtTextBox)
         {
             if (GetSettings().IsLocked)
             {
-                ShowPropertiesDialog(Nimble.Model.Strings.full60491);
+                ShowActivationDialog(Nimble.Model.Strings.full60491);
                 return;
             }
 
@@ -366,7 +366,7 @@ namespace Nimble
                 // dialog but nothing is applied or kept.
                 if (GetSettings().IsLocked)
                 {
-                    ShowPropertiesDialog(Nimble.Model.Strings.full60422);
+                    ShowActivationDialog(Nimble.Model.Strings.full60422);
                     return initial;
                 }
 
@@ -496,7 +496,7 @@ namespace Nimble
         {
             // The comparison type is applied before the trim transform.
             ApplyComparisonType();
-            ApplyTrimTransform();
+            ApplySymmetricDiffTransform();
         }
 
         void OnResultRowDelimiterClick(object sender, EventArgs e)

@@ -184,7 +184,7 @@ namespace Nimble
             newSessionMenu.ShortcutKeys = Keys.N | Keys.Control;
             newSessionMenu.Size = new Size(187, 22);
             newSessionMenu.Text = StringTable.Get(1693648438);
-            newSessionMenu.Click += (sender, e) => RunStartupChecks();
+            newSessionMenu.Click += (sender, e) => RestartApplication();
 
             openSessionMenu.Name = StringTable.Get(1693648384);
             openSessionMenu.ShortcutKeys = Keys.O | Keys.Control;
@@ -195,7 +195,7 @@ namespace Nimble
             saveSessionMenu.Name = StringTable.Get(1693648511);
             saveSessionMenu.Size = new Size(187, 22);
             saveSessionMenu.Text = StringTable.Get(1693648472);
-            saveSessionMenu.Click += (sender, e) => ValidateLeftSession();
+            saveSessionMenu.Click += (sender, e) => OpenLeftFile();
 
             saveSessionAsMenu.Name = StringTable.Get(1693648296);
             saveSessionAsMenu.Size = new Size(187, 22);
@@ -214,7 +214,7 @@ namespace Nimble
             copyMenu.Name = StringTable.Get(1693648171);
             copyMenu.Size = new Size(187, 22);
             copyMenu.Text = StringTable.Get(1693648144);
-            copyMenu.Click += (sender, e) => AddSessionHistory();
+            copyMenu.Click += (sender, e) => SaveSessionAs();
 
             pasteMenu.DropDownItems.AddRange(new ToolStripItem[] { clearMenu, viewMenu, zoomMenu });
             pasteMenu.Image = (Image)resources.GetObject(StringTable.Get(1693648234));
@@ -230,7 +230,7 @@ namespace Nimble
             viewMenu.Name = StringTable.Get(1693648104);
             viewMenu.Size = new Size(133, 22);
             viewMenu.Text = StringTable.Get(1693648073);
-            viewMenu.Click += (sender, e) => CheckRightFileHistory();
+            viewMenu.Click += (sender, e) => SaveRightFile();
 
             zoomMenu.Name = StringTable.Get(1693648090);
             zoomMenu.Size = new Size(133, 22);
@@ -245,7 +245,7 @@ namespace Nimble
             optionsMenu.Name = StringTable.Get(1693647956);
             optionsMenu.Size = new Size(156, 22);
             optionsMenu.Text = StringTable.Get(1693649846);
-            optionsMenu.Click += (sender, e) => AddLeftFileHistory();
+            optionsMenu.Click += (sender, e) => SaveLeftFileAs();
 
             helpMenu.Name = StringTable.Get(1693649804);
             helpMenu.Size = new Size(156, 22);
@@ -255,7 +255,7 @@ namespace Nimble
             aboutMenu.Name = StringTable.Get(1693649862);
             aboutMenu.Size = new Size(156, 22);
             aboutMenu.Text = StringTable.Get(1693649699);
-            aboutMenu.Click += (sender, e) => AddResultsFileHistory();
+            aboutMenu.Click += (sender, e) => SaveResultFileAs();
 
             fileMenuSeparator2.Name = StringTable.Get(1693649723);
             fileMenuSeparator2.Size = new Size(184, 6);
@@ -343,7 +343,7 @@ namespace Nimble
             {
                 if (GetSettings().IsLocked)
                 {
-                    ShowPropertiesDialog(StringTable.Get(1693661200));
+                    ShowActivationDialog(StringTable.Get(1693661200));
                     return;
                 }
                 ShowFindDialog();
@@ -358,7 +358,7 @@ namespace Nimble
             {
                 if (GetSettings().IsLocked)
                 {
-                    ShowPropertiesDialog(StringTable.Get(1693661200));
+                    ShowActivationDialog(StringTable.Get(1693661200));
                     return;
                 }
                 OnFindNextClick();
@@ -372,7 +372,7 @@ namespace Nimble
             {
                 if (GetSettings().IsLocked)
                 {
-                    ShowPropertiesDialog(StringTable.Get(1693661200));
+                    ShowActivationDialog(StringTable.Get(1693661200));
                     return;
                 }
                 ShowFindDialog();
@@ -389,7 +389,7 @@ namespace Nimble
             moreMenuItem16.Name = StringTable.Get(1693650892);
             moreMenuItem16.Size = new Size(175, 22);
             moreMenuItem16.Text = StringTable.Get(1693658240);
-            moreMenuItem16.Click += (sender, e) => ApplyRightTextFilter(leftTextBox);
+            moreMenuItem16.Click += (sender, e) => ApplySort(leftTextBox);
 
             moreMenuItem17.Name = StringTable.Get(1693650732);
             moreMenuItem17.Size = new Size(175, 22);
@@ -410,7 +410,7 @@ namespace Nimble
             findMenuItem.Name = StringTable.Get(1693650574);
             findMenuItem.Size = new Size(175, 22);
             findMenuItem.Text = StringTable.Get(1693650674);
-            findMenuItem.Click += (sender, e) => ApplyReplaceToText(leftTextBox, false, GetSettings().LeftColumnDelimiter, GetSettings().LeftRowDelimiter);
+            findMenuItem.Click += (sender, e) => ApplyDeduplicate(leftTextBox, false, GetSettings().LeftColumnDelimiter, GetSettings().LeftRowDelimiter);
 
             moreMenuItem20.Image = ImageResources.GetBitmap14();
             moreMenuItem20.Name = StringTable.Get(1693650634);
@@ -422,7 +422,7 @@ namespace Nimble
             moreMenuItem21.Name = StringTable.Get(1693650484);
             moreMenuItem21.Size = new Size(175, 22);
             moreMenuItem21.Text = StringTable.Get(1693650455);
-            moreMenuItem21.Click += (sender, e) => ApplyTransformToBox2(leftTextBox);
+            moreMenuItem21.Click += (sender, e) => ApplyShuffle(leftTextBox);
 
             moreMenuSeparator3.Name = StringTable.Get(1693650533);
             moreMenuSeparator3.Size = new Size(172, 6);
@@ -476,13 +476,13 @@ namespace Nimble
             moreMenuItem27.Name = StringTable.Get(1693650058);
             moreMenuItem27.Size = new Size(175, 22);
             moreMenuItem27.Text = StringTable.Get(1693658438);
-            moreMenuItem27.Click += (sender, e) => ApplyTransformToBox1(rightTextBox);
+            moreMenuItem27.Click += (sender, e) => ApplyReverse(rightTextBox);
 
             moreMenuItem28.Image = ImageResources.GetBitmap13();
             moreMenuItem28.Name = StringTable.Get(1693650165);
             moreMenuItem28.Size = new Size(175, 22);
             moreMenuItem28.Text = StringTable.Get(1693650455);
-            moreMenuItem28.Click += (sender, e) => ApplyTransformToBox2(rightTextBox);
+            moreMenuItem28.Click += (sender, e) => ApplyShuffle(rightTextBox);
 
             moreMenuSeparator5.Name = StringTable.Get(1693650129);
             moreMenuSeparator5.Size = new Size(172, 6);
@@ -519,7 +519,7 @@ namespace Nimble
             leftSaveMenu.Size = new Size(174, 22);
             leftSaveMenu.Text = StringTable.Get(1693651840);
             leftSaveMenu.ToolTipText = StringTable.Get(1693651860);
-            leftSaveMenu.Click += (sender, e) => ApplyRightTextFilter(resultTextBox);
+            leftSaveMenu.Click += (sender, e) => ApplySort(resultTextBox);
 
             moreMenuItem30.Name = StringTable.Get(1693651959);
             moreMenuItem30.Size = new Size(174, 22);
@@ -555,7 +555,7 @@ namespace Nimble
             leftColumnDelimiterMenu.Size = new Size(174, 22);
             leftColumnDelimiterMenu.Text = StringTable.Get(1693651562);
             leftColumnDelimiterMenu.ToolTipText = StringTable.Get(1693651577);
-            leftColumnDelimiterMenu.Click += (sender, e) => ApplyTransformToBox2(resultTextBox);
+            leftColumnDelimiterMenu.Click += (sender, e) => ApplyShuffle(resultTextBox);
 
             leftTitleMenu.Image = ImageResources.GetBitmap21();
             leftTitleMenu.Name = StringTable.Get(1693651547);
@@ -664,7 +664,7 @@ namespace Nimble
             resultMenu.Name = StringTable.Get(1693652826);
             resultMenu.Size = new Size(173, 22);
             resultMenu.Text = StringTable.Get(1693652609);
-            resultMenu.Click += (sender, e) => SetLockState(true);
+            resultMenu.Click += (sender, e) => CheckForUpdates(true);
 
             resultSaveMenu.Name = StringTable.Get(1693652633);
             resultSaveMenu.Size = new Size(173, 22);
@@ -712,7 +712,7 @@ namespace Nimble
             pasteMenuItem.Name = StringTable.Get(1693652448);
             pasteMenuItem.Size = new Size(173, 22);
             pasteMenuItem.Text = StringTable.Get(1693652431);
-            pasteMenuItem.Click += (sender, e) => OnRecentFileClick();
+            pasteMenuItem.Click += (sender, e) => OnActivateClick();
 
             deleteMenuItem.Image = ImageResources.GetBitmap01();
             deleteMenuItem.Name = StringTable.Get(1693652262);
@@ -918,7 +918,7 @@ namespace Nimble
             rightCopyButton.Click += (sender, e) =>
             {
                 ApplyComparisonType();
-                ApplyLeftTransform();
+                ApplyMatchTransform();
             };
 
             resultCopyButton.Image = (Image)resources.GetObject(StringTable.Get(1693653880));
@@ -930,7 +930,7 @@ namespace Nimble
             resultCopyButton.Click += (sender, e) =>
             {
                 ApplyComparisonType();
-                ApplyRightTransform();
+                ApplyJoinTransform();
             };
 
             clearButton.Image = (Image)resources.GetObject(StringTable.Get(1693653735));
@@ -942,7 +942,7 @@ namespace Nimble
             clearButton.Click += (sender, e) =>
             {
                 ApplyComparisonType();
-                ApplyJoinTransform();
+                ApplyMatchReversedTransform();
             };
 
             leftCopyButton.Image = (Image)resources.GetObject(StringTable.Get(1693653617));

@@ -334,7 +334,7 @@ namespace Nimble
             SetSession(DefaultSettingsFactory.CreateSession(this.Icon, settings));
             // The executor reports counts back through these callbacks. The first one updates the
             // left badge.
-            SetExecutor(new Executor(GetSettings(), i => UpdateCountLabel(leftBadge, i), SetRightCount, SetResultCount, ShowPropertiesDialog));
+            SetExecutor(new Executor(GetSettings(), i => UpdateCountLabel(leftBadge, i), SetRightCount, SetResultCount, ShowActivationDialog));
         }
 
         #endregion constructors
@@ -729,7 +729,7 @@ namespace Nimble
             RebuildComparisonMenu();
             if (GetSettings().CheckForUpdates)
             {
-                SetLockState(false);
+                CheckForUpdates(false);
             }
         }
 
@@ -832,7 +832,7 @@ namespace Nimble
 
         private void OnExportResultClick(object sender, EventArgs e)
         {
-            ApplyReplaceToText(resultTextBox, GetSettings().DistinctIncludeCount, GetSettings().ResultColumnDelimiter, GetSettings().ResultRowDelimiter);
+            ApplyDeduplicate(resultTextBox, GetSettings().DistinctIncludeCount, GetSettings().ResultColumnDelimiter, GetSettings().ResultRowDelimiter);
         }
 
         private void OnUseResultAsLeftClick(object sender, EventArgs e)
@@ -841,7 +841,7 @@ namespace Nimble
             // unchanged.
             if (GetSettings().IsLocked)
             {
-                ShowPropertiesDialog(StringTable.Get(1693661293));
+                ShowActivationDialog(StringTable.Get(1693661293));
                 return;
             }
 
@@ -855,7 +855,7 @@ namespace Nimble
         {
             if (GetSettings().IsLocked)
             {
-                ShowPropertiesDialog(StringTable.Get(1693661304));
+                ShowActivationDialog(StringTable.Get(1693661304));
                 return;
             }
 
@@ -867,12 +867,12 @@ namespace Nimble
 
         private void OnCopyResultClick(object sender, EventArgs e)
         {
-            ApplyRightTextFilter(resultTextBox);
+            ApplySort(resultTextBox);
         }
 
         private void OnShowResultClick(object sender, EventArgs e)
         {
-            ApplyTransformToBox1(resultTextBox);
+            ApplyReverse(resultTextBox);
         }
 
         #endregion methods
