@@ -24,27 +24,27 @@ namespace Nimble
             OpenWebsite();
         }
 
-        private void OnOpenFileClick(object sender, EventArgs e)
+        private void OnOpenRightFileClick(object sender, EventArgs e)
         {
             OpenRightFile();
         }
 
-        private void OnSaveClick(object sender, EventArgs e)
+        private void OnSaveSessionClick(object sender, EventArgs e)
         {
             RememberSession();
         }
 
-        private void OnSaveAsClick(object sender, EventArgs e)
+        private void OnSaveLeftFileClick(object sender, EventArgs e)
         {
             SaveLeftFile();
         }
 
-        private void OnPrintClick(object sender, EventArgs e)
+        private void OnSaveResultFileClick(object sender, EventArgs e)
         {
             SaveResultFile();
         }
 
-        private void OnOptionsClick(object sender, EventArgs e)
+        private void OnSaveRightFileAsClick(object sender, EventArgs e)
         {
             SaveRightFileAs();
         }

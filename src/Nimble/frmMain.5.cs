@@ -200,7 +200,7 @@ namespace Nimble
             saveSessionAsMenu.Name = StringTable.Get(1693648296);
             saveSessionAsMenu.Size = new Size(187, 22);
             saveSessionAsMenu.Text = StringTable.Get(1693648266);
-            saveSessionAsMenu.Click += OnOpenFileClick;
+            saveSessionAsMenu.Click += OnOpenRightFileClick;
 
             fileMenuSeparator1.Name = StringTable.Get(1693648283);
             fileMenuSeparator1.Size = new Size(184, 6);
@@ -209,7 +209,7 @@ namespace Nimble
             editMenu.ShortcutKeys = Keys.S | Keys.Control;
             editMenu.Size = new Size(187, 22);
             editMenu.Text = StringTable.Get(1693648351);
-            editMenu.Click += OnSaveClick;
+            editMenu.Click += OnSaveSessionClick;
 
             copyMenu.Name = StringTable.Get(1693648171);
             copyMenu.Size = new Size(187, 22);
@@ -225,7 +225,7 @@ namespace Nimble
             clearMenu.Name = StringTable.Get(1693648056);
             clearMenu.Size = new Size(133, 22);
             clearMenu.Text = StringTable.Get(1693648024);
-            clearMenu.Click += OnSaveAsClick;
+            clearMenu.Click += OnSaveLeftFileClick;
 
             viewMenu.Name = StringTable.Get(1693648104);
             viewMenu.Size = new Size(133, 22);
@@ -235,7 +235,7 @@ namespace Nimble
             zoomMenu.Name = StringTable.Get(1693648090);
             zoomMenu.Size = new Size(133, 22);
             zoomMenu.Text = StringTable.Get(1693647876);
-            zoomMenu.Click += OnPrintClick;
+            zoomMenu.Click += OnSaveResultFileClick;
 
             toolsMenu.DropDownItems.AddRange(new ToolStripItem[] { optionsMenu, helpMenu, aboutMenu });
             toolsMenu.Name = StringTable.Get(1693647894);
@@ -250,7 +250,7 @@ namespace Nimble
             helpMenu.Name = StringTable.Get(1693649804);
             helpMenu.Size = new Size(156, 22);
             helpMenu.Text = StringTable.Get(1693649903);
-            helpMenu.Click += OnOptionsClick;
+            helpMenu.Click += OnSaveRightFileAsClick;
 
             aboutMenu.Name = StringTable.Get(1693649862);
             aboutMenu.Size = new Size(156, 22);
@@ -271,7 +271,7 @@ namespace Nimble
             exportMenu.ShortcutKeys = Keys.F4 | Keys.Alt;
             exportMenu.Size = new Size(187, 22);
             exportMenu.Text = StringTable.Get(1693649595);
-            exportMenu.Click += OnClearClick;
+            exportMenu.Click += OnExitMenuClick;
 
             // exportCsvMenu
             exportCsvMenu.DropDownItems.AddRange(new ToolStripItem[] { exportTextMenu, exportHtmlMenu, exportMenuSeparator, importMenu, importCsvMenu, importTextMenu, refreshMenu, resetMenu, viewMenuSeparator1, lockMenu, lockMenuSeparator, leftMenu, showMenu, cutMenuItem });
@@ -283,13 +283,13 @@ namespace Nimble
             exportTextMenu.Name = StringTable.Get(1693649617);
             exportTextMenu.Size = new Size(158, 22);
             exportTextMenu.Text = StringTable.Get(1693649461);
-            exportTextMenu.Click += OnCopyLeftClick;
+            exportTextMenu.Click += OnUndoMenuClick;
 
             exportHtmlMenu.Image = (Image)resources.GetObject(StringTable.Get(1693649465));
             exportHtmlMenu.Name = StringTable.Get(1693649435);
             exportHtmlMenu.Size = new Size(158, 22);
             exportHtmlMenu.Text = StringTable.Get(1693649535);
-            exportHtmlMenu.Click += OnCopyRightClick;
+            exportHtmlMenu.Click += OnNoOpClick;
 
             exportMenuSeparator.Name = StringTable.Get(1693649475);
             exportMenuSeparator.Size = new Size(155, 6);
@@ -310,7 +310,7 @@ namespace Nimble
             importTextMenu.Name = StringTable.Get(1693649168);
             importTextMenu.Size = new Size(158, 22);
             importTextMenu.Text = StringTable.Get(1693649269);
-            importTextMenu.Click += OnOpenLeftClick;
+            importTextMenu.Click += OnPasteMenuClick;
 
             refreshMenu.Image = (Image)resources.GetObject(StringTable.Get(1693649274));
             refreshMenu.Name = StringTable.Get(1693649062);
@@ -321,7 +321,7 @@ namespace Nimble
             resetMenu.Name = StringTable.Get(1693649034);
             resetMenu.Size = new Size(158, 22);
             resetMenu.Text = StringTable.Get(1693649130);
-            resetMenu.Click += OnSaveLeftClick;
+            resetMenu.Click += OnClearMenuClick;
 
             viewMenuSeparator1.Name = StringTable.Get(1693649146);
             viewMenuSeparator1.Size = new Size(155, 6);
@@ -329,7 +329,7 @@ namespace Nimble
             lockMenu.Name = StringTable.Get(1693649107);
             lockMenu.Size = new Size(158, 22);
             lockMenu.Text = StringTable.Get(1693648948);
-            lockMenu.Click += OnSwapClick;
+            lockMenu.Click += OnSelectAllMenuClick;
 
             lockMenuSeparator.Name = StringTable.Get(1693648902);
             lockMenuSeparator.Size = new Size(155, 6);
@@ -567,7 +567,7 @@ namespace Nimble
             leftSwapMenu.Name = StringTable.Get(1693651331);
             leftSwapMenu.Size = new Size(174, 22);
             leftSwapMenu.Text = StringTable.Get(1693661304);
-            leftSwapMenu.Click += OnExportClick;
+            leftSwapMenu.Click += OnCopyResultToRightClick;
 
             moreMenuSeparator7.Name = StringTable.Get(1693651444);
             moreMenuSeparator7.Size = new Size(171, 6);
@@ -907,7 +907,7 @@ namespace Nimble
             resultFontButton.Size = new Size(54, 36);
             resultFontButton.Text = StringTable.Get(1693659848);
             resultFontButton.ToolTipText = StringTable.Get(1693653947);
-            resultFontButton.Click += OnLockClick;
+            resultFontButton.Click += OnWebsiteButtonClick;
 
             rightCopyButton.Image = (Image)resources.GetObject(StringTable.Get(1693653993));
             rightCopyButton.ImageTransparentColor = Color.Magenta;
@@ -951,7 +951,7 @@ namespace Nimble
             leftCopyButton.Size = new Size(75, 36);
             leftCopyButton.Text = StringTable.Get(1693658386);
             leftCopyButton.ToolTipText = StringTable.Get(1693653595);
-            leftCopyButton.Click += OnRunClick;
+            leftCopyButton.Click += OnUnionClick;
 
             runAllButton.Image = (Image)resources.GetObject(StringTable.Get(1693653406));
             runAllButton.ImageTransparentColor = Color.Magenta;
@@ -1082,7 +1082,7 @@ namespace Nimble
             recentFilesButton.Size = new Size(63, 22);
             recentFilesButton.Tag = StringTable.Get(1693658315);
             recentFilesButton.Text = StringTable.Get(1693658308);
-            recentFilesButton.ButtonClick += OnExportResultClick;
+            recentFilesButton.ButtonClick += OnDistinctResultClick;
             recentFilesButton.MouseEnter += ShowToolbarTooltip;
             recentFilesButton.MouseLeave += HideToolbarTooltip;
 
@@ -1101,7 +1101,7 @@ namespace Nimble
             openButton.Size = new Size(48, 22);
             openButton.Tag = StringTable.Get(1693658251);
             openButton.Text = StringTable.Get(1693658240);
-            openButton.Click += OnCopyResultClick;
+            openButton.Click += OnSortResultClick;
             openButton.MouseEnter += ShowToolbarTooltip;
             openButton.MouseLeave += HideToolbarTooltip;
 
@@ -1113,7 +1113,7 @@ namespace Nimble
             openSessionButton.Size = new Size(57, 22);
             openSessionButton.Tag = StringTable.Get(1693654217);
             openSessionButton.Text = StringTable.Get(1693658438);
-            openSessionButton.Click += OnShowResultClick;
+            openSessionButton.Click += OnReverseResultClick;
             openSessionButton.MouseEnter += ShowToolbarTooltip;
             openSessionButton.MouseLeave += HideToolbarTooltip;
 

@@ -733,7 +733,7 @@ namespace Nimble
             }
         }
 
-        private void OnRunClick(object sender, EventArgs e)
+        private void OnUnionClick(object sender, EventArgs e)
         {
             ApplyComparisonType();
             ApplyUnionTransform();
@@ -747,37 +747,37 @@ namespace Nimble
             }
         }
 
-        private void OnClearClick(object sender, EventArgs e)
+        private void OnExitMenuClick(object sender, EventArgs e)
         {
             OnExitClick();
         }
 
-        private void OnCopyLeftClick(object sender, EventArgs e)
+        private void OnUndoMenuClick(object sender, EventArgs e)
         {
             OnUndoClick();
         }
 
-        private void OnCopyRightClick(object sender, EventArgs e)
+        private void OnNoOpClick(object sender, EventArgs e)
         {
             OnNoOp();
         }
 
-        private void OnOpenLeftClick(object sender, EventArgs e)
+        private void OnPasteMenuClick(object sender, EventArgs e)
         {
             OnPasteClick();
         }
 
-        private void OnSaveLeftClick(object sender, EventArgs e)
+        private void OnClearMenuClick(object sender, EventArgs e)
         {
             OnClearClick();
         }
 
-        private void OnSwapClick(object sender, EventArgs e)
+        private void OnSelectAllMenuClick(object sender, EventArgs e)
         {
             OnSelectAllClick();
         }
 
-        private void OnExportClick(object sender, EventArgs e)
+        private void OnCopyResultToRightClick(object sender, EventArgs e)
         {
             CopyResultToRight();
         }
@@ -820,7 +820,7 @@ namespace Nimble
             MessageBox.Show(Resources.FeatureNotAvailable, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
-        private void OnLockClick(object sender, EventArgs e)
+        private void OnWebsiteButtonClick(object sender, EventArgs e)
         {
             OpenWebsite();
         }
@@ -830,14 +830,14 @@ namespace Nimble
             leftCountLabel.Visible = false;
         }
 
-        private void OnExportResultClick(object sender, EventArgs e)
+        private void OnDistinctResultClick(object sender, EventArgs e)
         {
             ApplyDeduplicate(resultTextBox, GetSettings().DistinctIncludeCount, GetSettings().ResultColumnDelimiter, GetSettings().ResultRowDelimiter);
         }
 
         private void OnUseResultAsLeftClick(object sender, EventArgs e)
         {
-            // In locked mode this shows the properties dialog and leaves both text boxes
+            // In locked mode this shows the activation dialog and leaves both text boxes
             // unchanged.
             if (GetSettings().IsLocked)
             {
@@ -865,12 +865,12 @@ namespace Nimble
             rightBadge.Text = leftCountLabel.Text;
         }
 
-        private void OnCopyResultClick(object sender, EventArgs e)
+        private void OnSortResultClick(object sender, EventArgs e)
         {
             ApplySort(resultTextBox);
         }
 
-        private void OnShowResultClick(object sender, EventArgs e)
+        private void OnReverseResultClick(object sender, EventArgs e)
         {
             ApplyReverse(resultTextBox);
         }
