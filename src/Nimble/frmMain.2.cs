@@ -313,39 +313,39 @@ namespace Nimble
             // The find dialog is created once and reused until it is disposed. The Completed
             // handler is attached only at creation, so reusing the dialog does not register the
             // handler twice.
-            if (cachedState == null || cachedState.IsDisposed)
+            if (findDialog == null || findDialog.IsDisposed)
             {
-                cachedState = new QueryDialog();
-                cachedState.Icon = Icon;
-                QueryDialog dialog = cachedState;
+                findDialog = new QueryDialog();
+                findDialog.Icon = Icon;
+                QueryDialog dialog = findDialog;
                 dialog.SetCompleted((EventHandler)Delegate.Combine(dialog.GetCompleted(), new EventHandler(OnFindDialogSearch)));
             }
             // The focused pane decides the category and seeds the query from its selection. When
             // no pane is focused, the previous category and query are kept.
             if (leftTextBox.Focused)
             {
-                cachedState.SetCategory(StringTable.Get(1693656212));
-                cachedState.SetQuery(leftTextBox.SelectedText);
+                findDialog.SetCategory(StringTable.Get(1693656212));
+                findDialog.SetQuery(leftTextBox.SelectedText);
             }
             if (rightTextBox.Focused)
             {
-                cachedState.SetCategory(StringTable.Get(1693656256));
-                cachedState.SetQuery(rightTextBox.SelectedText);
+                findDialog.SetCategory(StringTable.Get(1693656256));
+                findDialog.SetQuery(rightTextBox.SelectedText);
             }
             if (resultTextBox.Focused)
             {
-                cachedState.SetCategory(StringTable.Get(1693661268));
-                cachedState.SetQuery(resultTextBox.SelectedText);
+                findDialog.SetCategory(StringTable.Get(1693661268));
+                findDialog.SetQuery(resultTextBox.SelectedText);
             }
-            if (!cachedState.Visible)
+            if (!findDialog.Visible)
             {
-                cachedState.HideStatus();
-                cachedState.Show(this);
+                findDialog.HideStatus();
+                findDialog.Show(this);
             }
             else
             {
-                cachedState.HideStatus();
-                cachedState.Activate();
+                findDialog.HideStatus();
+                findDialog.Activate();
             }
         }
 
@@ -353,10 +353,10 @@ namespace Nimble
         {
             // Find-next repeats the last query without opening the dialog. It falls back to the
             // dialog only when no query has been set.
-            if (cachedState != null && cachedState.GetQuery() != null)
+            if (findDialog != null && findDialog.GetQuery() != null)
             {
-                cachedState.SetChoice(DialogAction.find);
-                OnFindDialogSearch(cachedState, new EventArgs());
+                findDialog.SetChoice(DialogAction.find);
+                OnFindDialogSearch(findDialog, new EventArgs());
                 return;
             }
             ShowFindDialog();
@@ -586,7 +586,7 @@ namespace Nimble
         }
 
         /// <summary>
-        /// The right count is written to rightBadge and the result count to leftCountLabel.
+        /// The right count is written to rightBadge and the result count to resultCountLabel.
         /// </summary>
         private void SetRightCount(int count)
         {
@@ -595,7 +595,7 @@ namespace Nimble
 
         private void SetResultCount(int count)
         {
-            UpdateCountLabel(leftCountLabel, count);
+            UpdateCountLabel(resultCountLabel, count);
         }
 
         /// <summary>

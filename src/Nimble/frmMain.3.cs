@@ -98,7 +98,7 @@ namespace Nimble {
   }
 
   private void PositionResultsLabel(object sender, EventArgs e) {
-   AlignLabelToBox(leftCountLabel, resultTextBox);
+   AlignLabelToBox(resultCountLabel, resultTextBox);
   }
 
   private void AlignLabelToBox(Label label, TextBox textBox) {
@@ -260,7 +260,7 @@ namespace Nimble {
 
   private void RebuildComparisonMenu() {
    // Cheap early exit that skips taking the lock when nothing changed since the last rebuild.
-   if(!hasUnsavedChanges) {
+   if(!comparisonMenuOutdated) {
     return;
    }
    lock(syncLock) {
@@ -268,7 +268,7 @@ namespace Nimble {
     string toolTip = string.Empty;
     // Checked again inside the lock because another caller may have rebuilt the menu and cleared
     // the flag while this one waited.
-    if(!hasUnsavedChanges) {
+    if(!comparisonMenuOutdated) {
      return;
     }
     // The whole drop-down is rebuilt from scratch, so every item below is recreated on each call.
@@ -355,7 +355,7 @@ namespace Nimble {
     }
     // Cleared last, inside the lock, so a rebuild that throws partway is attempted again on the
     // next call.
-    hasUnsavedChanges = false;
+    comparisonMenuOutdated = false;
    }
   }
 

@@ -131,18 +131,18 @@ namespace Nimble
 
         private void MarkChanged(object sender, EventArgs e)
         {
-            hasUnsavedChanges = true;
+            comparisonMenuOutdated = true;
         }
 
         private void OnRightTextLeave(object sender, EventArgs e)
         {
-            if (hasUnsavedChanges)
+            if (comparisonMenuOutdated)
                 RebuildComparisonMenu();
         }
 
         private void OnComparisonButtonClick(object sender, EventArgs e)
         {
-            if (hasUnsavedChanges)
+            if (comparisonMenuOutdated)
                 RebuildComparisonMenu();
         }
 
@@ -253,7 +253,7 @@ namespace Nimble
         {
             GetSettings().LeftRowDelimiter = PromptForDelimiter(GetSettings().LeftRowDelimiter, Nimble.Model.Strings.Left, Nimble.Model.Strings.rowDelim);
             leftRowDelimiterItem.Text = Nimble.Model.Strings.RowDelimiterLabel + EscapeText(GetSettings().LeftRowDelimiter);
-            hasUnsavedChanges = true;
+            comparisonMenuOutdated = true;
         }
 
         void BuildColumnMenu(ToolStripMenuItem DestinationMenu, TextBox txt, string RowDelim, string ColDelim)
@@ -503,7 +503,7 @@ namespace Nimble
         {
             GetSettings().ResultRowDelimiter = PromptForDelimiter(GetSettings().ResultRowDelimiter, StringTable.fb(1693656276), Nimble.Model.Strings.rowDelim);
             resultRowDelimiterItem.Text = Nimble.Model.Strings.RowDelimiterLabel + EscapeText(GetSettings().ResultRowDelimiter);
-            hasUnsavedChanges = true;
+            comparisonMenuOutdated = true;
         }
 
         protected override void Dispose(bool disposing)

@@ -114,7 +114,7 @@ namespace Nimble
             rightTextBox = new PasteTextBox();
             rightTitleBox = new TextBox();
             hintLabel = new Label();
-            leftCountLabel = new Label();
+            resultCountLabel = new Label();
             resultTextBox = new PasteTextBox();
             secondaryToolStrip = new ToolStrip();
             resultFontButton = new ToolStripButton();
@@ -439,7 +439,7 @@ namespace Nimble
             {
                 GetSettings().LeftColumnDelimiter = PromptForDelimiter(GetSettings().LeftColumnDelimiter, StringTable.Get(1693656212), StringTable.Get(1693648662));
                 leftColumnDelimiterItem.Text = StringTable.Get(1693661371) + EscapeText(GetSettings().LeftColumnDelimiter);
-                hasUnsavedChanges = true;
+                comparisonMenuOutdated = true;
             };
 
             // moreMenuItem22
@@ -494,7 +494,7 @@ namespace Nimble
             {
                 GetSettings().RightRowDelimiter = PromptForDelimiter(GetSettings().RightRowDelimiter, StringTable.Get(1693656256), StringTable.Get(1693648652));
                 rightRowDelimiterItem.Text = StringTable.Get(1693661357) + EscapeText(GetSettings().RightRowDelimiter);
-                hasUnsavedChanges = true;
+                comparisonMenuOutdated = true;
             };
 
             rightColumnDelimiterItem.Name = StringTable.Get(1693649948);
@@ -504,7 +504,7 @@ namespace Nimble
             {
                 GetSettings().RightColumnDelimiter = PromptForDelimiter(GetSettings().RightColumnDelimiter, StringTable.Get(1693656256), StringTable.Get(1693648662));
                 rightColumnDelimiterItem.Text = StringTable.Get(1693661371) + EscapeText(GetSettings().RightColumnDelimiter);
-                hasUnsavedChanges = true;
+                comparisonMenuOutdated = true;
             };
 
             // leftOpenMenu
@@ -584,7 +584,7 @@ namespace Nimble
             {
                 GetSettings().ResultColumnDelimiter = PromptForDelimiter(GetSettings().ResultColumnDelimiter, StringTable.Get(1693656276), StringTable.Get(1693648662));
                 resultColumnDelimiterItem.Text = StringTable.Get(1693661371) + EscapeText(GetSettings().ResultColumnDelimiter);
-                hasUnsavedChanges = true;
+                comparisonMenuOutdated = true;
             };
 
             // rightMenu
@@ -727,7 +727,7 @@ namespace Nimble
             mainSplitter.Orientation = Orientation.Horizontal;
             mainSplitter.Panel1.Controls.Add(resultSplitter);
             mainSplitter.Panel2.Controls.Add(hintLabel);
-            mainSplitter.Panel2.Controls.Add(leftCountLabel);
+            mainSplitter.Panel2.Controls.Add(resultCountLabel);
             mainSplitter.Panel2.Controls.Add(resultTextBox);
             mainSplitter.Panel2.Controls.Add(secondaryToolStrip);
             mainSplitter.Panel2.Controls.Add(mainToolStrip);
@@ -774,11 +774,11 @@ namespace Nimble
             leftTextBox.ScrollBars = ScrollBars.Vertical;
             leftTextBox.Size = new Size(413, 123);
             leftTextBox.TabIndex = 1;
-            leftTextBox.TextChanged += (sender, e) => hasUnsavedChanges = true;
+            leftTextBox.TextChanged += (sender, e) => comparisonMenuOutdated = true;
             leftTextBox.KeyDown += OnLeftEditorKeyDown;
             leftTextBox.Leave += (sender, e) =>
             {
-                if (hasUnsavedChanges) RebuildComparisonMenu();
+                if (comparisonMenuOutdated) RebuildComparisonMenu();
             };
 
             // leftTitleBox
@@ -858,18 +858,18 @@ namespace Nimble
                 hintLabel.Text = null;
             };
 
-            // leftCountLabel
-            leftCountLabel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            leftCountLabel.BackColor = Color.LemonChiffon;
-            leftCountLabel.Cursor = Cursors.Hand;
-            leftCountLabel.Location = new Point(732, 112);
-            leftCountLabel.Name = StringTable.Get(1693651969);
-            leftCountLabel.Size = new Size(75, 13);
-            leftCountLabel.TabIndex = 3;
-            leftCountLabel.TextAlign = ContentAlignment.BottomRight;
-            leftCountLabel.Visible = false;
-            leftCountLabel.TextChanged += PositionResultsLabel;
-            leftCountLabel.Click += OnHideLabelClick;
+            // resultCountLabel
+            resultCountLabel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            resultCountLabel.BackColor = Color.LemonChiffon;
+            resultCountLabel.Cursor = Cursors.Hand;
+            resultCountLabel.Location = new Point(732, 112);
+            resultCountLabel.Name = StringTable.Get(1693651969);
+            resultCountLabel.Size = new Size(75, 13);
+            resultCountLabel.TabIndex = 3;
+            resultCountLabel.TextAlign = ContentAlignment.BottomRight;
+            resultCountLabel.Visible = false;
+            resultCountLabel.TextChanged += PositionResultsLabel;
+            resultCountLabel.Click += OnHideLabelClick;
 
             // resultTextBox
             resultTextBox.Dock = DockStyle.Fill;
@@ -993,7 +993,7 @@ namespace Nimble
             comparisonButton.Click += OnComparisonButtonClick;
             comparisonButton.MouseEnter += (sender, e) =>
             {
-                if (hasUnsavedChanges) RebuildComparisonMenu();
+                if (comparisonMenuOutdated) RebuildComparisonMenu();
             };
 
             moreMenuItem1.DropDownItems.AddRange(new ToolStripItem[] { moreMenuItem2, moreMenuItem3, moreMenuItem4 });
@@ -1243,9 +1243,9 @@ namespace Nimble
             {
                 // The cached window may already be disposed, and calling Hide on a disposed form
                 // throws.
-                if (cachedState != null && !cachedState.IsDisposed)
+                if (findDialog != null && !findDialog.IsDisposed)
                 {
-                    cachedState.Hide();
+                    findDialog.Hide();
                     e.Handled = true;
                 }
             }

@@ -26,14 +26,14 @@ namespace Nimble
 
         private Nimble.Model.Settings settings;
 
-        private bool hasUnsavedChanges;
+        private bool comparisonMenuOutdated;
 
         private List<MessageBuilder> pathVariables;
 
         private System.Windows.Forms.CheckBox ignoreCaseCheckBox;
 
 #pragma warning disable 169
-        private QueryDialog cachedState;
+        private QueryDialog findDialog;
 
         private IContainer components;
 
@@ -201,7 +201,7 @@ namespace Nimble
 
         private TextBox rightTitleBox;
 
-        private Label leftCountLabel;
+        private Label resultCountLabel;
 
         private Label leftBadge;
 
@@ -827,7 +827,7 @@ namespace Nimble
 
         private void OnHideLabelClick(object sender, EventArgs e)
         {
-            leftCountLabel.Visible = false;
+            resultCountLabel.Visible = false;
         }
 
         private void OnDistinctResultClick(object sender, EventArgs e)
@@ -848,7 +848,7 @@ namespace Nimble
             leftTextBox.Text = resultTextBox.Text;
             // The badge takes the result count so that it matches the text just copied into the
             // box.
-            leftBadge.Text = leftCountLabel.Text;
+            leftBadge.Text = resultCountLabel.Text;
         }
 
         private void OnUseResultAsRightClick(object sender, EventArgs e)
@@ -860,9 +860,9 @@ namespace Nimble
             }
 
             rightTextBox.Text = resultTextBox.Text;
-            // The right badge also takes its count from leftCountLabel, the same label used for
+            // The right badge also takes its count from resultCountLabel, the same label used for
             // the left badge.
-            rightBadge.Text = leftCountLabel.Text;
+            rightBadge.Text = resultCountLabel.Text;
         }
 
         private void OnSortResultClick(object sender, EventArgs e)
