@@ -195,7 +195,7 @@ public sealed class ActivationForm : Form
         }
 
         manualActivationLink.Visible = GetSettings().ShowManualActivationLink;
-        toolTip.SetToolTip(helpLinkLabel, AppInfo.GetBaseLogName());
+        toolTip.SetToolTip(helpLinkLabel, AppInfo.GetSupportUrl());
     }
 
     private void InfoLabelClick(object sender, EventArgs e)
@@ -373,7 +373,7 @@ public sealed class ActivationForm : Form
         helpLinkLabel.TabIndex = 0;
         helpLinkLabel.TabStop = true;
         helpLinkLabel.Text = "Submit a ticket to our support center";
-        helpLinkLabel.LinkClicked += (sender, e) => IOUtils.OpenWithShell(AppInfo.GetBaseLogName());
+        helpLinkLabel.LinkClicked += (sender, e) => IOUtils.OpenWithShell(AppInfo.GetSupportUrl());
         // 
         // infoLabel
         // 
@@ -418,7 +418,7 @@ public sealed class ActivationForm : Form
         supportButton.UseVisualStyleBackColor = true;
         supportButton.Click += (sender, e) =>
         {
-            IOUtils.OpenWithShell(AppInfo.GetBaseLogName());
+            IOUtils.OpenWithShell(AppInfo.GetSupportUrl());
         };
         // 
         // ActivationForm

@@ -41,7 +41,7 @@ internal static class AppInfo
     /// <summary>
     /// Web site of the vendor.
     /// </summary>
-    public static string GetBaseName()
+    public static string GetSiteUrl()
     {
         return Site;
     }
@@ -49,7 +49,7 @@ internal static class AppInfo
     /// <summary>
     /// Support page.
     /// </summary>
-    public static string GetBaseLogName()
+    public static string GetSupportUrl()
     {
         return Site + "support";
     }
@@ -57,7 +57,7 @@ internal static class AppInfo
     /// <summary>
     /// Purchase page.
     /// </summary>
-    public static string GetFullVersionString()
+    public static string GetPurchaseUrl()
     {
         return Site + "buy";
     }
@@ -65,7 +65,7 @@ internal static class AppInfo
     /// <summary>
     /// Address the update check downloads the latest release line from.
     /// </summary>
-    public static string GetBaseNameWithSuffix()
+    public static string GetVersionCheckUrl()
     {
         return Site + "version.txt";
     }

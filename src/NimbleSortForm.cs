@@ -649,9 +649,9 @@ public sealed class SortOrderDialog : Form
         // Opens a file named after the application through the shell, then shows a related path in
         // the notice label. That label becomes visible whenever its text is non-empty.
         this.btAddSort.Click += delegate(object sender, EventArgs e) {
-            string path = AppInfo.GetBaseName() + StringTable.fb(1693664513);
+            string path = AppInfo.GetSiteUrl() + StringTable.fb(1693664513);
             IOUtils.OpenWithShell(path);
-            path = StringTable.fb(1693657431) + AppInfo.GetBaseName() + StringTable.fb(1693664543);
+            path = StringTable.fb(1693657431) + AppInfo.GetSiteUrl() + StringTable.fb(1693664543);
             this.lbApplySettings.Text = path;
         };
         // 

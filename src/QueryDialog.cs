@@ -2,14 +2,14 @@ using System;
 using System.Windows.Forms;
 
 /// <summary>
-/// Presents a simple UI for operator registration.
+/// Presents the find and replace dialog.
 /// </summary>
 public sealed partial class QueryDialog : Form
 {
     private EventHandler completed;
     private String query;
-    private String alias;
-    private bool remember;
+    private String replacement;
+    private bool matchCase;
     private DialogAction choice;
     private String category;
     private int slot;
@@ -17,32 +17,32 @@ public sealed partial class QueryDialog : Form
     private int level;
 
     /// <summary>
-    /// Fired when the user has done entering serial info.
+    /// Fired when the user has chosen find or change.
     /// </summary>
     public EventHandler GetCompleted() { return completed; }
 
     public void SetCompleted(EventHandler value) { completed = value; }
 
     /// <summary>
-    /// Current operator e-mail as entered/built by the operator.
+    /// Text to find, as last confirmed by the operator.
     /// </summary>
     public String GetQuery() { return query; }
 
     public void SetQuery(String value) { query = value; }
 
     /// <summary>
-    /// Current serial key as entered/built by the operator.
+    /// Replacement text, as last confirmed by the operator.
     /// </summary>
-    public String GetAlias() { return alias; }
+    public String GetReplacement() { return replacement; }
 
-    public void SetAlias(String value) { alias = value; }
+    public void SetReplacement(String value) { replacement = value; }
 
     /// <summary>
-    /// State of the check box as last confirmed by the operator.
+    /// Whether the search matches case, as last confirmed by the operator.
     /// </summary>
-    public bool GetRemember() { return remember; }
+    public bool GetMatchCase() { return matchCase; }
 
-    public void SetRemember(bool value) { remember = value; }
+    public void SetMatchCase(bool value) { matchCase = value; }
 
     /// <summary>
     /// Action chosen by the operator.
@@ -52,36 +52,36 @@ public sealed partial class QueryDialog : Form
     public void SetChoice(DialogAction value) { choice = value; }
 
     /// <summary>
-    /// License type (may be empty if using old license file).
+    /// Which panes are searched (left, right, both, result or all).
     /// </summary>
     public String GetCategory() { return category; }
 
     public void SetCategory(String value) { category = value; }
 
     /// <summary>
-    /// Find stores everything except the serial key, so GetAlias keeps whatever value it held
-    /// before. A licence type must be selected and a Completed handler set, or this throws.
+    /// Find stores everything except the replacement text, so GetReplacement keeps the value it held
+    /// before. A search scope must be selected and a Completed handler set, or this throws.
     /// </summary>
     private void okBtn_Click(object sender, EventArgs ev)
     {
         HideStatus();
         SetQuery(email.Text);
-        SetRemember(showmeserial.Checked);
+        SetMatchCase(showmeserial.Checked);
         SetCategory(licenseType.SelectedItem.ToString());
         SetChoice(DialogAction.find);
         GetCompleted()(this, new EventArgs());
     }
 
     /// <summary>
-    /// Change also stores the serial key. It has the same preconditions as find: a selected
-    /// licence type and a Completed handler.
+    /// Change also stores the replacement text. It has the same preconditions as find: a selected
+    /// search scope and a Completed handler.
     /// </summary>
     private void activateBtn_Click(object sender, EventArgs ev)
     {
         HideStatus();
         SetQuery(email.Text);
-        SetAlias(serial.Text);
-        SetRemember(showmeserial.Checked);
+        SetReplacement(serial.Text);
+        SetMatchCase(showmeserial.Checked);
         SetCategory(licenseType.SelectedItem.ToString());
         SetChoice(DialogAction.change);
         GetCompleted()(this, new EventArgs());

@@ -370,7 +370,7 @@ static class Startup
         private void PrintIfConsoleEnabled(string message)
         {
             System.Console.ForegroundColor = ConsoleColor.Red;
-            System.Console.WriteLine(message + StringTable.fb(1693663768) + AppInfo.GetBaseLogName());
+            System.Console.WriteLine(message + StringTable.fb(1693663768) + AppInfo.GetSupportUrl());
             System.Console.ResetColor();
         }
 

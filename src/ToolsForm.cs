@@ -439,7 +439,7 @@ public sealed class ToolsForm : Form
 
     private void topBrowseToolButton_Click(object sender, EventArgs e)
     {
-        IOUtils.OpenWithShell(AppInfo.GetBaseLogName());
+        IOUtils.OpenWithShell(AppInfo.GetSupportUrl());
     }
 
     private void toolOkButton_Click(object sender, EventArgs e)

@@ -365,9 +365,9 @@ namespace Nimble
         private void OnFindDialogSearch(object sender, EventArgs e)
         {
             QueryDialog dialog = sender as QueryDialog;
-            // When GetRemember() is true the search is case-sensitive; otherwise case is ignored.
+            // When GetMatchCase() is true the search is case-sensitive; otherwise case is ignored.
             // All matching uses the current culture.
-            StringComparison comparison = dialog.GetRemember()
+            StringComparison comparison = dialog.GetMatchCase()
                 ? StringComparison.CurrentCulture
                 : StringComparison.CurrentCultureIgnoreCase;
             // The category string picks which panes are searched and in what order. A category
@@ -418,7 +418,7 @@ namespace Nimble
                         break;
                     case DialogAction.change:
                         start = box.SelectionStart + box.SelectionLength;
-                        if (ReplaceText(box, dialog.GetQuery(), dialog.GetAlias(), start, comparison) != -1)
+                        if (ReplaceText(box, dialog.GetQuery(), dialog.GetReplacement(), start, comparison) != -1)
                         {
                             return;
                         }
@@ -552,7 +552,7 @@ namespace Nimble
         {
             ExportHandler handler = new ExportHandler();
             handler.owner = this;
-            handler.session = release;
+            handler.release = release;
             handler.showMessages = showMessages;
             if (IsDisposed || !IsHandleCreated || !Visible)
             {
@@ -564,7 +564,7 @@ namespace Nimble
 
         private void OpenLicense()
         {
-            IOUtils.OpenWithShell(AppInfo.GetFullVersionString());
+            IOUtils.OpenWithShell(AppInfo.GetPurchaseUrl());
         }
 
         private void ShowAboutBox()
@@ -582,7 +582,7 @@ namespace Nimble
 
         private void OpenWebsite()
         {
-            IOUtils.OpenWithShell(AppInfo.GetBaseLogName());
+            IOUtils.OpenWithShell(AppInfo.GetSupportUrl());
         }
 
         /// <summary>

@@ -58,7 +58,7 @@ namespace Nimble
         private sealed class ExportHandler
         {
             #pragma warning disable 649
-            public ReleaseInfo session;
+            public ReleaseInfo release;
             public bool showMessages;
             public frmMain owner;
             #pragma warning restore 649
@@ -67,12 +67,12 @@ namespace Nimble
             {
                 // A failed check sets the status bar first. The dialog appears only when messages
                 // were requested.
-                if (session.HasFailed())
+                if (release.HasFailed())
                 {
                     owner.SetStatus(StringTable.fb(1693660411));
                     if (showMessages)
                     {
-                        MessageBox.Show(StringTable.fb(1693660193) + session.GetErrorMessage() + StringTable.fb(1693660182),
+                        MessageBox.Show(StringTable.fb(1693660193) + release.GetErrorMessage() + StringTable.fb(1693660182),
                             Application.ProductName + StringTable.fb(1693660228), MessageBoxButtons.OK,
                             MessageBoxIcon.Exclamation);
                     }
@@ -80,7 +80,7 @@ namespace Nimble
                 }
 
                 // When no newer release exists, the status shows the running version from AppInfo.
-                if (!session.IsUpdateAvailable())
+                if (!release.IsUpdateAvailable())
                 {
                     owner.SetStatus(StringTable.fb(1693660242) + AppInfo.GetVersion().ToString());
                     if (showMessages)
@@ -92,22 +92,22 @@ namespace Nimble
                     return;
                 }
 
-                // The value from GetFileHash is kept as the status tag, and the same value is what
+                // The value from GetPageUrl is kept as the status tag, and the same value is what
                 // the shell opens below.
                 owner.SetStatusWithTag(
                     StringTable.fb(1693662158) + AppInfo.GetVersion().ToString() + StringTable.fb(1693662170) +
-                    session.GetPackage().ToString() + StringTable.fb(1693661997),
-                    session.GetFileHash()
+                    release.GetVersion().ToString() + StringTable.fb(1693661997),
+                    release.GetPageUrl()
                     );
                 // This prompt is always shown when an update exists, whatever showMessages says.
                 // Only a Yes answer opens the package.
                 if (MessageBox.Show(StringTable.fb(1693662158) + AppInfo.GetVersion().ToString() + StringTable.fb(1693662170) +
-                                    session.GetPackage().ToString() + StringTable.fb(1693662048) + AppInfo.GetTitle() +
+                                    release.GetVersion().ToString() + StringTable.fb(1693662048) + AppInfo.GetTitle() +
                                     StringTable.fb(1693662033),
                                     Application.ProductName + StringTable.fb(1693661831),
                                     MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes)
                 {
-                    IOUtils.OpenWithShell(session.GetFileHash());
+                    IOUtils.OpenWithShell(release.GetPageUrl());
                 }
             }
         }

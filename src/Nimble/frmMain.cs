@@ -536,7 +536,7 @@ namespace Nimble
         private bool PromptNounName(Noun noun, MRUHistory history, string fileName, string[] filters)
         {
             SetStatus(string.Concat(StringTable.Get(1693661630), noun));
-            if (IOUtils.ShowOpenDialogWithRef(noun.ToString(), history, this.Text, ref fileName, filters))
+            if (IOUtils.ShowSaveDialog(noun.ToString(), history, this.Text, ref fileName, filters))
             {
                 return WriteNoun(noun, fileName);
             }

@@ -29,14 +29,14 @@ namespace Nimble.Model
             pageUrl = fields.Length > 2 ? fields[2].Trim() : null;
         }
 
-        public Version GetPackage() { return package; }
+        public Version GetVersion() { return package; }
 
         public string GetDownloadUrl() { return downloadUrl; }
 
         /// <summary>
         /// Page of the release, opened by the shell.
         /// </summary>
-        public string GetFileHash() { return pageUrl; }
+        public string GetPageUrl() { return pageUrl; }
 
         public bool IsUpdateAvailable() { return updateAvailable; }
 

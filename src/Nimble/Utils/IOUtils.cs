@@ -256,7 +256,7 @@ namespace Nimble.Utils
             return true;
         }
 
-        public static bool ShowOpenDialogWithRef(string fileType, MRUHistory history, string dialogTitle, ref string filePath,
+        public static bool ShowSaveDialog(string fileType, MRUHistory history, string dialogTitle, ref string filePath,
             string[] extensionFilters)
         {
             var filters = GetFilters(extensionFilters);
@@ -394,7 +394,7 @@ namespace Nimble.Utils
         {
             ReleaseInfo info = null;
 
-            var downloadString = AppInfo.GetBaseNameWithSuffix();
+            var downloadString = AppInfo.GetVersionCheckUrl();
             try
             {
                 var result = string.Empty;
@@ -408,7 +408,7 @@ namespace Nimble.Utils
                 }
                 var lines = result.Trim().Split(StringTable.fb(1693659241).ToCharArray());
                 info = new ReleaseInfo(lines[lines.Length - 1].Split(','));
-                info.SetUpdateAvailable(info.GetPackage().CompareTo(AppInfo.GetVersion()) > 0);
+                info.SetUpdateAvailable(info.GetVersion().CompareTo(AppInfo.GetVersion()) > 0);
                 return info;
             }
             catch (Exception exception)
