@@ -244,8 +244,8 @@ namespace Nimble
 
             internal bool IsNotMenuItem(ItemPair<object, ToolStripMenuItem> pair)
             {
-                // Pairs are compared to the captured item with Equals on aff().
-                return !pair.GetFirst().Equals((object)menuItem);
+                // Pairs are compared to the captured item with Equals on GetFirst().
+                return !pair.GetFirst().Equals(menuItem);
             }
         }
 
