@@ -58,7 +58,7 @@ static class Startup
         /// Set from the parsed options. When false, progress lines from the comparison are not
         /// printed.
         /// </summary>
-        private bool IsConsoleOutputOverrided;
+        private bool showProgress;
 
         [DllImport("kernel32", EntryPoint = "FreeConsole", SetLastError = true)]
         static extern bool FreeConsole();
@@ -190,7 +190,7 @@ static class Startup
 
             // This must be set before the Executor is built, because its progress callbacks check
             // it on every call.
-            SetActive(argSet.Arguments.GetShowProgress());
+            SetShowProgress(argSet.Arguments.GetShowProgress());
 
             // Bit 0x02 means both inputs are missing. The checks below keep adding bits rather
             // than returning early, so every problem is reported in one run.
@@ -358,7 +358,7 @@ static class Startup
 
         private void PrintIfConsoleEnabled(string label, int num)
         {
-            if (GetActive())
+            if (GetShowProgress())
             {
                 System.Console.WriteLine(StringTable.fb(1693663756), label, num);
             }
@@ -451,13 +451,13 @@ static class Startup
             }
         }
 
-        public bool GetActive()
+        public bool GetShowProgress()
         {
-            return this.IsConsoleOutputOverrided;
+            return this.showProgress;
         }
-        public void SetActive(bool value)
+        public void SetShowProgress(bool value)
         {
-            this.IsConsoleOutputOverrided = value;
+            this.showProgress = value;
         }
 
         /// <summary>
