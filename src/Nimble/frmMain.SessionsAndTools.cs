@@ -374,7 +374,7 @@ namespace Nimble {
 
   private void AddNaturalComparisonItem(ref string status, ref string toolTip) {
    ToolStripMenuItem naturalItem = new ToolStripMenuItem(StringTable.fb(1693647235), null, new EventHandler((sender, args) => {
-    // When locked, the type is forced back to Absolute and the properties dialog opens. The
+    // When locked, the type is forced back to Absolute and the activation dialog opens. The
     // Natural item is not checked in that case.
     if(GetSettings().IsLocked) {
      GetSettings().ComparisonType = ComparisonType.Absolute;
