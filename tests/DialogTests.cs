@@ -84,7 +84,7 @@ public class DialogTests
     }
 
     [Fact]
-    public void SavingTheResultWritesTheResultFileAndLeavesTheLeftFileAlone()
+    public void SavingTheResultWritesTheResultFileAndItsRecentEntryReloadsTheResultPane()
     {
         frmMain form = new frmMain(DefaultSettingsFactory.CreateDefaultSettings());
         string left = Path.GetTempFileName();
@@ -92,17 +92,17 @@ public class DialogTests
         File.WriteAllText(left, "left rows");
         form.GetSession().LeftName = left;
         form.GetSession().ResultsName = result;
-        Field<TextBox>(form, "resultTextBox").Text = "result rows";
-        try
-        {
-            Call(form, "SaveResultFile");
-        }
-        catch (TargetInvocationException e) when (e.InnerException is IndexOutOfRangeException)
-        {
-            // After the write, the recent menu cannot split the stand-in's separator in its entry.
-        }
+        TextBox resultBox = Field<TextBox>(form, "resultTextBox");
+        resultBox.Text = "result rows";
+        Field<TextBox>(form, "rightTextBox").Text = "right rows";
+        Call(form, "SaveResultFile");
         Assert.Equal("left rows", File.ReadAllText(left));
         Assert.Equal("result rows", File.ReadAllText(result));
+
+        resultBox.Text = string.Empty;
+        Field<ToolStripMenuItem>(form, "recentMenu").DropDownItems[0].PerformClick();
+        Assert.Equal("result rows", resultBox.Text);
+        Assert.Equal("right rows", Field<TextBox>(form, "rightTextBox").Text);
         File.Delete(left);
         File.Delete(result);
     }

@@ -206,7 +206,7 @@ namespace Nimble {
   }
 
   private void SetEditorText(Noun noun, string text) {
-   (noun == Noun.Left ? leftTextBox : rightTextBox).Text = text;
+   (noun == Noun.Left ? leftTextBox : noun == Noun.Right ? rightTextBox : resultTextBox).Text = text;
   }
 
   private void LoadSession(string fileName) {

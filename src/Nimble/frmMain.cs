@@ -548,15 +548,16 @@ namespace Nimble
             recentMenu.DropDownItems.Clear();
             foreach (string entry in recentFiles)
             {
-                // Each entry must hold the noun name, then '|', then the path; an entry without
-                // '|' has no parts[1] and throws while the menu is being built.
-                string[] parts = entry.Split('|');
+                // Each entry holds the noun name, then the separator the entries are written with,
+                // then the path; an entry without it has no parts[1] and throws while the menu is
+                // being built.
+                string[] parts = entry.Split(new string[] { StringTable.Get(1693661889) }, StringSplitOptions.None);
                 ToolStripMenuItem item = new ToolStripMenuItem(parts[0] + StringTable.Get(1693661944) + parts[1].Replace(StringTable.Get(1693661570), StringTable.Get(1693661578)), null, (sender, e) =>
                 {
                     // The handler reads the Tag, not the loop variable, so each item reloads its
                     // own entry. Enum.Parse throws on an unknown noun name, and it runs outside
                     // LoadNounFile's try block.
-                    string[] tagParts = ((sender as ToolStripMenuItem).Tag as string).Split('|');
+                    string[] tagParts = ((sender as ToolStripMenuItem).Tag as string).Split(new string[] { StringTable.Get(1693661889) }, StringSplitOptions.None);
                     LoadNounFile(tagParts[1], (Noun)Enum.Parse(typeof(Noun), tagParts[0]));
                 });
                 item.Tag = entry;
