@@ -199,6 +199,20 @@ public class DialogTests
     }
 
     [Fact]
+    public void NaturalComparisonPairsHeadersSplitOnTheWholeColumnDelimiter()
+    {
+        Settings settings = DefaultSettingsFactory.CreateDefaultSettings();
+        settings.LeftColumnDelimiter = ", ";
+        settings.RightColumnDelimiter = "; ";
+        settings.ResultColumnDelimiter = "|";
+        frmMain form = new frmMain(settings);
+        Field<TextBox>(form, "leftTextBox").Text = "id, name\r\n1, a";
+        Field<TextBox>(form, "rightTextBox").Text = "name; id; x\r\na; 1; y";
+        Call(form, "MatchColumnsByName");
+        Assert.Equal("id, name|x\r\n1, a|y", form.GetExecutor().JoinRows("id, name\r\n1, a", "name; id; x\r\na; 1; y"));
+    }
+
+    [Fact]
     public void AnUpdaterThatCannotStartIsReportedAsAFailedCheck()
     {
         // A loopback proxy answers the update check with a newer version; no updater is embedded

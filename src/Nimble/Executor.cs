@@ -167,10 +167,9 @@ namespace Nimble
 						}
 						else if (comparer.ComparisonType == ComparisonType.Natural)
 						{
-							// The row is split on each character of the delimiter, not on the
-							// whole string, so a delimiter of several characters splits on any one
-							// of them.
-							string[] rightColumns = rightRow.Split(comparer.RightColumnDelimiter.ToCharArray());
+							// The row is split on the whole delimiter string, as the comparer
+							// splits it.
+							string[] rightColumns = rightRow.Split(new string[] { comparer.RightColumnDelimiter }, StringSplitOptions.None);
 							string natural = leftRow;
 							// Natural join appends only the right columns that are not used as
 							// comparison keys. For example, left "1,a", right "1,x,y", with right

@@ -123,10 +123,9 @@ namespace Nimble
                 }
             }
 
-            // Only the first row is used here, split on each character of ColDelim. A
-            // multi-character delimiter therefore splits on any of its characters, unlike
-            // SplitFirstRow, which splits on the whole string.
-            return (text ?? string.Empty).Split(new string[] { RowDelim }, StringSplitOptions.None)[0].Split(ColDelim.ToCharArray());
+            // Only the first row is used here, split on the whole ColDelim string, as the row
+            // comparer splits the rows, so the column indices found here fit its columns.
+            return (text ?? string.Empty).Split(new string[] { RowDelim }, StringSplitOptions.None)[0].Split(new string[] { ColDelim }, StringSplitOptions.None);
         }
 
         private void MarkChanged(object sender, EventArgs e)
