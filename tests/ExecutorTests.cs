@@ -122,6 +122,8 @@ public class ExecutorTests
     public void SortByColumnOrdersRowsByThatColumn()
     {
         Assert.Equal("c,1\na,2\nb,3", CreateExecutor(CreateSettings()).SortByColumn("a,2\nb,3\nc,1", 1, "\n", ","));
+        // The empty row after a closing delimiter has no second column and sorts first.
+        Assert.Equal("\nc,1\na,2", CreateExecutor(CreateSettings()).SortByColumn("a,2\nc,1\n", 1, "\n", ","));
     }
 
     [Fact]

@@ -398,10 +398,13 @@ namespace Nimble
 			// Empty rows are kept here, unlike the other operations, and they are sorted along
 			// with the rest.
 			var res = tokens.Split(rowDelimiters, StringSplitOptions.None);
-			// A row with fewer than index+1 columns throws IndexOutOfRangeException. Because the
-			// split uses StringSplitOptions.None, an empty row still has column 0, so index 0
-			// never throws.
-			res = res.OrderBy(e => e.Split(columnDelimiters, StringSplitOptions.None)[index]).ToArray();
+			// A row with fewer than index+1 columns, such as the empty row after a closing row
+			// delimiter, gets a null key and sorts first.
+			res = res.OrderBy(e =>
+			{
+				string[] columns = e.Split(columnDelimiters, StringSplitOptions.None);
+				return index < columns.Length ? columns[index] : null;
+			}).ToArray();
 			return string.Join(rowDelimiter, res);
 		}
 
