@@ -199,6 +199,15 @@ public class DialogTests
     }
 
     [Fact]
+    public void NumberSortPutsNegativeNumbersBelowPositiveOnes()
+    {
+        SortSettings settings = new SortSettings { DontSortHeaderRow = true, SortItems = new List<SortItem> { new SortItem(0) { SortAs = SortAs.Number } } };
+        TextBox box = new TextBox { Text = "3\r\n-5\r\n-10" };
+        Call(new frmMain(DefaultSettingsFactory.CreateDefaultSettings()), "ApplySortToText", box, "\r\n", ",", settings);
+        Assert.Equal("-10\r\n-5\r\n3", box.Text);
+    }
+
+    [Fact]
     public void NaturalComparisonPairsHeadersSplitOnTheWholeColumnDelimiter()
     {
         Settings settings = DefaultSettingsFactory.CreateDefaultSettings();

@@ -469,10 +469,11 @@ namespace Nimble
                     
                     int i32;
                     
-                    // Parsed integers are formatted as strings, and values outside Int32 range,
-                    // decimals and blanks fall back to raw text.
+                    // Parsed integers are shifted past int.MinValue and formatted as strings of
+                    // the same length, so negative numbers sort below positive ones as text.
+                    // Values outside Int32 range, decimals and blanks fall back to raw text.
                     if (int.TryParse(column, out i32))
-                        return i32.ToString(Nimble.Model.Strings.NumberSortKeyFormat);
+                        return ((long)i32 - int.MinValue).ToString(Nimble.Model.Strings.NumberSortKeyFormat);
                     else
                         return column;
                     
