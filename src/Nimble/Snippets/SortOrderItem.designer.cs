@@ -205,6 +205,7 @@ namespace Nimble.Snippets
             //
             // columnDropDownList
             //
+            this.columnDropDownList.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.columnDropDownList.FormattingEnabled = true;
             this.columnDropDownList.Location = new System.Drawing.Point(65, 10);
             this.columnDropDownList.Name = "columnDropDownList";
