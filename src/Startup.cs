@@ -333,7 +333,7 @@ static class Startup
                         System.Console.ResetColor();
                         return 12;
                     }
-                    catch (IOException ex)
+                    catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
                     {
                         System.Console.ForegroundColor = ConsoleColor.Red;
                         System.Console.WriteLine(StringTable.fb(1693663776) + argSet.Arguments.GetOutputFile());
