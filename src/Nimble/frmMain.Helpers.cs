@@ -32,7 +32,7 @@ namespace Nimble
             GetSettings().IgnoreCase = ignoreCaseCheckBox.CheckState != CheckState.Checked;
         }
 
-        private string GetInputText()
+        private string GetLeftTitle()
         {
             return leftTitleBox.Text;
         }

@@ -645,7 +645,7 @@ namespace Nimble
             MessageBuilder inputVariable = new MessageBuilder();
             inputVariable.SetPrefix(StringTable.Get(1693661536));
             inputVariable.SetName(StringTable.Get(1693661536));
-            inputVariable.SetResolver(GetInputText);
+            inputVariable.SetResolver(GetLeftTitle);
             variables.Add(inputVariable);
 
             MessageBuilder titleVariable = new MessageBuilder();
