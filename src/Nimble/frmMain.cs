@@ -642,17 +642,17 @@ namespace Nimble
             // evaluated when a variable is used, not when the form loads.
             List<MessageBuilder> variables = new List<MessageBuilder>();
 
-            MessageBuilder inputVariable = new MessageBuilder();
-            inputVariable.SetPrefix(StringTable.Get(1693661536));
-            inputVariable.SetName(StringTable.Get(1693661536));
-            inputVariable.SetResolver(GetLeftTitle);
-            variables.Add(inputVariable);
+            MessageBuilder leftTitleVariable = new MessageBuilder();
+            leftTitleVariable.SetPrefix(StringTable.Get(1693661536));
+            leftTitleVariable.SetName(StringTable.Get(1693661536));
+            leftTitleVariable.SetResolver(GetLeftTitle);
+            variables.Add(leftTitleVariable);
 
-            MessageBuilder titleVariable = new MessageBuilder();
-            titleVariable.SetPrefix(StringTable.Get(1693661552));
-            titleVariable.SetName(StringTable.Get(1693661552));
-            titleVariable.SetResolver(() => rightTitleBox.Text);
-            variables.Add(titleVariable);
+            MessageBuilder rightTitleVariable = new MessageBuilder();
+            rightTitleVariable.SetPrefix(StringTable.Get(1693661552));
+            rightTitleVariable.SetName(StringTable.Get(1693661552));
+            rightTitleVariable.SetResolver(() => rightTitleBox.Text);
+            variables.Add(rightTitleVariable);
 
             MessageBuilder leftFileVariable = new MessageBuilder();
             leftFileVariable.SetPrefix(StringTable.Get(1693661505));
