@@ -678,11 +678,11 @@ namespace Nimble
             });
             variables.Add(rightFileVariable);
 
-            MessageBuilder tempFileVariable = new MessageBuilder();
-            tempFileVariable.SetPrefix(StringTable.Get(1693661528));
-            tempFileVariable.SetName(StringTable.Get(1693661528));
-            tempFileVariable.SetResolver(WriteTempFile);
-            variables.Add(tempFileVariable);
+            MessageBuilder resultFileVariable = new MessageBuilder();
+            resultFileVariable.SetPrefix(StringTable.Get(1693661528));
+            resultFileVariable.SetName(StringTable.Get(1693661528));
+            resultFileVariable.SetResolver(WriteTempFile);
+            variables.Add(resultFileVariable);
 
             // The field is assigned only once the whole list is built, so it is either null or
             // complete.
