@@ -608,7 +608,7 @@ namespace Nimble
             helpSeparatorMenu.Click += (sender, e) =>
             {
                 List<Tool> tools = XmlFileHelper.DeepClone<List<Tool>>(GetSettings().Tools);
-                var toolsForm = new ToolsForm(GetSettings(), tools, pathVariables);
+                var toolsForm = new ToolsForm(GetSettings(), tools, toolVariables);
                 toolsForm.Icon = Icon;
                 toolsForm.StartPosition = FormStartPosition.CenterParent;
                 if (toolsForm.ShowDialog() == DialogResult.OK)

@@ -19,8 +19,8 @@ namespace Nimble {
     ShowActivationDialog(StringTable.fb(1693662496));
     return;
    }
-   var arguments = TransformExtensions.ApplyAll(pathVariables, tool.Arguments);
-   var workingDirectory = TransformExtensions.ApplyAll(pathVariables, tool.InitialDirectory);
+   var arguments = TransformExtensions.ApplyAll(toolVariables, tool.Arguments);
+   var workingDirectory = TransformExtensions.ApplyAll(toolVariables, tool.InitialDirectory);
    Logger.LogFormat(StringTable.fb(1693662469), new object[] { tool.Executable, arguments, workingDirectory });
    // Disposing the Process object only releases this side's handle; the started program keeps
    // running. A Win32Exception from Start is handled below.

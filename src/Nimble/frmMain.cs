@@ -28,7 +28,7 @@ namespace Nimble
 
         private bool comparisonMenuOutdated;
 
-        private List<MessageBuilder> pathVariables;
+        private List<MessageBuilder> toolVariables;
 
         private System.Windows.Forms.CheckBox ignoreCaseCheckBox;
 
@@ -686,7 +686,7 @@ namespace Nimble
 
             // The field is assigned only once the whole list is built, so it is either null or
             // complete.
-            pathVariables = variables;
+            toolVariables = variables;
 
             // Locked mode applies its own menu state in place of the regular menu images.
             if (GetSettings().IsLocked)
