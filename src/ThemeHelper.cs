@@ -65,22 +65,22 @@ internal static class ThemeHelper
 		{
 			case ColorRole.Title:
 			case ColorRole.Note:
-				font = new Font("Segoe UI", (float)8.25);
+				font = new Font("Segoe UI", 8.25f);
 				break;
 			case ColorRole.Header1:
-				font = new Font("Segoe UI", (float)24);
+				font = new Font("Segoe UI", 24f);
 				break;
 			case ColorRole.Header:
-				font = new Font("Tahoma", (float)8.25, FontStyle.Bold);
+				font = new Font("Tahoma", 8.25f, FontStyle.Bold);
 				break;
 			case ColorRole.Note1:
-				font = new Font("Segoe UI", (float)14.25);
+				font = new Font("Segoe UI", 14.25f);
 				break;
 			case ColorRole.Normal:
-				font = new Font("Segoe UI", (float)8.25);
+				font = new Font("Segoe UI", 8.25f);
 				break;
 			default:
-				font = new Font("Segoe UI", (float)8.25);
+				font = new Font("Segoe UI", 8.25f);
 				break;
 		}
 
