@@ -447,8 +447,7 @@ namespace Nimble
                 // throws is handled by the same catch block.
                 if (noun != Noun.Session)
                 {
-                    Encoding encoding = DetectEncoding(path);
-                    using (StreamReader reader = new StreamReader(path, encoding))
+                    using (StreamReader reader = new StreamReader(path, DetectEncoding(path)))
                     {
                         string text = reader.ReadToEnd();
                         // The same separator swap is applied to text restored from settings on
