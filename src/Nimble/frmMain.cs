@@ -504,8 +504,7 @@ namespace Nimble
             }
             else
             {
-                string text = GetNounText(noun);
-                saved = IOUtils.WriteTextFile(fileName, text, recentFiles, noun.ToString());
+                saved = IOUtils.WriteTextFile(fileName, GetNounText(noun), recentFiles, noun.ToString());
                 switch (noun)
                 {
                     case Noun.Left:
