@@ -607,8 +607,7 @@ namespace Nimble
             helpSeparatorMenu.Text = StringTable.Get(1693651145);
             helpSeparatorMenu.Click += (sender, e) =>
             {
-                List<Tool> tools = XmlFileHelper.DeepClone<List<Tool>>(GetSettings().Tools);
-                var toolsForm = new ToolsForm(GetSettings(), tools, toolVariables);
+                var toolsForm = new ToolsForm(GetSettings(), XmlFileHelper.DeepClone<List<Tool>>(GetSettings().Tools), toolVariables);
                 toolsForm.Icon = Icon;
                 toolsForm.StartPosition = FormStartPosition.CenterParent;
                 if (toolsForm.ShowDialog() == DialogResult.OK)
