@@ -27,7 +27,7 @@ namespace Nimble
             clearMenu = new ToolStripMenuItem();
             viewMenu = new ToolStripMenuItem();
             zoomMenu = new ToolStripMenuItem();
-            toolsMenu = new ToolStripMenuItem();
+            saveAsMenu = new ToolStripMenuItem();
             optionsMenu = new ToolStripMenuItem();
             helpMenu = new ToolStripMenuItem();
             aboutMenu = new ToolStripMenuItem();
@@ -85,7 +85,7 @@ namespace Nimble
             moreMenuSeparator7 = new ToolStripSeparator();
             resultRowDelimiterItem = new ToolStripMenuItem();
             resultColumnDelimiterItem = new ToolStripMenuItem();
-            rightMenu = new ToolStripMenuItem();
+            toolsMenu = new ToolStripMenuItem();
             rightOpenMenu = new ToolStripMenuItem();
             rightMenuSeparator1 = new ToolStripSeparator();
             helpSeparatorMenu = new ToolStripMenuItem();
@@ -166,7 +166,7 @@ namespace Nimble
             SuspendLayout();
 
             // menuStrip
-            menuStrip.Items.AddRange(new ToolStripItem[] { fileMenu, exportCsvMenu, moreMenuItem15, moreMenuItem22, leftOpenMenu, rightMenu, rightClearMenu });
+            menuStrip.Items.AddRange(new ToolStripItem[] { fileMenu, exportCsvMenu, moreMenuItem15, moreMenuItem22, leftOpenMenu, toolsMenu, rightClearMenu });
             menuStrip.Location = new Point(0, 0);
             menuStrip.Name = StringTable.Get(1693648565);
             menuStrip.Size = new Size(829, 24);
@@ -174,7 +174,7 @@ namespace Nimble
             menuStrip.Text = StringTable.Get(1693648565);
 
             // fileMenu
-            fileMenu.DropDownItems.AddRange(new ToolStripItem[] { newSessionMenu, openSessionMenu, saveSessionMenu, saveSessionAsMenu, fileMenuSeparator1, editMenu, copyMenu, pasteMenu, toolsMenu, fileMenuSeparator2, recentMenu, recentMenuSeparator, exportMenu });
+            fileMenu.DropDownItems.AddRange(new ToolStripItem[] { newSessionMenu, openSessionMenu, saveSessionMenu, saveSessionAsMenu, fileMenuSeparator1, editMenu, copyMenu, pasteMenu, saveAsMenu, fileMenuSeparator2, recentMenu, recentMenuSeparator, exportMenu });
             fileMenu.Name = StringTable.Get(1693648518);
             fileMenu.Size = new Size(37, 20);
             fileMenu.Text = StringTable.Get(1693648538);
@@ -237,10 +237,10 @@ namespace Nimble
             zoomMenu.Text = StringTable.Get(1693647876);
             zoomMenu.Click += OnSaveResultFileClick;
 
-            toolsMenu.DropDownItems.AddRange(new ToolStripItem[] { optionsMenu, helpMenu, aboutMenu });
-            toolsMenu.Name = StringTable.Get(1693647894);
-            toolsMenu.Size = new Size(187, 22);
-            toolsMenu.Text = StringTable.Get(1693647987);
+            saveAsMenu.DropDownItems.AddRange(new ToolStripItem[] { optionsMenu, helpMenu, aboutMenu });
+            saveAsMenu.Name = StringTable.Get(1693647894);
+            saveAsMenu.Size = new Size(187, 22);
+            saveAsMenu.Text = StringTable.Get(1693647987);
 
             optionsMenu.Name = StringTable.Get(1693647956);
             optionsMenu.Size = new Size(156, 22);
@@ -587,11 +587,11 @@ namespace Nimble
                 comparisonMenuOutdated = true;
             };
 
-            // rightMenu
-            rightMenu.DropDownItems.AddRange(new ToolStripItem[] { rightOpenMenu, rightMenuSeparator1, helpSeparatorMenu, helpMenuSeparator, rightSaveMenu });
-            rightMenu.Name = StringTable.Get(1693651301);
-            rightMenu.Size = new Size(47, 20);
-            rightMenu.Text = StringTable.Get(1693651322);
+            // toolsMenu
+            toolsMenu.DropDownItems.AddRange(new ToolStripItem[] { rightOpenMenu, rightMenuSeparator1, helpSeparatorMenu, helpMenuSeparator, rightSaveMenu });
+            toolsMenu.Name = StringTable.Get(1693651301);
+            toolsMenu.Size = new Size(47, 20);
+            toolsMenu.Text = StringTable.Get(1693651322);
 
             rightOpenMenu.Image = ImageResources.GetBitmap03();
             rightOpenMenu.Name = StringTable.Get(1693651279);

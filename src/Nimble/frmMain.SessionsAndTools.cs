@@ -141,13 +141,13 @@ namespace Nimble {
    // duplicate entries. Items without a Tool tag are kept.
    List<ToolStripMenuItem> dels = new List<ToolStripMenuItem>();
    int insertPos = 2;
-   foreach(var tsi in rightMenu.DropDownItems) {
+   foreach(var tsi in toolsMenu.DropDownItems) {
     if(tsi is ToolStripItem && ((ToolStripItem)tsi).Tag is Nimble.Model.Tool) {
      dels.Add(tsi as ToolStripMenuItem);
     }
    }
    foreach(var tsi in dels) {
-    rightMenu.DropDownItems.Remove(tsi);
+    toolsMenu.DropDownItems.Remove(tsi);
    }
    foreach(var tool in GetSettings().Tools) {
     if(tool.Enabled) {
@@ -155,7 +155,7 @@ namespace Nimble {
      item.Tag = tool;
      // Enabled tools are inserted from position 2 onward in settings order. The drop-down must
      // already hold at least 2 items.
-     rightMenu.DropDownItems.Insert(insertPos, item);
+     toolsMenu.DropDownItems.Insert(insertPos, item);
      insertPos++;
     }
    }

@@ -63,7 +63,7 @@ namespace Nimble
 
         private ToolStripMenuItem zoomMenu;
 
-        private ToolStripMenuItem toolsMenu;
+        private ToolStripMenuItem saveAsMenu;
 
         private ToolStripMenuItem optionsMenu;
 
@@ -119,7 +119,7 @@ namespace Nimble
 
         private ToolStripMenuItem leftSwapMenu;
 
-        private ToolStripMenuItem rightMenu;
+        private ToolStripMenuItem toolsMenu;
 
         private ToolStripMenuItem rightOpenMenu;
 
