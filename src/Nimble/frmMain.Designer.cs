@@ -149,7 +149,7 @@ namespace Nimble
             openButton = new ToolStripButton();
             openSessionButton = new ToolStripButton();
             useResultAsLeftButton = new ToolStripButton();
-            refreshButton = new ToolStripButton();
+            useResultAsRightButton = new ToolStripButton();
             toolbarSeparator1 = new ToolStripSeparator();
             toolTipHelper = new ToolTip(components);
             menuStrip.SuspendLayout();
@@ -1065,7 +1065,7 @@ namespace Nimble
             mainToolStrip.Dock = DockStyle.Bottom;
             mainToolStrip.GripStyle = ToolStripGripStyle.Hidden;
             mainToolStrip.ImageScalingSize = new Size(32, 32);
-            mainToolStrip.Items.AddRange(new ToolStripItem[] { recentFilesButton, openButton, openSessionButton, useResultAsLeftButton, refreshButton, toolbarSeparator1 });
+            mainToolStrip.Items.AddRange(new ToolStripItem[] { recentFilesButton, openButton, openSessionButton, useResultAsLeftButton, useResultAsRightButton, toolbarSeparator1 });
             mainToolStrip.Location = new Point(0, 138);
             mainToolStrip.Name = StringTable.Get(1693654399);
             mainToolStrip.Size = new Size(829, 25);
@@ -1128,17 +1128,17 @@ namespace Nimble
             useResultAsLeftButton.MouseEnter += ShowToolbarTooltip;
             useResultAsLeftButton.MouseLeave += HideToolbarTooltip;
 
-            refreshButton.AutoToolTip = false;
-            refreshButton.Image = ImageResources.GetBitmap22();
-            refreshButton.ImageScaling = ToolStripItemImageScaling.None;
-            refreshButton.ImageTransparentColor = Color.Magenta;
-            refreshButton.Name = StringTable.Get(1693654092);
-            refreshButton.Size = new Size(100, 22);
-            refreshButton.Tag = StringTable.Get(1693654105);
-            refreshButton.Text = StringTable.Get(1693672327);
-            refreshButton.Click += OnUseResultAsRightClick;
-            refreshButton.MouseEnter += ShowToolbarTooltip;
-            refreshButton.MouseLeave += HideToolbarTooltip;
+            useResultAsRightButton.AutoToolTip = false;
+            useResultAsRightButton.Image = ImageResources.GetBitmap22();
+            useResultAsRightButton.ImageScaling = ToolStripItemImageScaling.None;
+            useResultAsRightButton.ImageTransparentColor = Color.Magenta;
+            useResultAsRightButton.Name = StringTable.Get(1693654092);
+            useResultAsRightButton.Size = new Size(100, 22);
+            useResultAsRightButton.Tag = StringTable.Get(1693654105);
+            useResultAsRightButton.Text = StringTable.Get(1693672327);
+            useResultAsRightButton.Click += OnUseResultAsRightClick;
+            useResultAsRightButton.MouseEnter += ShowToolbarTooltip;
+            useResultAsRightButton.MouseLeave += HideToolbarTooltip;
 
             toolbarSeparator1.Name = StringTable.Get(1693672339);
             toolbarSeparator1.Size = new Size(6, 25);

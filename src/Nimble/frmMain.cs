@@ -175,7 +175,7 @@ namespace Nimble
 
         private ToolStripButton useResultAsLeftButton;
 
-        private ToolStripButton refreshButton;
+        private ToolStripButton useResultAsRightButton;
 
         private ToolStripSeparator toolbarSeparator1;
 
