@@ -88,7 +88,7 @@ namespace Nimble
             toolsMenu = new ToolStripMenuItem();
             rightOpenMenu = new ToolStripMenuItem();
             rightMenuSeparator1 = new ToolStripSeparator();
-            helpSeparatorMenu = new ToolStripMenuItem();
+            editToolsMenu = new ToolStripMenuItem();
             helpMenuSeparator = new ToolStripSeparator();
             rightSaveMenu = new ToolStripMenuItem();
             rightClearMenu = new ToolStripMenuItem();
@@ -588,7 +588,7 @@ namespace Nimble
             };
 
             // toolsMenu
-            toolsMenu.DropDownItems.AddRange(new ToolStripItem[] { rightOpenMenu, rightMenuSeparator1, helpSeparatorMenu, helpMenuSeparator, rightSaveMenu });
+            toolsMenu.DropDownItems.AddRange(new ToolStripItem[] { rightOpenMenu, rightMenuSeparator1, editToolsMenu, helpMenuSeparator, rightSaveMenu });
             toolsMenu.Name = StringTable.Get(1693651301);
             toolsMenu.Size = new Size(47, 20);
             toolsMenu.Text = StringTable.Get(1693651322);
@@ -602,10 +602,10 @@ namespace Nimble
             rightMenuSeparator1.Name = StringTable.Get(1693651082);
             rightMenuSeparator1.Size = new Size(186, 6);
 
-            helpSeparatorMenu.Name = StringTable.Get(1693651180);
-            helpSeparatorMenu.Size = new Size(189, 22);
-            helpSeparatorMenu.Text = StringTable.Get(1693651145);
-            helpSeparatorMenu.Click += (sender, e) =>
+            editToolsMenu.Name = StringTable.Get(1693651180);
+            editToolsMenu.Size = new Size(189, 22);
+            editToolsMenu.Text = StringTable.Get(1693651145);
+            editToolsMenu.Click += (sender, e) =>
             {
                 var toolsForm = new ToolsForm(GetSettings(), XmlFileHelper.DeepClone<List<Tool>>(GetSettings().Tools), toolVariables);
                 toolsForm.Icon = Icon;

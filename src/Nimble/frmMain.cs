@@ -165,7 +165,7 @@ namespace Nimble
 
         private Label hintLabel;
 
-        private ToolStripMenuItem helpSeparatorMenu;
+        private ToolStripMenuItem editToolsMenu;
 
         private ToolStripSeparator helpMenuSeparator;
 
