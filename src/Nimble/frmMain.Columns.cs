@@ -180,7 +180,7 @@ namespace Nimble
             ApplyDeduplicate(resultTextBox, GetSettings().DistinctIncludeCount, GetSettings().ResultColumnDelimiter, GetSettings().ResultRowDelimiter);
         }
 
-        private void OnLoadResultClick(object sender, EventArgs e)
+        private void OnReverseResultMenuClick(object sender, EventArgs e)
         {
             ApplyReverse(resultTextBox);
         }

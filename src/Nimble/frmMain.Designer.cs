@@ -548,7 +548,7 @@ namespace Nimble
             leftRowDelimiterMenu.Size = new Size(174, 22);
             leftRowDelimiterMenu.Text = StringTable.Get(1693651662);
             leftRowDelimiterMenu.ToolTipText = StringTable.Get(1693651676);
-            leftRowDelimiterMenu.Click += OnLoadResultClick;
+            leftRowDelimiterMenu.Click += OnReverseResultMenuClick;
 
             leftColumnDelimiterMenu.Image = ImageResources.GetBitmap13();
             leftColumnDelimiterMenu.Name = StringTable.Get(1693651469);
