@@ -185,7 +185,7 @@ namespace Nimble
             ApplyReverse(resultTextBox);
         }
 
-        private void OnLoadLeftClick(object sender, EventArgs e)
+        private void OnReverseLeftClick(object sender, EventArgs e)
         {
             ApplyReverse(leftTextBox);
         }

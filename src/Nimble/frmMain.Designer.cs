@@ -416,7 +416,7 @@ namespace Nimble
             moreMenuItem20.Name = StringTable.Get(1693650634);
             moreMenuItem20.Size = new Size(175, 22);
             moreMenuItem20.Text = StringTable.Get(1693658438);
-            moreMenuItem20.Click += OnLoadLeftClick;
+            moreMenuItem20.Click += OnReverseLeftClick;
 
             moreMenuItem21.Image = ImageResources.GetBitmap13();
             moreMenuItem21.Name = StringTable.Get(1693650484);
