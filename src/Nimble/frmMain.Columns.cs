@@ -492,9 +492,9 @@ namespace Nimble
             BuildColumnMenu(moreMenuItem24, rightTextBox, GetSettings().RightRowDelimiter, GetSettings().RightColumnDelimiter);
         }
 
-        void OnRunAllClick(object sender, EventArgs e)
+        void OnSymmetricDiffClick(object sender, EventArgs e)
         {
-            // The comparison type is applied before the trim transform.
+            // The comparison type is applied before the symmetric difference transform.
             ApplyComparisonType();
             ApplySymmetricDiffTransform();
         }

@@ -959,7 +959,7 @@ namespace Nimble
             runAllButton.Size = new Size(66, 36);
             runAllButton.Text = StringTable.Get(1693658613);
             runAllButton.ToolTipText = StringTable.Get(1693653444);
-            runAllButton.Click += OnRunAllClick;
+            runAllButton.Click += OnSymmetricDiffClick;
 
             toolbarSeparator2.Name = StringTable.Get(1693653299);
             toolbarSeparator2.Size = new Size(6, 39);
