@@ -170,7 +170,7 @@ namespace Nimble
             ApplySort(rightTextBox);
         }
 
-        private void OnProcessRightClick(object sender, EventArgs e)
+        private void OnDistinctRightClick(object sender, EventArgs e)
         {
             ApplyDeduplicate(rightTextBox, false, GetSettings().RightColumnDelimiter, GetSettings().RightRowDelimiter);
         }

@@ -470,7 +470,7 @@ namespace Nimble
             aboutMenuItem.Name = StringTable.Get(1693650085);
             aboutMenuItem.Size = new Size(175, 22);
             aboutMenuItem.Text = StringTable.Get(1693650674);
-            aboutMenuItem.Click += OnProcessRightClick;
+            aboutMenuItem.Click += OnDistinctRightClick;
 
             moreMenuItem27.Image = ImageResources.GetBitmap14();
             moreMenuItem27.Name = StringTable.Get(1693650058);
