@@ -175,7 +175,7 @@ namespace Nimble
             ApplyDeduplicate(rightTextBox, false, GetSettings().RightColumnDelimiter, GetSettings().RightRowDelimiter);
         }
 
-        private void OnProcessResultClick(object sender, EventArgs e)
+        private void OnDistinctResultMenuClick(object sender, EventArgs e)
         {
             ApplyDeduplicate(resultTextBox, GetSettings().DistinctIncludeCount, GetSettings().ResultColumnDelimiter, GetSettings().ResultRowDelimiter);
         }

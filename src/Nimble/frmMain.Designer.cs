@@ -541,7 +541,7 @@ namespace Nimble
             leftClearMenu.Size = new Size(174, 22);
             leftClearMenu.Text = StringTable.Get(1693651785);
             leftClearMenu.ToolTipText = StringTable.Get(1693651618);
-            leftClearMenu.Click += OnProcessResultClick;
+            leftClearMenu.Click += OnDistinctResultMenuClick;
 
             leftRowDelimiterMenu.Image = ImageResources.GetBitmap14();
             leftRowDelimiterMenu.Name = StringTable.Get(1693651682);
