@@ -317,8 +317,7 @@ namespace Nimble
             {
                 findDialog = new QueryDialog();
                 findDialog.Icon = Icon;
-                QueryDialog dialog = findDialog;
-                dialog.SetCompleted((EventHandler)Delegate.Combine(dialog.GetCompleted(), new EventHandler(OnFindDialogSearch)));
+                findDialog.SetCompleted((EventHandler)Delegate.Combine(findDialog.GetCompleted(), new EventHandler(OnFindDialogSearch)));
             }
             // The focused pane decides the category and seeds the query from its selection. When
             // no pane is focused, the previous category and query are kept.
