@@ -685,8 +685,7 @@ namespace Nimble
         {
             if (GetSession().IsDirty)
             {
-                string name = GetSession().Name;
-                DialogResult result = MessageBox.Show(string.Format(StringTable.Get(1693662811), name), Text + StringTable.Get(1693662605), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
+                DialogResult result = MessageBox.Show(string.Format(StringTable.Get(1693662811), GetSession().Name), Text + StringTable.Get(1693662605), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
                 if (result == DialogResult.Cancel)
                 {
                     return false;
