@@ -308,9 +308,9 @@ static class Startup
 
             // The first callback reports the current item and the third reports the total. Both
             // print only when console output is active. The string callback always prints, in red.
-            using (Executor cr = new Executor(applicationSettings, new Action<int>(this.OnProcessStart), new Action<int>(
+            using (Executor cr = new Executor(applicationSettings, new Action<int>(this.OnLeftCounted), new Action<int>(
                     (num) => PrintIfConsoleEnabled(StringTable.fb(1693656256), num)),
-                    new Action<int>(this.OnProcessMax), new Action<string>(this.PrintIfConsoleEnabled)))
+                    new Action<int>(this.OnResultCounted), new Action<string>(this.PrintIfConsoleEnabled)))
             {
                 cr.ApplyOperations(argSet.Arguments);
 
@@ -346,14 +346,14 @@ static class Startup
             return 0;
         }
 
-        private void OnProcessStart(int num)
+        private void OnLeftCounted(int num)
         {
             PrintIfConsoleEnabled(StringTable.fb(1693656212), num);
         }
 
-        private void OnProcessMax(int max)
+        private void OnResultCounted(int count)
         {
-            PrintIfConsoleEnabled(StringTable.fb(1693656276), max);
+            PrintIfConsoleEnabled(StringTable.fb(1693656276), count);
         }
 
         private void PrintIfConsoleEnabled(string label, int num)
