@@ -309,7 +309,7 @@ static class Startup
             // The first callback reports the current item and the third reports the total. Both
             // print only when console output is active. The string callback always prints, in red.
             using (Executor cr = new Executor(applicationSettings, new Action<int>(this.OnLeftCounted), new Action<int>(
-                    (num) => PrintIfConsoleEnabled(StringTable.fb(1693656256), num)),
+                    (num) => PrintProgress(StringTable.fb(1693656256), num)),
                     new Action<int>(this.OnResultCounted), new Action<string>(this.PrintIfConsoleEnabled)))
             {
                 cr.ApplyOperations(argSet.Arguments);
@@ -348,15 +348,15 @@ static class Startup
 
         private void OnLeftCounted(int num)
         {
-            PrintIfConsoleEnabled(StringTable.fb(1693656212), num);
+            PrintProgress(StringTable.fb(1693656212), num);
         }
 
         private void OnResultCounted(int count)
         {
-            PrintIfConsoleEnabled(StringTable.fb(1693656276), count);
+            PrintProgress(StringTable.fb(1693656276), count);
         }
 
-        private void PrintIfConsoleEnabled(string label, int num)
+        private void PrintProgress(string label, int num)
         {
             if (GetShowProgress())
             {
