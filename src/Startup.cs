@@ -184,7 +184,7 @@ static class Startup
 
             if (applicationSettings.IsLocked)
             {
-                PrintIfConsoleEnabled(StringTable.fb(1693664172));
+                PrintError(StringTable.fb(1693664172));
                 return -2;
             }
 
@@ -310,7 +310,7 @@ static class Startup
             // print only when console output is active. The string callback always prints, in red.
             using (Executor cr = new Executor(applicationSettings, new Action<int>(this.OnLeftCounted), new Action<int>(
                     (num) => PrintProgress(StringTable.fb(1693656256), num)),
-                    new Action<int>(this.OnResultCounted), new Action<string>(this.PrintIfConsoleEnabled)))
+                    new Action<int>(this.OnResultCounted), new Action<string>(this.PrintError)))
             {
                 cr.ApplyOperations(argSet.Arguments);
 
@@ -365,9 +365,9 @@ static class Startup
         }
 
         /// <summary>
-        /// This prints unconditionally, despite the name, and appends the log name to the message.
+        /// This prints unconditionally, in red, and appends the support URL to the message.
         /// </summary>
-        private void PrintIfConsoleEnabled(string message)
+        private void PrintError(string message)
         {
             System.Console.ForegroundColor = ConsoleColor.Red;
             System.Console.WriteLine(message + StringTable.fb(1693663768) + AppInfo.GetSupportUrl());
