@@ -306,8 +306,8 @@ static class Startup
                 return -1;
             }
 
-            // The first callback reports the current item and the third reports the total. Both
-            // print only when console output is active. The string callback always prints, in red.
+            // The int callbacks print the left, right and result counts, only when progress output
+            // is on. The string callback prints the error message, always, in red.
             using (Executor cr = new Executor(applicationSettings, new Action<int>(this.OnLeftCounted), new Action<int>(
                     (num) => PrintProgress(StringTable.fb(1693656256), num)),
                     new Action<int>(this.OnResultCounted), new Action<string>(this.PrintError)))
