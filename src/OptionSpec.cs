@@ -121,7 +121,7 @@ public abstract class OptionSpec
         if (valueType == RequirementLevel.None && numValues > 1)
         {
             throw new ArgumentException(String.Format(
-                Resources.Uni_0_NotConfiguredForValues, numValues), "numValues");
+                Resources.Argument_NoValueCannotTakeValues, numValues), "numValues");
         }
         //Check boolean cases
         if (Array.IndexOf(alias, "true") >= 0)
