@@ -21,7 +21,7 @@ public abstract class OptionSpec
     /// '=' makes the value required, ':' makes it optional. All aliases of one option must use the
     /// same one.
     /// </summary>
-    private static readonly char[] equalsSigns = new char[] { '=', ':' };
+    private static readonly char[] valueDelimiters = new char[] { '=', ':' };
 
     /// <summary>
     /// Gets the pattern of the argument.
@@ -193,7 +193,7 @@ public abstract class OptionSpec
             // An empty alias, as from "a||b" or a trailing '|', is rejected.
             if (alia.Length == 0)
                 throw new ArgumentException(Resources.Arguments_NeedNonEmptyAlias, "name");
-            int indexOfDelim = alia.IndexOfAny(equalsSigns);
+            int indexOfDelim = alia.IndexOfAny(valueDelimiters);
             if (indexOfDelim != -1)
             {
                 // Remove the '=' or ':' from the alias
