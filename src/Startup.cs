@@ -184,7 +184,7 @@ static class Startup
 
             if (applicationSettings.IsLocked)
             {
-                PrintIfConsoleEnabled(StringTable.fb(1693664172));
+                PrintError(StringTable.fb(1693664172));
                 return -2;
             }
 
@@ -306,11 +306,11 @@ static class Startup
                 return -1;
             }
 
-            // The first callback reports the current item and the third reports the total. Both
-            // print only when console output is active. The string callback always prints, in red.
-            using (Executor cr = new Executor(applicationSettings, new Action<int>(this.OnProcessStart), new Action<int>(
-                    (num) => PrintIfConsoleEnabled(StringTable.fb(1693656256), num)),
-                    new Action<int>(this.OnProcessMax), new Action<string>(this.PrintIfConsoleEnabled)))
+            // The int callbacks print the left, right and result counts, only when progress output
+            // is on. The string callback prints the error message, always, in red.
+            using (Executor cr = new Executor(applicationSettings, new Action<int>(this.OnLeftCounted), new Action<int>(
+                    (num) => PrintProgress(StringTable.fb(1693656256), num)),
+                    new Action<int>(this.OnResultCounted), new Action<string>(this.PrintError)))
             {
                 cr.ApplyOperations(argSet.Arguments);
 
@@ -346,17 +346,17 @@ static class Startup
             return 0;
         }
 
-        private void OnProcessStart(int num)
+        private void OnLeftCounted(int num)
         {
-            PrintIfConsoleEnabled(StringTable.fb(1693656212), num);
+            PrintProgress(StringTable.fb(1693656212), num);
         }
 
-        private void OnProcessMax(int max)
+        private void OnResultCounted(int count)
         {
-            PrintIfConsoleEnabled(StringTable.fb(1693656276), max);
+            PrintProgress(StringTable.fb(1693656276), count);
         }
 
-        private void PrintIfConsoleEnabled(string label, int num)
+        private void PrintProgress(string label, int num)
         {
             if (GetShowProgress())
             {
@@ -365,9 +365,9 @@ static class Startup
         }
 
         /// <summary>
-        /// This prints unconditionally, despite the name, and appends the log name to the message.
+        /// This prints unconditionally, in red, and appends the support URL to the message.
         /// </summary>
-        private void PrintIfConsoleEnabled(string message)
+        private void PrintError(string message)
         {
             System.Console.ForegroundColor = ConsoleColor.Red;
             System.Console.WriteLine(message + StringTable.fb(1693663768) + AppInfo.GetSupportUrl());

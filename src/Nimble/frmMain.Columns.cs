@@ -170,22 +170,22 @@ namespace Nimble
             ApplySort(rightTextBox);
         }
 
-        private void OnProcessRightClick(object sender, EventArgs e)
+        private void OnDistinctRightClick(object sender, EventArgs e)
         {
             ApplyDeduplicate(rightTextBox, false, GetSettings().RightColumnDelimiter, GetSettings().RightRowDelimiter);
         }
 
-        private void OnProcessResultClick(object sender, EventArgs e)
+        private void OnDistinctResultMenuClick(object sender, EventArgs e)
         {
             ApplyDeduplicate(resultTextBox, GetSettings().DistinctIncludeCount, GetSettings().ResultColumnDelimiter, GetSettings().ResultRowDelimiter);
         }
 
-        private void OnLoadResultClick(object sender, EventArgs e)
+        private void OnReverseResultMenuClick(object sender, EventArgs e)
         {
             ApplyReverse(resultTextBox);
         }
 
-        private void OnLoadLeftClick(object sender, EventArgs e)
+        private void OnReverseLeftClick(object sender, EventArgs e)
         {
             ApplyReverse(leftTextBox);
         }
@@ -492,9 +492,9 @@ namespace Nimble
             BuildColumnMenu(moreMenuItem24, rightTextBox, GetSettings().RightRowDelimiter, GetSettings().RightColumnDelimiter);
         }
 
-        void OnRunAllClick(object sender, EventArgs e)
+        void OnSymmetricDiffClick(object sender, EventArgs e)
         {
-            // The comparison type is applied before the trim transform.
+            // The comparison type is applied before the symmetric difference transform.
             ApplyComparisonType();
             ApplySymmetricDiffTransform();
         }

@@ -317,8 +317,7 @@ namespace Nimble
             {
                 findDialog = new QueryDialog();
                 findDialog.Icon = Icon;
-                QueryDialog dialog = findDialog;
-                dialog.SetCompleted((EventHandler)Delegate.Combine(dialog.GetCompleted(), new EventHandler(OnFindDialogSearch)));
+                findDialog.SetCompleted((EventHandler)Delegate.Combine(findDialog.GetCompleted(), new EventHandler(OnFindDialogSearch)));
             }
             // The focused pane decides the category and seeds the query from its selection. When
             // no pane is focused, the previous category and query are kept.
@@ -686,8 +685,7 @@ namespace Nimble
         {
             if (GetSession().IsDirty)
             {
-                string name = GetSession().Name;
-                DialogResult result = MessageBox.Show(string.Format(StringTable.Get(1693662811), name), Text + StringTable.Get(1693662605), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
+                DialogResult result = MessageBox.Show(string.Format(StringTable.Get(1693662811), GetSession().Name), Text + StringTable.Get(1693662605), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
                 if (result == DialogResult.Cancel)
                 {
                     return false;

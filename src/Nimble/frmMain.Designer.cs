@@ -416,7 +416,7 @@ namespace Nimble
             moreMenuItem20.Name = StringTable.Get(1693650634);
             moreMenuItem20.Size = new Size(175, 22);
             moreMenuItem20.Text = StringTable.Get(1693658438);
-            moreMenuItem20.Click += OnLoadLeftClick;
+            moreMenuItem20.Click += OnReverseLeftClick;
 
             moreMenuItem21.Image = ImageResources.GetBitmap13();
             moreMenuItem21.Name = StringTable.Get(1693650484);
@@ -470,7 +470,7 @@ namespace Nimble
             aboutMenuItem.Name = StringTable.Get(1693650085);
             aboutMenuItem.Size = new Size(175, 22);
             aboutMenuItem.Text = StringTable.Get(1693650674);
-            aboutMenuItem.Click += OnProcessRightClick;
+            aboutMenuItem.Click += OnDistinctRightClick;
 
             moreMenuItem27.Image = ImageResources.GetBitmap14();
             moreMenuItem27.Name = StringTable.Get(1693650058);
@@ -541,14 +541,14 @@ namespace Nimble
             leftClearMenu.Size = new Size(174, 22);
             leftClearMenu.Text = StringTable.Get(1693651785);
             leftClearMenu.ToolTipText = StringTable.Get(1693651618);
-            leftClearMenu.Click += OnProcessResultClick;
+            leftClearMenu.Click += OnDistinctResultMenuClick;
 
             leftRowDelimiterMenu.Image = ImageResources.GetBitmap14();
             leftRowDelimiterMenu.Name = StringTable.Get(1693651682);
             leftRowDelimiterMenu.Size = new Size(174, 22);
             leftRowDelimiterMenu.Text = StringTable.Get(1693651662);
             leftRowDelimiterMenu.ToolTipText = StringTable.Get(1693651676);
-            leftRowDelimiterMenu.Click += OnLoadResultClick;
+            leftRowDelimiterMenu.Click += OnReverseResultMenuClick;
 
             leftColumnDelimiterMenu.Image = ImageResources.GetBitmap13();
             leftColumnDelimiterMenu.Name = StringTable.Get(1693651469);
@@ -958,7 +958,7 @@ namespace Nimble
             runAllButton.Size = new Size(66, 36);
             runAllButton.Text = StringTable.Get(1693658613);
             runAllButton.ToolTipText = StringTable.Get(1693653444);
-            runAllButton.Click += OnRunAllClick;
+            runAllButton.Click += OnSymmetricDiffClick;
 
             toolbarSeparator2.Name = StringTable.Get(1693653299);
             toolbarSeparator2.Size = new Size(6, 39);
