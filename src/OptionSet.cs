@@ -148,7 +148,7 @@ namespace Mono.Options
             context.SetCommandTarget(option);
             if (value != null)
             {
-                context.GetHandler().Add(value);
+                context.GetValues().Add(value);
             }
             try
             {
@@ -283,7 +283,7 @@ internal sealed class ActionSpec : OptionSpec
     /// <param name="context">The context of the arguments.</param>
     protected override void ApplyTo(CommandContext context)
     {
-        SchemaList values = context.GetHandler();
+        SchemaList values = context.GetValues();
         action(values.Count > 0 ? values[0] : null);
     }
 }

@@ -315,11 +315,11 @@ public abstract class OptionSpec
     public void Apply(CommandContext context)
     {
         // Context state is cleared only after ApplyTo returns. If ApplyTo throws, the command
-        // name, target and handler are left as they were.
+        // name, target and values are left as they were.
         ApplyTo(context);
         context.SetCommandName(null);
         context.SetCommandTarget(null);
-        context.GetHandler().Clear();
+        context.GetValues().Clear();
     }
 
     /// <summary>

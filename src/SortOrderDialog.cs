@@ -731,16 +731,16 @@ public sealed class CommandContext
     private string commandName;
     private int exitCode;
     private Mono.Options.OptionSet optionSet;
-    private SchemaList handler;
+    private SchemaList values;
 
     /// <summary>Prepares a new instance of the <see cref="CommandContext"/> class.</summary>
     /// <param name="optionSet">The option set.</param>
     public CommandContext(Mono.Options.OptionSet optionSet)
     {
         this.optionSet = optionSet;
-        // The handler is given this context while the constructor is still running, so
+        // The value list is given this context while the constructor is still running, so
         // commandTarget, commandName and exitCode still hold their defaults at that point.
-        this.handler = new SchemaList(this);
+        this.values = new SchemaList(this);
     }
 
     /// <summary>Gets the command target.</summary>
@@ -788,9 +788,9 @@ public sealed class CommandContext
         return this.optionSet;
     }
 
-    /// <summary>Gets the handler.</summary>
-    public SchemaList GetHandler()
+    /// <summary>Gets the values gathered for the current option.</summary>
+    public SchemaList GetValues()
     {
-        return this.handler;
+        return this.values;
     }
 }
