@@ -7,7 +7,7 @@ namespace Nimble.Model
     /// </summary>
     public class ReleaseInfo
     {
-        private Version package = new Version(0, 0);
+        private Version version = new Version(0, 0);
         private string downloadUrl;
         private string pageUrl;
         private bool updateAvailable;
@@ -24,12 +24,12 @@ namespace Nimble.Model
         /// </summary>
         public ReleaseInfo(string[] fields)
         {
-            package = new Version(fields[0].Trim());
+            version = new Version(fields[0].Trim());
             downloadUrl = fields.Length > 1 ? fields[1].Trim() : null;
             pageUrl = fields.Length > 2 ? fields[2].Trim() : null;
         }
 
-        public Version GetVersion() { return package; }
+        public Version GetVersion() { return version; }
 
         public string GetDownloadUrl() { return downloadUrl; }
 
