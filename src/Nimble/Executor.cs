@@ -279,11 +279,11 @@ namespace Nimble
 		/// Distinct Operations
 		/// </summary>
 		/// <param name="source">Source string</param>
-		/// <param name="groupedBy">If true the reult is groued another wise distincted</param>
+		/// <param name="includeCount">If true the reult is groued another wise distincted</param>
 		/// <param name="columnDelimiter">Column delimiter in the Source data</param>
 		/// <param name="rowDelimiter">Row delimiter in the Source data</param>
 		/// <returns></returns>
-		public string DeduplicateRows(string source, bool? groupedBy, string columnDelimiter, string rowDelimiter)
+		public string DeduplicateRows(string source, bool? includeCount, string columnDelimiter, string rowDelimiter)
 		{
 			// When the edition is locked, the input is returned unchanged and no result count is
 			// reported.
@@ -297,7 +297,7 @@ namespace Nimble
 			var comparer = settings.IgnoreCase
 				   ? StringComparer.OrdinalIgnoreCase
 				   : StringComparer.Ordinal;
-			if (groupedBy.HasValue && groupedBy.Value)
+			if (includeCount.HasValue && includeCount.Value)
 			{
 				// Grouping honours the IgnoreCase setting as Distinct does below; each group is
 				// named by its first row.
