@@ -386,18 +386,18 @@ namespace Nimble
 		/// <summary>
 		/// Sorts rows by the given column
 		/// </summary>
-		/// <param name="tokens"></param>
+		/// <param name="text"></param>
 		/// <param name="index"></param>
 		/// <param name="rowDelimiter"></param>
 		/// <param name="columnDelimiter"></param>
 		/// <returns></returns>
-		internal string SortByColumn(string tokens, int index, string rowDelimiter, string columnDelimiter)
+		internal string SortByColumn(string text, int index, string rowDelimiter, string columnDelimiter)
 		{
 			string[] columnDelimiters = new string[] { columnDelimiter };
 			string[] rowDelimiters = new string[] { rowDelimiter };
 			// Empty rows are kept here, unlike the other operations, and they are sorted along
 			// with the rest.
-			var res = tokens.Split(rowDelimiters, StringSplitOptions.None);
+			var res = text.Split(rowDelimiters, StringSplitOptions.None);
 			// A row with fewer than index+1 columns, such as the empty row after a closing row
 			// delimiter, gets a null key and sorts first.
 			res = res.OrderBy(e =>
