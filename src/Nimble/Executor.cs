@@ -292,8 +292,8 @@ namespace Nimble
 				_errorEvent("Error! Distinct operation is locked! \r\nTo buy an application for this feature and other extented features please contact us:\r\n\r\nsales@vendor.example\r\nskype: vendor.sales");
 				return source;
 			}
-			string[] delimiter = new string[] { rowDelimiter };
-			string[] transformedData = source.Split(delimiter, StringSplitOptions.RemoveEmptyEntries);
+			string[] rowDelimiters = new string[] { rowDelimiter };
+			string[] transformedData = source.Split(rowDelimiters, StringSplitOptions.RemoveEmptyEntries);
 			var comparer = settings.IgnoreCase
 				   ? StringComparer.OrdinalIgnoreCase
 				   : StringComparer.Ordinal;
@@ -311,7 +311,7 @@ namespace Nimble
 			}
 			_resultCountedHandler(transformedData.Count());
 			// The output is joined with the same delimiter that was used to split the input.
-			source = string.Join(delimiter[0], transformedData);
+			source = string.Join(rowDelimiters[0], transformedData);
 			return source;
 		}
 
