@@ -308,9 +308,9 @@ public sealed class SortOrderDialog : Form
     {
         // Places the new row below the existing ones, assuming every row has the fixed
         // sortControlHeight; Location is relative to the scrolled view.
-        int labelY = this.sortControlHeight * this.sortsTable.Count - this.panelSortedColumns.VerticalScroll.Value;
+        int y = this.sortControlHeight * this.sortsTable.Count - this.panelSortedColumns.VerticalScroll.Value;
         int index = this.sortsTable.Count;
-        this.AddSortControl(labelY, index, new SortItem(index));
+        this.AddSortControl(y, index, new SortItem(index));
     }
 
     /// <summary>Handles the DragDrop event of the Control control.</summary>
