@@ -235,10 +235,7 @@ public sealed class SortOrderDialog : Form
         sortControl.DragLeave += sortControl_DragLeave;
         sortControl.QueryContinueDrag += delegate (object sender, QueryContinueDragEventArgs args)
                                          {
-                                            Point loc = this.panelSortedColumns.Location;
-                                            int wide = this.panelSortedColumns.Width;
-                                            int high = this.panelSortedColumns.Height;
-                                            Rectangle scrollPanel = new Rectangle(loc, new Size(wide, high));
+                                            Rectangle scrollPanel = new Rectangle(this.panelSortedColumns.Location, new Size(this.panelSortedColumns.Width, this.panelSortedColumns.Height));
 
                                             // When the mouse button has been released outside the
                                             // sort panel, the dragged item's look is reset. The
