@@ -235,10 +235,7 @@ public sealed class SortOrderDialog : Form
         sortControl.DragLeave += sortControl_DragLeave;
         sortControl.QueryContinueDrag += delegate (object sender, QueryContinueDragEventArgs args)
                                          {
-                                            Point loc = this.panelSortedColumns.Location;
-                                            int wide = this.panelSortedColumns.Width;
-                                            int high = this.panelSortedColumns.Height;
-                                            Rectangle scrollPanel = new Rectangle(loc, new Size(wide, high));
+                                            Rectangle scrollPanel = new Rectangle(this.panelSortedColumns.Location, new Size(this.panelSortedColumns.Width, this.panelSortedColumns.Height));
 
                                             // When the mouse button has been released outside the
                                             // sort panel, the dragged item's look is reset. The
@@ -308,9 +305,9 @@ public sealed class SortOrderDialog : Form
     {
         // Places the new row below the existing ones, assuming every row has the fixed
         // sortControlHeight; Location is relative to the scrolled view.
-        int labelY = this.sortControlHeight * this.sortsTable.Count - this.panelSortedColumns.VerticalScroll.Value;
+        int y = this.sortControlHeight * this.sortsTable.Count - this.panelSortedColumns.VerticalScroll.Value;
         int index = this.sortsTable.Count;
-        this.AddSortControl(labelY, index, new SortItem(index));
+        this.AddSortControl(y, index, new SortItem(index));
     }
 
     /// <summary>Handles the DragDrop event of the Control control.</summary>
@@ -731,16 +728,16 @@ public sealed class CommandContext
     private string commandName;
     private int exitCode;
     private Mono.Options.OptionSet optionSet;
-    private SchemaList handler;
+    private SchemaList values;
 
     /// <summary>Prepares a new instance of the <see cref="CommandContext"/> class.</summary>
     /// <param name="optionSet">The option set.</param>
     public CommandContext(Mono.Options.OptionSet optionSet)
     {
         this.optionSet = optionSet;
-        // The handler is given this context while the constructor is still running, so
+        // The value list is given this context while the constructor is still running, so
         // commandTarget, commandName and exitCode still hold their defaults at that point.
-        this.handler = new SchemaList(this);
+        this.values = new SchemaList(this);
     }
 
     /// <summary>Gets the command target.</summary>
@@ -788,9 +785,9 @@ public sealed class CommandContext
         return this.optionSet;
     }
 
-    /// <summary>Gets the handler.</summary>
-    public SchemaList GetHandler()
+    /// <summary>Gets the values gathered for the current option.</summary>
+    public SchemaList GetValues()
     {
-        return this.handler;
+        return this.values;
     }
 }

@@ -279,11 +279,11 @@ namespace Nimble
 		/// Distinct Operations
 		/// </summary>
 		/// <param name="source">Source string</param>
-		/// <param name="groupedBy">If true the reult is groued another wise distincted</param>
+		/// <param name="includeCount">If true the reult is groued another wise distincted</param>
 		/// <param name="columnDelimiter">Column delimiter in the Source data</param>
 		/// <param name="rowDelimiter">Row delimiter in the Source data</param>
 		/// <returns></returns>
-		public string DeduplicateRows(string source, bool? groupedBy, string columnDelimiter, string rowDelimiter)
+		public string DeduplicateRows(string source, bool? includeCount, string columnDelimiter, string rowDelimiter)
 		{
 			// When the edition is locked, the input is returned unchanged and no result count is
 			// reported.
@@ -292,12 +292,12 @@ namespace Nimble
 				_errorEvent("Error! Distinct operation is locked! \r\nTo buy an application for this feature and other extented features please contact us:\r\n\r\nsales@vendor.example\r\nskype: vendor.sales");
 				return source;
 			}
-			string[] delimiter = new string[] { rowDelimiter };
-			string[] transformedData = source.Split(delimiter, StringSplitOptions.RemoveEmptyEntries);
+			string[] rowDelimiters = new string[] { rowDelimiter };
+			string[] transformedData = source.Split(rowDelimiters, StringSplitOptions.RemoveEmptyEntries);
 			var comparer = settings.IgnoreCase
 				   ? StringComparer.OrdinalIgnoreCase
 				   : StringComparer.Ordinal;
-			if (groupedBy.HasValue && groupedBy.Value)
+			if (includeCount.HasValue && includeCount.Value)
 			{
 				// Grouping honours the IgnoreCase setting as Distinct does below; each group is
 				// named by its first row.
@@ -311,7 +311,7 @@ namespace Nimble
 			}
 			_resultCountedHandler(transformedData.Count());
 			// The output is joined with the same delimiter that was used to split the input.
-			source = string.Join(delimiter[0], transformedData);
+			source = string.Join(rowDelimiters[0], transformedData);
 			return source;
 		}
 
@@ -386,18 +386,18 @@ namespace Nimble
 		/// <summary>
 		/// Sorts rows by the given column
 		/// </summary>
-		/// <param name="tokens"></param>
+		/// <param name="text"></param>
 		/// <param name="index"></param>
 		/// <param name="rowDelimiter"></param>
 		/// <param name="columnDelimiter"></param>
 		/// <returns></returns>
-		internal string SortByColumn(string tokens, int index, string rowDelimiter, string columnDelimiter)
+		internal string SortByColumn(string text, int index, string rowDelimiter, string columnDelimiter)
 		{
 			string[] columnDelimiters = new string[] { columnDelimiter };
 			string[] rowDelimiters = new string[] { rowDelimiter };
 			// Empty rows are kept here, unlike the other operations, and they are sorted along
 			// with the rest.
-			var res = tokens.Split(rowDelimiters, StringSplitOptions.None);
+			var res = text.Split(rowDelimiters, StringSplitOptions.None);
 			// A row with fewer than index+1 columns, such as the empty row after a closing row
 			// delimiter, gets a null key and sorts first.
 			res = res.OrderBy(e =>
