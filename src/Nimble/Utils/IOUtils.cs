@@ -501,14 +501,14 @@ namespace Nimble.Utils
         /// Checks on a worker thread for a new version, installs it if one is available, and passes the result
         /// to the callback.
         /// </summary>
-        /// <param name="silent">Value passed on to the callback together with the result</param>
-        internal static void CheckForUpdateAsync(Action<ReleaseInfo, bool> postBackAction, bool silent)
+        /// <param name="showMessages">Value passed on to the callback together with the result</param>
+        internal static void CheckForUpdateAsync(Action<ReleaseInfo, bool> postBackAction, bool showMessages)
         {
             ThreadPool.QueueUserWorkItem(
                 delegate (Object state)
                 {
                     var latestUpdateInfo = GetLatestVersionAndInstallIfAvailable();
-                    postBackAction(latestUpdateInfo, silent);
+                    postBackAction(latestUpdateInfo, showMessages);
                 }
             );
         }
