@@ -117,16 +117,16 @@ static class Logger
                 psi.Verb = Resources.ShellVerbOpen;
                 System.Diagnostics.Process.Start(psi);
             }
-            catch (System.ComponentModel.Win32Exception notepadException)
+            catch (System.ComponentModel.Win32Exception shellOpenException)
             {
                 try
                 {
                     System.Diagnostics.Process.Start(Resources.NotepadPath, filename);
                 }
-                catch (Exception notepadException2)
+                catch (Exception notepadException)
                 {
-                    MessageBox.Show(Resources.LogNotepadStartFailed + notepadException.Message +
-                                Resources.LogDirectoryStartFailed + notepadException2.Message,
+                    MessageBox.Show(Resources.LogNotepadStartFailed + shellOpenException.Message +
+                                Resources.LogDirectoryStartFailed + notepadException.Message,
                                 Application.ProductName + Resources.ExceptionWarning,
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
