@@ -123,19 +123,19 @@ namespace Nimble.Utils
             {
                 settings.ResultRowDelimiter = StringTable.fb(1693659232);
             }
-            ValidateToolPaths(settings.Tools);
+            AddViewerToolIfMissing(settings.Tools);
             settings.CheckLicense();
             var isLocked = settings.IsLocked;
             return settings;
         }
 
-        private static void ValidateToolPaths(List<Tool> tools)
+        private static void AddViewerToolIfMissing(List<Tool> tools)
         {
             if ((tools == null))
             {
                 return;
             }
-            if (!tools.Any(cv => cv.Executable.ToLowerInvariant().Contains(StringTable.fb(1693666031))))
+            if (!tools.Any(tool => tool.Executable.ToLowerInvariant().Contains(StringTable.fb(1693666031))))
             {
                 tools.Add(DefaultSettingsFactory.CreateViewerTool());
             }
