@@ -394,7 +394,7 @@ namespace Nimble.Utils
         {
             ReleaseInfo info = null;
 
-            var downloadString = AppInfo.GetVersionCheckUrl();
+            var versionCheckUrl = AppInfo.GetVersionCheckUrl();
             try
             {
                 var result = string.Empty;
@@ -404,7 +404,7 @@ namespace Nimble.Utils
                     client.Headers.Add(StringTable.fb(1693665294), StringTable.fb(1693665306));
                     client.Proxy = WebRequest.DefaultWebProxy;
                     client.Proxy.Credentials = CredentialCache.DefaultCredentials;
-                    result = client.DownloadString(downloadString).Trim();
+                    result = client.DownloadString(versionCheckUrl).Trim();
                 }
                 var lines = result.Trim().Split(StringTable.fb(1693659241).ToCharArray());
                 info = new ReleaseInfo(lines[lines.Length - 1].Split(','));
@@ -413,7 +413,7 @@ namespace Nimble.Utils
             }
             catch (Exception exception)
             {
-                Logger.LogErrorWithContext(exception, string.Format(StringTable.fb(1693665356), downloadString));
+                Logger.LogErrorWithContext(exception, string.Format(StringTable.fb(1693665356), versionCheckUrl));
                 if (info == null)
                 {
                     info = new ReleaseInfo();
