@@ -109,8 +109,7 @@ static class AssemblyResolver
         try
         {
             restart.EnableRaisingEvents = false;
-            Assembly executingAssembly = Assembly.GetEntryAssembly();
-            restart.StartInfo.FileName = executingAssembly.Location;
+            restart.StartInfo.FileName = Assembly.GetEntryAssembly().Location;
             // The new instance starts without the original command-line arguments. This method
             // does not end the current process.
             restart.StartInfo.Arguments = null;
