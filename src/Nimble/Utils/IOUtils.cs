@@ -331,14 +331,14 @@ namespace Nimble.Utils
             return true;
         }
 
-        public static bool WriteTextFile(string filePath, string codeContent, HashSet<string> outputHistory,
-            string outputMessage)
+        public static bool WriteTextFile(string filePath, string text, HashSet<string> recentFiles,
+            string noun)
         {
             using (var writer = File.CreateText(filePath))
             {
-                writer.Write(codeContent);
+                writer.Write(text);
             }
-            Extensions.ToggleMember(outputHistory, outputMessage + StringTable.fb(1693661889) + filePath);
+            Extensions.ToggleMember(recentFiles, noun + StringTable.fb(1693661889) + filePath);
             return true;
         }
 
