@@ -462,7 +462,7 @@ namespace Nimble
                     GetSession().IsDirty = false;
                     // The key combines noun and path, so the same file opened as Left and as Right
                     // gives two separate recent entries.
-                    Extensions.ToggleMember(recentFiles, string.Concat(noun, StringTable.Get(1693661889), path));
+                    Extensions.AddOrReplace(recentFiles, string.Concat(noun, StringTable.Get(1693661889), path));
                     RefreshRecentMenu();
                     SetStatus(string.Concat(StringTable.Get(1693661897), noun, StringTable.Get(1693661944), path));
                     return true;
@@ -587,7 +587,7 @@ namespace Nimble
                 GetSession().SessionName = fileName;
                 // The recent-files set is updated here only on success. The menu itself is rebuilt
                 // by the caller.
-                Extensions.ToggleMember(recentFiles, string.Concat(Noun.Session, StringTable.Get(1693661889), fileName));
+                Extensions.AddOrReplace(recentFiles, string.Concat(Noun.Session, StringTable.Get(1693661889), fileName));
                 return true;
             }
             catch (Exception ex)

@@ -13,15 +13,15 @@ namespace Nimble.Utils
             return string.IsNullOrEmpty(s) || s.Trim() == string.Empty;
         }
 
-        public static void ToggleMember(this HashSet<string> v, string d)
+        public static void AddOrReplace(this HashSet<string> set, string item)
         {
-            if(v == null)
+            if(set == null)
                 return;
 
-            if(v.Contains(d))
-                v.Remove(d);
+            if(set.Contains(item))
+                set.Remove(item);
 
-            v.Add(d);
+            set.Add(item);
         }
 
         public static string[] IntersectWithComparer(this string[] items, string[] intersect, StringComparer stringComparer)

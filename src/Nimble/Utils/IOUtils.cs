@@ -338,7 +338,7 @@ namespace Nimble.Utils
             {
                 writer.Write(text);
             }
-            Extensions.ToggleMember(recentFiles, noun + StringTable.fb(1693661889) + filePath);
+            Extensions.AddOrReplace(recentFiles, noun + StringTable.fb(1693661889) + filePath);
             return true;
         }
 
