@@ -72,7 +72,7 @@ namespace Nimble.Utils
 
         internal static Settings LoadSettings()
         {
-            var empty = DefaultSettingsFactory.CreateDefaultSettings();
+            var defaults = DefaultSettingsFactory.CreateDefaultSettings();
             Settings settings = null;
             try
             {
@@ -93,11 +93,11 @@ namespace Nimble.Utils
             {
                 Logger.LogFormat(StringTable.fb(1693665854),
                     new object[] {Path.Combine(ResourceLoader.GetLocalDataFolder(), StringTable.fb(1693665827))});
-                settings = empty;
+                settings = defaults;
             }
             if (settings == null)
             {
-                settings = empty;
+                settings = defaults;
             }
             if (settings.LeftColumnDelimiter == null)
             {
