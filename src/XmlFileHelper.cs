@@ -18,9 +18,9 @@ public static class XmlFileHelper
                 serializer.Serialize(writer, obj);
             }
         }
-        catch (Exception inner)
+        catch (Exception exception)
         {
-            Logger.LogErrorWithContext(inner, "XmlUtils.PrivateWritetoFile(obj,file)" + Environment.NewLine + @"Error Writing File: " + file);
+            Logger.LogErrorWithContext(exception, "XmlUtils.PrivateWritetoFile(obj,file)" + Environment.NewLine + @"Error Writing File: " + file);
             throw;
         }
     }
