@@ -274,17 +274,17 @@ namespace Nimble.Utils
                 var description = split[0];
                 var extensions = split[1].Split(',');
 
-                var getwildcard = string.Empty;
+                var pattern = string.Empty;
                 var wildcard = string.Empty;
 
                 foreach (var extension in extensions)
                 {
-                    getwildcard += string.Format("*.{0};", extension);
+                    pattern += string.Format("*.{0};", extension);
                     wildcard += string.Format("*.{0},", extension);
                 }
-                getwildcard = getwildcard.TrimEnd(';');
+                pattern = pattern.TrimEnd(';');
                 wildcard = wildcard.TrimEnd(',');
-                filters += string.Format("{0} ({1})|{2}|", description, wildcard, getwildcard);
+                filters += string.Format("{0} ({1})|{2}|", description, wildcard, pattern);
             }
             filters += StringTable.fb(1693665583);
             return filters;
