@@ -35,11 +35,11 @@ namespace Nimble.Utils
         /// <summary>
         ///   Create the parent directory of the specified path if it doesn't already exist.
         /// </summary>
-        public static void EnsureParentDirectory(string dirPath, bool isFilePath)
+        public static void EnsureParentDirectory(string path, bool isFilePath)
         {
-            if (!Directory.Exists(Path.GetDirectoryName(dirPath)))
+            if (!Directory.Exists(Path.GetDirectoryName(path)))
             {
-                Directory.CreateDirectory(Path.GetDirectoryName(dirPath));
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
             }
         }
 
