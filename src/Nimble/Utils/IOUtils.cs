@@ -35,11 +35,11 @@ namespace Nimble.Utils
         /// <summary>
         ///   Create the parent directory of the specified path if it doesn't already exist.
         /// </summary>
-        public static void EnsureParentDirectory(string dirPath, bool isFilePath)
+        public static void EnsureParentDirectory(string path, bool isFilePath)
         {
-            if (!Directory.Exists(Path.GetDirectoryName(dirPath)))
+            if (!Directory.Exists(Path.GetDirectoryName(path)))
             {
-                Directory.CreateDirectory(Path.GetDirectoryName(dirPath));
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
             }
         }
 
@@ -72,7 +72,7 @@ namespace Nimble.Utils
 
         internal static Settings LoadSettings()
         {
-            var empty = DefaultSettingsFactory.CreateDefaultSettings();
+            var defaults = DefaultSettingsFactory.CreateDefaultSettings();
             Settings settings = null;
             try
             {
@@ -93,11 +93,11 @@ namespace Nimble.Utils
             {
                 Logger.LogFormat(StringTable.fb(1693665854),
                     new object[] {Path.Combine(ResourceLoader.GetLocalDataFolder(), StringTable.fb(1693665827))});
-                settings = empty;
+                settings = defaults;
             }
             if (settings == null)
             {
-                settings = empty;
+                settings = defaults;
             }
             if (settings.LeftColumnDelimiter == null)
             {
@@ -123,19 +123,19 @@ namespace Nimble.Utils
             {
                 settings.ResultRowDelimiter = StringTable.fb(1693659232);
             }
-            ValidateToolPaths(settings.Tools);
+            AddViewerToolIfMissing(settings.Tools);
             settings.CheckLicense();
             var isLocked = settings.IsLocked;
             return settings;
         }
 
-        private static void ValidateToolPaths(List<Tool> tools)
+        private static void AddViewerToolIfMissing(List<Tool> tools)
         {
             if ((tools == null))
             {
                 return;
             }
-            if (!tools.Any(cv => cv.Executable.ToLowerInvariant().Contains(StringTable.fb(1693666031))))
+            if (!tools.Any(tool => tool.Executable.ToLowerInvariant().Contains(StringTable.fb(1693666031))))
             {
                 tools.Add(DefaultSettingsFactory.CreateViewerTool());
             }
@@ -274,17 +274,17 @@ namespace Nimble.Utils
                 var description = split[0];
                 var extensions = split[1].Split(',');
 
-                var getwildcard = string.Empty;
+                var pattern = string.Empty;
                 var wildcard = string.Empty;
 
                 foreach (var extension in extensions)
                 {
-                    getwildcard += string.Format("*.{0};", extension);
+                    pattern += string.Format("*.{0};", extension);
                     wildcard += string.Format("*.{0},", extension);
                 }
-                getwildcard = getwildcard.TrimEnd(';');
+                pattern = pattern.TrimEnd(';');
                 wildcard = wildcard.TrimEnd(',');
-                filters += string.Format("{0} ({1})|{2}|", description, wildcard, getwildcard);
+                filters += string.Format("{0} ({1})|{2}|", description, wildcard, pattern);
             }
             filters += StringTable.fb(1693665583);
             return filters;
@@ -331,14 +331,14 @@ namespace Nimble.Utils
             return true;
         }
 
-        public static bool WriteTextFile(string filePath, string codeContent, HashSet<string> outputHistory,
-            string outputMessage)
+        public static bool WriteTextFile(string filePath, string text, HashSet<string> recentFiles,
+            string noun)
         {
             using (var writer = File.CreateText(filePath))
             {
-                writer.Write(codeContent);
+                writer.Write(text);
             }
-            Extensions.ToggleMember(outputHistory, outputMessage + StringTable.fb(1693661889) + filePath);
+            Extensions.AddOrReplace(recentFiles, noun + StringTable.fb(1693661889) + filePath);
             return true;
         }
 
@@ -394,7 +394,7 @@ namespace Nimble.Utils
         {
             ReleaseInfo info = null;
 
-            var downloadString = AppInfo.GetVersionCheckUrl();
+            var versionCheckUrl = AppInfo.GetVersionCheckUrl();
             try
             {
                 var result = string.Empty;
@@ -404,7 +404,7 @@ namespace Nimble.Utils
                     client.Headers.Add(StringTable.fb(1693665294), StringTable.fb(1693665306));
                     client.Proxy = WebRequest.DefaultWebProxy;
                     client.Proxy.Credentials = CredentialCache.DefaultCredentials;
-                    result = client.DownloadString(downloadString).Trim();
+                    result = client.DownloadString(versionCheckUrl).Trim();
                 }
                 var lines = result.Trim().Split(StringTable.fb(1693659241).ToCharArray());
                 info = new ReleaseInfo(lines[lines.Length - 1].Split(','));
@@ -413,7 +413,7 @@ namespace Nimble.Utils
             }
             catch (Exception exception)
             {
-                Logger.LogErrorWithContext(exception, string.Format(StringTable.fb(1693665356), downloadString));
+                Logger.LogErrorWithContext(exception, string.Format(StringTable.fb(1693665356), versionCheckUrl));
                 if (info == null)
                 {
                     info = new ReleaseInfo();
@@ -501,14 +501,14 @@ namespace Nimble.Utils
         /// Checks on a worker thread for a new version, installs it if one is available, and passes the result
         /// to the callback.
         /// </summary>
-        /// <param name="silent">Value passed on to the callback together with the result</param>
-        internal static void CheckForUpdateAsync(Action<ReleaseInfo, bool> postBackAction, bool silent)
+        /// <param name="showMessages">Value passed on to the callback together with the result</param>
+        internal static void CheckForUpdateAsync(Action<ReleaseInfo, bool> postBackAction, bool showMessages)
         {
             ThreadPool.QueueUserWorkItem(
                 delegate (Object state)
                 {
                     var latestUpdateInfo = GetLatestVersionAndInstallIfAvailable();
-                    postBackAction(latestUpdateInfo, silent);
+                    postBackAction(latestUpdateInfo, showMessages);
                 }
             );
         }
